@@ -1,0 +1,934 @@
+internal unsafe partial class Module1
+{
+    internal static void flm(global::CArchive* ar, global::CRxTxFlags** pElements, int nCount)
+    {
+        if (nCount != 0 && pElements == null)
+        {
+            global::Module1.AfxThrowInvalidArgException();
+        }
+        uint nLeft;
+        global::CRxTxFlags** pCur;
+        if ((*(int*)((nint)ar + 24) & 1) == 0)
+        {
+            uint nRemaining = (uint)nCount;
+            global::CRxTxFlags** pData = pElements;
+            if (nRemaining > 0u)
+            {
+                do
+                {
+                    int nMax;
+                    if (nRemaining >= 536870911u)
+                    {
+                        nMax = 536870911;
+                    }
+                    else
+                    {
+                        nMax = (int)nRemaining;
+                    }
+                    uint nChunk = (uint)nMax;
+                    global::Module1.hvg(ar, (void*)pData, nChunk * 4u);
+                    nRemaining = nRemaining - nChunk;
+                    pData = (global::CRxTxFlags**)((nint)(nChunk * 4u) + (nint)pData);
+                }
+                while (nRemaining > 0u);
+            }
+        }
+        else
+        {
+            nLeft = (uint)nCount;
+            pCur = pElements;
+            if (nLeft > 0u)
+            {
+                do
+                {
+                    int nMax;
+                    if (nLeft >= 536870911u)
+                    {
+                        nMax = 536870911;
+                    }
+                    else
+                    {
+                        nMax = (int)nLeft;
+                    }
+                    uint nChunk = (uint)nMax;
+                    uint nBytes = nChunk * 4u;
+                    if (global::Module1.hvh(ar, (void*)pCur, nBytes) != nBytes)
+                    {
+                        global::Module1.AfxThrowArchiveException(3, 0);
+                        return;
+                    }
+                    nLeft = nLeft - nChunk;
+                    pCur = (global::CRxTxFlags**)((nint)(nChunk * 4u) + (nint)pCur);
+                }
+                while (nLeft > 0u);
+            }
+        }
+    }
+    internal static int fln(global::CListCtrl* pThis, int nItem)
+    {
+        return global::SendMessageW(*(int*)((nint)pThis + 32), 4104u, (uint)nItem, 0);
+    }
+    internal static uint flo(void* lParam)
+    {
+        global::Module1.fma((global::CDlgMailTestLog*)lParam);
+        return 0u;
+    }
+    internal static global::CRuntimeClass* flp()
+    {
+        return global::Module1.iac();
+    }
+    internal static void flv(global::CDlgMailTestLog* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1137, (global::CWnd*)((nint)pThis + 200));
+    }
+    internal static global::AFX_MSGMAP* flw(global::CDlgMailTestLog* pThis)
+    {
+        return global::Module1.flx();
+    }
+    internal static void fly(global::CDlgMailTestLog* pThis)
+    {
+    }
+    internal static void fmj(global::CRichEditCtrl* pThis, char* lpszNewText, int bCanUndo)
+    {
+        global::SendMessageW(*(int*)((nint)pThis + 32), 194u, (uint)bCanUndo, (int)lpszNewText);
+    }
+    internal static global::CRuntimeClass* fmm()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fms(global::CDlgMD5Failed* pThis, global::CDataExchange* pDX)
+    {
+    }
+    internal static void fmv(global::CDlgMD5Failed* pThis)
+    {
+        *(int*)((nint)pThis + 188) = 1;
+        global::SendMessageW(*(int*)((nint)pThis + 32), 16u, 0u, 0);
+    }
+    internal static void fmw(global::CDlgMD5Failed* pThis)
+    {
+        *(int*)((nint)pThis + 188) = 2;
+        global::SendMessageW(*(int*)((nint)pThis + 32), 16u, 0u, 0);
+    }
+    internal static int fmx(global::CDlgMD5Failed* pThis)
+    {
+        return *(int*)((nint)pThis + 188);
+    }
+    internal static int fmy(global::CDlgMD5Failed* pThis, global::tagMSG* pMsg)
+    {
+        return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
+    }
+    internal static int fmz(global::CDlgMD5Failed* pThis)
+    {
+        global::Module1.hzi((global::CDialog*)pThis);
+        return 1;
+    }
+    internal static global::CRuntimeClass* fna()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fng(global::CDlgNetLed* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1111, (global::CWnd*)((nint)pThis + 200));
+    }
+    internal static global::AFX_MSGMAP* fnh(global::CDlgNetLed* pThis)
+    {
+        return global::Module1.fni();
+    }
+    internal static void fnk(global::CDlgNetLed* pThis)
+    {
+        if (*(int*)((nint)pThis + 188) != 0)
+        {
+            *(int*)((nint)pThis + 196) = 0;
+            *(int*)((nint)pThis + 192) = 0;
+            global::SetTimer(*(int*)((nint)pThis + 32), 2u, 500u, null);
+            global::Module1.hzb((global::CWnd*)pThis, 0);
+        }
+    }
+    internal static void fnl(global::CDlgNetLed* pThis, uint nIDEvent)
+    {
+        if (1u == nIDEvent)
+        {
+            *(int*)((nint)pThis + 188) = 1;
+            global::KillTimer(*(int*)((nint)pThis + 32), 1u);
+        }
+        else if (2u == nIDEvent)
+        {
+            *(int*)((nint)pThis + 192) = 1;
+            global::KillTimer(*(int*)((nint)pThis + 32), 2u);
+        }
+        global::Module1.hzf((global::CWnd*)pThis);
+    }
+    internal static int fnq(global::CDlgNetLed* pThis, int nIndex, global::ATL.bw* strIP)
+    {
+        int nItem;
+        if (nIndex == -1)
+        {
+            nItem = global::SendMessageW(*(int*)((nint)pThis + 232), 4100u, 0u, 0);
+        }
+        else
+        {
+            nItem = nIndex;
+        }
+        char* lpszItem = global::Module1.hvp((global::ATL.cr*)strIP);
+        global::Module1.enx((global::CListCtrl*)((nint)pThis + 200), 1u, nItem, lpszItem, 0u, 0u, 0, 0);
+        return 0;
+    }
+    internal static void fnr(global::CDlgNetLed* pThis, int nIndex)
+    {
+        global::SendMessageW(*(int*)((nint)pThis + 232), 4104u, (uint)nIndex, 0);
+    }
+    internal static global::CRuntimeClass* fns()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fny(global::CDlgNetworkSettings* pThis, global::CDataExchange* pDX)
+    {
+    }
+    internal static global::CRuntimeClass* foc()
+    {
+        return global::Module1.iac();
+    }
+    internal static void foi(global::CDlgProgram* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1145, (global::CWnd*)((nint)pThis + 232));
+        global::Module1.DDX_Control(pDX, 1146, (global::CWnd*)((nint)pThis + 348));
+        global::Module1.DDX_Control(pDX, 1152, (global::CWnd*)((nint)pThis + 464));
+        global::Module1.DDX_Control(pDX, 1153, (global::CWnd*)((nint)pThis + 580));
+        global::Module1.DDX_Control(pDX, 1104, (global::CWnd*)((nint)pThis + 696));
+        global::Module1.DDX_Control(pDX, 1106, (global::CWnd*)((nint)pThis + 812));
+        global::Module1.DDX_Control(pDX, 1105, (global::CWnd*)((nint)pThis + 928));
+        global::Module1.DDX_Control(pDX, 1107, (global::CWnd*)((nint)pThis + 1044));
+        global::Module1.DDX_Control(pDX, 1160, (global::CWnd*)((nint)pThis + 1160));
+        global::Module1.DDX_Control(pDX, 1161, (global::CWnd*)((nint)pThis + 1276));
+        global::Module1.DDX_Control(pDX, 1008, (global::CWnd*)((nint)pThis + 1392));
+    }
+    internal static global::AFX_MSGMAP* foj(global::CDlgProgram* pThis)
+    {
+        return global::Module1.fok();
+    }
+    internal static void fom(global::CDlgProgram* pThis, int nIndex)
+    {
+        *(int*)((nint)pThis + 188) = nIndex;
+    }
+    internal static int fop(global::CDlgProgram* pThis)
+    {
+        return 0;
+    }
+    internal static byte* fot(global::CDlgProgram* pThis)
+    {
+        return (byte*)pThis + 200;
+    }
+    internal static byte* fou(global::CDlgProgram* pThis)
+    {
+        return (byte*)pThis + 204;
+    }
+    internal static byte* fov(global::CDlgProgram* pThis)
+    {
+        return (byte*)pThis + 208;
+    }
+    internal static byte* fow(global::CDlgProgram* pThis)
+    {
+        return (byte*)pThis + 212;
+    }
+    internal static int fox(global::CDlgProgram* pThis)
+    {
+        return *(int*)((nint)pThis + 216);
+    }
+    internal static int foy(global::CDlgProgram* pThis)
+    {
+        return *(int*)((nint)pThis + 220);
+    }
+    internal static int fpa(global::CDlgProgram* pThis)
+    {
+        return *(int*)((nint)pThis + 228);
+    }
+    internal static int fpb(global::CDlgProgram* pThis, global::tagMSG* pMsg)
+    {
+        uint message = (uint)*(int*)((nint)pMsg + 4);
+        if (message == 256u)
+        {
+            uint key = (uint)*(int*)((nint)pMsg + 8);
+            if (key == 13u || key == 27u)
+            {
+                return 1;
+            }
+        }
+        else
+        {
+            if (message == 516u)
+            {
+                return 1;
+            }
+            if (message == 260u && *(int*)((nint)pMsg + 8) == 115)
+            {
+                return 1;
+            }
+        }
+        return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
+    }
+    internal static void fpc(global::CDlgProgram* pThis)
+    {
+        global::Module1.ias((global::CWnd*)((nint)pThis + 1392));
+    }
+    internal static void fpd(global::CDlgProgram* pThis)
+    {
+        global::Module1.ias((global::CWnd*)((nint)pThis + 1392));
+    }
+    internal static int fpe(global::CComboBox* pThis, int nStartAfter, char* lpszString)
+    {
+        return global::SendMessageW(*(int*)((nint)pThis + 32), 332u, (uint)nStartAfter, (int)lpszString);
+    }
+    internal static int fpf(global::CComboBox* pThis, int nSelect)
+    {
+        return global::SendMessageW(*(int*)((nint)pThis + 32), 334u, (uint)nSelect, 0);
+    }
+    internal static void fpg(global::CIPAddressCtrl* pThis, byte nField0, byte nField1, byte nField2, byte nField3)
+    {
+        global::SendMessageW(*(int*)((nint)pThis + 32), 1125u, 0u, (((nField0 * 256 + nField1) * 256 + nField2) * 256 + nField3));
+    }
+    internal static int fph(global::CComboBox* pThis, int nIndex, uint dwItemData)
+    {
+        return global::SendMessageW(*(int*)((nint)pThis + 32), 337u, (uint)nIndex, (int)dwItemData);
+    }
+    internal static int fpi(global::CComboBox* pThis, char* lpszString)
+    {
+        return global::SendMessageW(*(int*)((nint)pThis + 32), 323u, 0u, (int)lpszString);
+    }
+    internal static global::CRuntimeClass* fpl()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fpr(global::CDlgProgramSleep* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1104, (global::CWnd*)((nint)pThis + 196));
+        global::Module1.DDX_Control(pDX, 1005, (global::CWnd*)((nint)pThis + 312));
+    }
+    internal static global::AFX_MSGMAP* fps(global::CDlgProgramSleep* pThis)
+    {
+        return global::Module1.fpt();
+    }
+    internal static int fpw(global::CDlgProgramSleep* pThis, global::tagMSG* pMsg)
+    {
+        uint message = (uint)*(int*)((nint)pMsg + 4);
+        if (message == 256u)
+        {
+            uint key = (uint)*(int*)((nint)pMsg + 8);
+            if (key == 13u || key == 27u)
+            {
+                return 1;
+            }
+        }
+        else if (message == 260u && *(int*)((nint)pMsg + 8) == 115)
+        {
+            return 1;
+        }
+        return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
+    }
+    internal static int fpx(global::CDlgProgramSleep* pThis)
+    {
+        return *(int*)((nint)pThis + 192);
+    }
+    internal static int fpy(global::CDlgProgramSleep* pThis)
+    {
+        return *(int*)((nint)pThis + 188);
+    }
+    internal static int fpz(global::CComboBox* pThis)
+    {
+        return global::SendMessageW(*(int*)((nint)pThis + 32), 327u, 0u, 0);
+    }
+    internal static global::CRuntimeClass* fqa()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fqg(global::CDlgProgress* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1109, (global::CWnd*)((nint)pThis + 188));
+    }
+    internal static global::AFX_MSGMAP* fqh(global::CDlgProgress* pThis)
+    {
+        return global::Module1.fqi();
+    }
+    internal static int fqj(global::CDlgProgress* pThis)
+    {
+        global::Module1.hzi((global::CDialog*)pThis);
+        global::SendMessageW(*(int*)((nint)pThis + 220), 1025u, 0u, 393216);
+        global::SetTimer(*(int*)((nint)pThis + 32), 201u, 1000u, null);
+        return 1;
+    }
+    internal static int fql(global::CProgressCtrl* pThis, int nPos)
+    {
+        return global::SendMessageW(*(int*)((nint)pThis + 32), 1026u, (uint)nPos, 0);
+    }
+    internal static int fqm(global::CProgressCtrl* pThis)
+    {
+        return global::SendMessageW(*(int*)((nint)pThis + 32), 1032u, 0u, 0);
+    }
+    internal static void fqn(global::CProgressCtrl* pThis, short nLower, short nUpper)
+    {
+        global::SendMessageW(*(int*)((nint)pThis + 32), 1025u, 0u, (ushort)nUpper << 16 | (ushort)nLower);
+    }
+    internal static global::CRuntimeClass* fqq()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fqw(global::CDlgRemainPower* pThis, global::CDataExchange* pDX)
+    {
+    }
+    internal static global::AFX_MSGMAP* fqx(global::CDlgRemainPower* pThis)
+    {
+        return global::Module1.fqy();
+    }
+    internal static int fev(global::CDC* pThis, global::tagRECT* lpRect)
+    {
+        return global::Rectangle(*(int*)((nint)pThis + 4), *(int*)lpRect, *(int*)((nint)lpRect + 4), *(int*)((nint)lpRect + 8), *(int*)((nint)lpRect + 12));
+    }
+    internal static int fra(global::CBrush* pThis, uint crColor)
+    {
+        global::HBRUSH__* h = global::CreateSolidBrush(crColor);
+        return global::Module1.hxt((global::CGdiObject*)pThis, h);
+    }
+    internal static global::CRuntimeClass* frc()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fri(global::CDlgSaveJpgPath* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1006, (global::CWnd*)((nint)pThis + 192));
+    }
+    internal static global::AFX_MSGMAP* frj(global::CDlgSaveJpgPath* pThis)
+    {
+        return global::Module1.frk();
+    }
+    internal static global::CRuntimeClass* frn()
+    {
+        return global::Module1.iac();
+    }
+    internal static void frt(global::CDlgSelectDevice* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1104, (global::CWnd*)((nint)pThis + 192));
+    }
+    internal static global::AFX_MSGMAP* fru(global::CDlgSelectDevice* pThis)
+    {
+        return global::Module1.frv();
+    }
+    internal static int fry(global::CDlgSelectDevice* pThis)
+    {
+        return *(int*)((nint)pThis + 188);
+    }
+    internal static uint frz(global::CComboBox* pThis, int nIndex)
+    {
+        return (uint)global::SendMessageW(*(int*)((nint)pThis + 32), 336u, (uint)nIndex, 0);
+    }
+    internal static global::CRuntimeClass* fsa()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fsg(global::CDlgSetNetInfo* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1104, (global::CWnd*)((nint)pThis + 192));
+    }
+    internal static global::AFX_MSGMAP* fsh(global::CDlgSetNetInfo* pThis)
+    {
+        return global::Module1.fsi();
+    }
+    internal static int fsk(global::CDlgSetNetInfo* pThis, global::tagMSG* pMsg)
+    {
+        uint message = (uint)*(int*)((nint)pMsg + 4);
+        if (message == 256u)
+        {
+            uint key = (uint)*(int*)((nint)pMsg + 8);
+            if (key == 13u || key == 27u)
+            {
+                return 1;
+            }
+        }
+        else if (message == 260u && *(int*)((nint)pMsg + 8) == 115)
+        {
+            return 1;
+        }
+        return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
+    }
+    internal static byte fsm(global::CDlgSetNetInfo* pThis)
+    {
+        return *(byte*)((nint)pThis + 188);
+    }
+    internal static global::CRuntimeClass* fsn()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fst(global::CDlgSetPicturePath* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1006, (global::CWnd*)((nint)pThis + 192));
+    }
+    internal static global::AFX_MSGMAP* fsu(global::CDlgSetPicturePath* pThis)
+    {
+        return global::Module1.fsv();
+    }
+    internal static int fsz(global::CDlgSetPicturePath* pThis, global::tagMSG* pMsg)
+    {
+        uint message = (uint)*(int*)((nint)pMsg + 4);
+        if (message == 256u)
+        {
+            uint key = (uint)*(int*)((nint)pMsg + 8);
+            if (key == 13u)
+            {
+                global::Module1.fsw(pThis);
+                return 1;
+            }
+            if (key == 27u)
+            {
+                return 1;
+            }
+        }
+        else if (message == 260u && *(int*)((nint)pMsg + 8) == 115)
+        {
+            return 1;
+        }
+        return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
+    }
+    internal static global::CRuntimeClass* fta()
+    {
+        return global::Module1.iac();
+    }
+    internal static void ftg(global::CDlgSetSensorLimit* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1051, (global::CWnd*)((nint)pThis + 240));
+        global::Module1.DDX_Control(pDX, 1052, (global::CWnd*)((nint)pThis + 356));
+        global::Module1.DDX_Control(pDX, 1045, (global::CWnd*)((nint)pThis + 472));
+        global::Module1.DDX_Control(pDX, 1046, (global::CWnd*)((nint)pThis + 588));
+    }
+    internal static global::AFX_MSGMAP* fth(global::CDlgSetSensorLimit* pThis)
+    {
+        return global::Module1.fti();
+    }
+    internal static void ftl(global::CDlgSetSensorLimit* pThis, global::ATL.bw* strHMax, global::ATL.bw* strHMin, global::ATL.bw* strTMax, global::ATL.bw* strTMin)
+    {
+        global::Module1.hut((global::ATL.bw*)((nint)pThis + 188), strHMax);
+        global::Module1.hut((global::ATL.bw*)((nint)pThis + 192), strHMin);
+        global::Module1.hut((global::ATL.bw*)((nint)pThis + 196), strTMax);
+        global::Module1.hut((global::ATL.bw*)((nint)pThis + 200), strTMin);
+    }
+    internal static void ftm(global::CDlgSetSensorLimit* pThis, double* lfHMax, double* lfHMin, double* lfTMax, double* lfTMin)
+    {
+        *(double*)lfHMax = *(double*)((nint)pThis + 208);
+        *(double*)lfHMin = *(double*)((nint)pThis + 216);
+        *(double*)lfTMax = *(double*)((nint)pThis + 224);
+        *(double*)lfTMin = *(double*)((nint)pThis + 232);
+    }
+    internal static int ftn(global::CDlgSetSensorLimit* pThis)
+    {
+        global::Module1.hzi((global::CDialog*)pThis);
+        global::Module1.hww((global::CWnd*)((nint)pThis + 240), global::Module1.hvp((global::ATL.cr*)((nint)pThis + 188)));
+        global::Module1.hww((global::CWnd*)((nint)pThis + 356), global::Module1.hvp((global::ATL.cr*)((nint)pThis + 192)));
+        global::Module1.hww((global::CWnd*)((nint)pThis + 472), global::Module1.hvp((global::ATL.cr*)((nint)pThis + 196)));
+        global::Module1.hww((global::CWnd*)((nint)pThis + 588), global::Module1.hvp((global::ATL.cr*)((nint)pThis + 200)));
+        return 1;
+    }
+    internal static int fto(global::CDlgSetSensorLimit* pThis, global::tagMSG* pMsg)
+    {
+        uint message = (uint)*(int*)((nint)pMsg + 4);
+        if (message == 256u)
+        {
+            uint key = (uint)*(int*)((nint)pMsg + 8);
+            if (key == 13u || key == 27u)
+            {
+                return 1;
+            }
+        }
+        else if (message == 260u && *(int*)((nint)pMsg + 8) == 115)
+        {
+            return 1;
+        }
+        return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
+    }
+    internal static global::CRuntimeClass* ftp()
+    {
+        return global::Module1.iac();
+    }
+    internal static void ftv(global::CDlgSetSensorName* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1010, (global::CWnd*)((nint)pThis + 256));
+        global::Module1.DDX_Control(pDX, 1037, (global::CWnd*)((nint)pThis + 372));
+        global::Module1.DDX_Control(pDX, 1038, (global::CWnd*)((nint)pThis + 952));
+        global::Module1.DDX_Control(pDX, 1051, (global::CWnd*)((nint)pThis + 488));
+        global::Module1.DDX_Control(pDX, 1052, (global::CWnd*)((nint)pThis + 604));
+        global::Module1.DDX_Control(pDX, 1045, (global::CWnd*)((nint)pThis + 720));
+        global::Module1.DDX_Control(pDX, 1046, (global::CWnd*)((nint)pThis + 836));
+        global::Module1.DDX_Control(pDX, 1059, (global::CWnd*)((nint)pThis + 1300));
+        global::Module1.DDX_Control(pDX, 1104, (global::CWnd*)((nint)pThis + 1184));
+        global::Module1.DDX_Control(pDX, 1130, (global::CWnd*)((nint)pThis + 1068));
+    }
+    internal static global::AFX_MSGMAP* ftw(global::CDlgSetSensorName* pThis)
+    {
+        return global::Module1.ftx();
+    }
+    internal static int fuh(global::CDlgSetSensorName* pThis, global::tagMSG* pMsg)
+    {
+        uint message = (uint)*(int*)((nint)pMsg + 4);
+        if (message == 256u)
+        {
+            uint key = (uint)*(int*)((nint)pMsg + 8);
+            if (key == 13u || key == 27u)
+            {
+                return 1;
+            }
+        }
+        else if (message == 260u && *(int*)((nint)pMsg + 8) == 115)
+        {
+            return 1;
+        }
+        return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
+    }
+    internal static double fui(global::CDlgSetSensorName* pThis)
+    {
+        return *(double*)((nint)pThis + 224);
+    }
+    internal static double fuj(global::CDlgSetSensorName* pThis)
+    {
+        return *(double*)((nint)pThis + 232);
+    }
+    internal static double fuk(global::CDlgSetSensorName* pThis)
+    {
+        return *(double*)((nint)pThis + 240);
+    }
+    internal static double ful(global::CDlgSetSensorName* pThis)
+    {
+        return *(double*)((nint)pThis + 248);
+    }
+    internal static uint fum(global::CDlgSetSensorName* pThis)
+    {
+        return (uint)*(int*)((nint)pThis + 204);
+    }
+    internal static int fun(global::CDlgSetSensorName* pThis)
+    {
+        return *(int*)((nint)pThis + 200);
+    }
+    internal static int fup(global::CDlgSetSensorName* pThis, global::tagCREATESTRUCTW* cs)
+    {
+        return global::Module1.iba((global::CWnd*)pThis, cs);
+    }
+    internal static int fuq(global::CDlgSetSensorName* pThis, global::tagCREATESTRUCTW* lpCreateStruct)
+    {
+        int result = -1;
+        if (global::Module1.hzf((global::CWnd*)pThis) != -1)
+        {
+            result = ~result;
+        }
+        return result;
+    }
+    internal static int fur(global::CDlgSetSensorName* pThis)
+    {
+        return *(int*)((nint)pThis + 212);
+    }
+    internal static int fus(global::CDlgSetSensorName* pThis)
+    {
+        return *(int*)((nint)pThis + 192);
+    }
+    internal static int fuw(global::CWnd* pThis, global::tagCREATESTRUCTW* lpCreateStruct)
+    {
+        return global::Module1.hzf(pThis);
+    }
+    internal static int fux(global::CComboBox* pThis)
+    {
+        return global::SendMessageW(*(int*)((nint)pThis + 32), 326u, 0u, 0);
+    }
+    internal static global::CRuntimeClass* fuy()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fve(global::CDlgSetSensorNameNoclose* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1010, (global::CWnd*)((nint)pThis + 248));
+        global::Module1.DDX_Control(pDX, 1037, (global::CWnd*)((nint)pThis + 364));
+        global::Module1.DDX_Control(pDX, 1038, (global::CWnd*)((nint)pThis + 480));
+        global::Module1.DDX_Control(pDX, 1051, (global::CWnd*)((nint)pThis + 596));
+        global::Module1.DDX_Control(pDX, 1052, (global::CWnd*)((nint)pThis + 712));
+        global::Module1.DDX_Control(pDX, 1045, (global::CWnd*)((nint)pThis + 828));
+        global::Module1.DDX_Control(pDX, 1046, (global::CWnd*)((nint)pThis + 944));
+        global::Module1.DDX_Control(pDX, 1059, (global::CWnd*)((nint)pThis + 1060));
+        global::Module1.DDX_Control(pDX, 1060, (global::CWnd*)((nint)pThis + 3048));
+        global::Module1.DDX_Control(pDX, 1061, (global::CWnd*)((nint)pThis + 3164));
+    }
+    internal static global::AFX_MSGMAP* fvf(global::CDlgSetSensorNameNoclose* pThis)
+    {
+        return global::Module1.fvg();
+    }
+    internal static int fvk(global::CDlgSetSensorNameNoclose* pThis)
+    {
+        global::Module1.hzi((global::CDialog*)pThis);
+        return 1;
+    }
+    internal static double fvp(global::CDlgSetSensorNameNoclose* pThis)
+    {
+        return *(double*)((nint)pThis + 216);
+    }
+    internal static double fvq(global::CDlgSetSensorNameNoclose* pThis)
+    {
+        return *(double*)((nint)pThis + 224);
+    }
+    internal static double fvr(global::CDlgSetSensorNameNoclose* pThis)
+    {
+        return *(double*)((nint)pThis + 232);
+    }
+    internal static double fvs(global::CDlgSetSensorNameNoclose* pThis)
+    {
+        return *(double*)((nint)pThis + 240);
+    }
+    internal static uint fvt(global::CDlgSetSensorNameNoclose* pThis)
+    {
+        return (uint)*(int*)((nint)pThis + 192);
+    }
+    internal static void fvu(global::CDlgSetSensorNameNoclose* pThis)
+    {
+    }
+    internal static global::ATL.bw* fvv(global::CDlgSetSensorNameNoclose* pThis)
+    {
+        return (global::ATL.bw*)((nint)pThis + 188);
+    }
+    internal static void fvw(global::CDlgSetSensorNameNoclose* pThis)
+    {
+        global::Module1.hzf((global::CWnd*)pThis);
+    }
+    internal static int fvx(global::CDlgSetSensorNameNoclose* pThis, global::tagCREATESTRUCTW* cs)
+    {
+        return global::Module1.iba((global::CWnd*)pThis, cs);
+    }
+    internal static int fvy(global::CDlgSetSensorNameNoclose* pThis, global::tagCREATESTRUCTW* lpCreateStruct)
+    {
+        int result = -1;
+        if (global::Module1.hzf((global::CWnd*)pThis) != -1)
+        {
+            result = ~result;
+        }
+        return result;
+    }
+    internal static int fvz(global::CDlgSetSensorNameNoclose* pThis)
+    {
+        return *(int*)((nint)pThis + 200);
+    }
+    internal static global::CRuntimeClass* fwa()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fwg(global::CDlgShowMode* pThis, global::CDataExchange* pDX)
+    {
+        global::Module1.DDX_Control(pDX, 1021, (global::CWnd*)((nint)pThis + 208));
+        global::Module1.DDX_Control(pDX, 1022, (global::CWnd*)((nint)pThis + 324));
+        global::Module1.DDX_Control(pDX, 1023, (global::CWnd*)((nint)pThis + 440));
+    }
+    internal static global::AFX_MSGMAP* fwh(global::CDlgShowMode* pThis)
+    {
+        return global::Module1.fwi();
+    }
+    internal static int fwk(global::CDlgShowMode* pThis)
+    {
+        global::Module1.hzi((global::CDialog*)pThis);
+        global::Module1.fwl(pThis);
+        return 1;
+    }
+    internal static void fwm(global::CDlgShowMode* pThis, int nMode, ushort wYear, ushort wMonth, ushort wDay, ushort wHour, ushort wMinute, ushort wSecond)
+    {
+        *(int*)((nint)pThis + 192) = nMode;
+        *(short*)((nint)pThis + 196) = (short)wYear;
+        *(short*)((nint)pThis + 198) = (short)wMonth;
+        *(short*)((nint)pThis + 200) = (short)wDay;
+        *(short*)((nint)pThis + 202) = (short)wHour;
+        *(short*)((nint)pThis + 204) = (short)wMinute;
+        *(short*)((nint)pThis + 206) = (short)wSecond;
+    }
+    internal static int fwn(global::CDlgShowMode* pThis)
+    {
+        return *(int*)((nint)pThis + 192);
+    }
+    internal static ushort fwo(global::CDlgShowMode* pThis)
+    {
+        return (ushort)(*(short*)((nint)pThis + 196));
+    }
+    internal static ushort fwp(global::CDlgShowMode* pThis)
+    {
+        return (ushort)(*(short*)((nint)pThis + 198));
+    }
+    internal static ushort fwq(global::CDlgShowMode* pThis)
+    {
+        return (ushort)(*(short*)((nint)pThis + 200));
+    }
+    internal static ushort fwr(global::CDlgShowMode* pThis)
+    {
+        return (ushort)(*(short*)((nint)pThis + 202));
+    }
+    internal static ushort fws(global::CDlgShowMode* pThis)
+    {
+        return (ushort)(*(short*)((nint)pThis + 204));
+    }
+    internal static ushort fwt(global::CDlgShowMode* pThis)
+    {
+        return (ushort)(*(short*)((nint)pThis + 206));
+    }
+    internal static void fwu(global::CDlgShowMode* pThis)
+    {
+        if (1u == global::Module1.iaz((global::CWnd*)pThis, 1019))
+        {
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 208), 0);
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 324), 0);
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 440), 0);
+            *(int*)((nint)pThis + 192) = 0;
+            return;
+        }
+        if (1u == global::Module1.iaz((global::CWnd*)pThis, 1020))
+        {
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 208), 5);
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 324), 5);
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 440), 5);
+            int hWnd = *(int*)((nint)pThis + 240);
+            *(int*)((nint)pThis + 192) = global::SendMessageW(hWnd, 327u, 0u, 0) + 1;
+        }
+    }
+    internal static void fwv(global::CDlgShowMode* pThis)
+    {
+        if (1u == global::Module1.iaz((global::CWnd*)pThis, 1019))
+        {
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 208), 0);
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 324), 0);
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 440), 0);
+            *(int*)((nint)pThis + 192) = 0;
+            return;
+        }
+        if (1u == global::Module1.iaz((global::CWnd*)pThis, 1020))
+        {
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 208), 5);
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 324), 5);
+            global::Module1.hxo((global::CWnd*)((nint)pThis + 440), 5);
+            int hWnd = *(int*)((nint)pThis + 240);
+            *(int*)((nint)pThis + 192) = global::SendMessageW(hWnd, 327u, 0u, 0) + 1;
+        }
+    }
+    internal static void fww(global::CDlgShowMode* pThis, int nValue)
+    {
+        *(int*)((nint)pThis + 188) = nValue;
+    }
+    internal static int fwx(global::CDlgShowMode* pThis, global::tagMSG* pMsg)
+    {
+        uint message = (uint)*(int*)((nint)pMsg + 4);
+        if (message == 256u)
+        {
+            uint key = (uint)*(int*)((nint)pMsg + 8);
+            if (key == 13u || key == 27u)
+            {
+                return 1;
+            }
+        }
+        else if (message == 260u && *(int*)((nint)pMsg + 8) == 115)
+        {
+            return 1;
+        }
+        return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
+    }
+    internal static int fxa(global::ATL.COleDateTime* pThis, global::_SYSTEMTIME* systimeSrc)
+    {
+        return global::Module1.fwz(systimeSrc, (double*)pThis);
+    }
+    internal static global::ATL.COleDateTime.DateTimeStatus fxi(global::ATL.COleDateTime* pThis)
+    {
+        return (global::ATL.COleDateTime.DateTimeStatus)(*(int*)((nint)pThis + 8));
+    }
+    internal static bool fxj(global::ATL.COleDateTime* pThis, global::_SYSTEMTIME* sysTime)
+    {
+        return *(int*)((nint)pThis + 8) == 0 && global::VariantTimeToSystemTime(*(double*)pThis, sysTime) == 1;
+    }
+    internal static global::ATL.COleDateTime* fxl(global::ATL.COleDateTime* pThis)
+    {
+        *(int*)pThis = 0;
+        *(int*)((nint)pThis + 4) = 0;
+        *(int*)((nint)pThis + 8) = 0;
+        return pThis;
+    }
+    internal static void fxm(int hr)
+    {
+        if (hr == -2147024882)
+        {
+            global::Module1.AfxThrowMemoryException();
+            return;
+        }
+        global::Module1.AfxThrowOleException(hr);
+    }
+    internal static global::CRuntimeClass* fxp()
+    {
+        return global::Module1.iac();
+    }
+    internal static void fxv(global::CDlgShowSdz* pThis, global::CDataExchange* pDX)
+    {
+    }
+    internal static global::AFX_MSGMAP* fxw(global::CDlgShowSdz* pThis)
+    {
+        return global::Module1.fxx();
+    }
+    internal static int fxy(global::CDlgShowSdz* pThis)
+    {
+        global::Module1.hzi((global::CDialog*)pThis);
+        return 1;
+    }
+    internal static void fxz(global::CDlgShowSdz* pThis)
+    {
+        global::CWnd* pWnd = (global::CWnd*)*(int*)((nint)pThis + 196);
+        int hWnd;
+        if (pWnd == null)
+        {
+            hWnd = 0;
+        }
+        else
+        {
+            hWnd = *(int*)((nint)pWnd + 32);
+        }
+        global::SendMessageW(hWnd, 1224u, 0u, 0);
+        global::Module1.hzb((global::CWnd*)pThis, 0);
+    }
+    internal static void fya(global::CDlgShowSdz* pThis)
+    {
+    }
+    internal static void fyb(global::CDlgShowSdz* pThis)
+    {
+    }
+    internal static void fyc(global::CDlgShowSdz* pThis)
+    {
+    }
+    internal static void fye(global::CDlgShowSdz* pThis, uint nFlags, global::CPoint point)
+    {
+        global::InvalidateRect(*(int*)((nint)pThis + 32), null, 1);
+        global::UpdateWindow(*(int*)((nint)pThis + 32));
+        global::Module1.hzf((global::CWnd*)pThis);
+    }
+    internal static void fyf(global::CDlgShowSdz* pThis, uint nFlags, global::CPoint point)
+    {
+        global::Module1.hzf((global::CWnd*)pThis);
+    }
+    internal static int fyh(global::CDlgShowSdz* pThis, uint wParam, int lParam)
+    {
+        if (wParam == 1u)
+        {
+            global::InvalidateRect(*(int*)((nint)pThis + 32), null, 1);
+            global::UpdateWindow(*(int*)((nint)pThis + 32));
+        }
+        return 0;
+    }
+    internal static int fyi(global::CDlgShowSdz* pThis, global::tagMSG* pMsg)
+    {
+        uint message = (uint)*(int*)((nint)pMsg + 4);
+        if (message == 256u)
+        {
+            uint key = (uint)*(int*)((nint)pMsg + 8);
+            if (key == 13u || key == 27u)
+            {
+                return 1;
+            }
+        }
+        else if (message == 260u && *(int*)((nint)pMsg + 8) == 115)
+        {
+            return 1;
+        }
+        return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
+    }
+    internal static global::CRuntimeClass* fyk()
+    {
+        return global::Module1.iac();
+    }
+}
