@@ -66,7 +66,7 @@ internal unsafe partial class Module1
     }
     internal static int fln(global::CListCtrl* pThis, int nItem)
     {
-        return global::SendMessageW(*(int*)((nint)pThis + 32), 4104u, (uint)nItem, 0);
+        return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 4104u, (uint)nItem, 0);
     }
     internal static uint flo(void* lParam)
     {
@@ -90,7 +90,7 @@ internal unsafe partial class Module1
     }
     internal static void fmj(global::CRichEditCtrl* pThis, char* lpszNewText, int bCanUndo)
     {
-        global::SendMessageW(*(int*)((nint)pThis + 32), 194u, (uint)bCanUndo, (int)lpszNewText);
+        global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 194u, (uint)bCanUndo, (int)lpszNewText);
     }
     internal static global::CRuntimeClass* fmm()
     {
@@ -102,12 +102,12 @@ internal unsafe partial class Module1
     internal static void fmv(global::CDlgMD5Failed* pThis)
     {
         *(int*)((nint)pThis + 188) = 1;
-        global::SendMessageW(*(int*)((nint)pThis + 32), 16u, 0u, 0);
+        global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 16u, 0u, 0);
     }
     internal static void fmw(global::CDlgMD5Failed* pThis)
     {
         *(int*)((nint)pThis + 188) = 2;
-        global::SendMessageW(*(int*)((nint)pThis + 32), 16u, 0u, 0);
+        global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 16u, 0u, 0);
     }
     internal static int fmx(global::CDlgMD5Failed* pThis)
     {
@@ -140,7 +140,7 @@ internal unsafe partial class Module1
         {
             *(int*)((nint)pThis + 196) = 0;
             *(int*)((nint)pThis + 192) = 0;
-            global::SetTimer(*(int*)((nint)pThis + 32), 2u, 500u, null);
+            global::Module1.SetTimer(*(int*)((nint)pThis + 32), 2u, 500u, null);
             global::Module1.hzb((global::CWnd*)pThis, 0);
         }
     }
@@ -149,12 +149,12 @@ internal unsafe partial class Module1
         if (1u == nIDEvent)
         {
             *(int*)((nint)pThis + 188) = 1;
-            global::KillTimer(*(int*)((nint)pThis + 32), 1u);
+            global::Module1.KillTimer(*(int*)((nint)pThis + 32), 1u);
         }
         else if (2u == nIDEvent)
         {
             *(int*)((nint)pThis + 192) = 1;
-            global::KillTimer(*(int*)((nint)pThis + 32), 2u);
+            global::Module1.KillTimer(*(int*)((nint)pThis + 32), 2u);
         }
         global::Module1.hzf((global::CWnd*)pThis);
     }
@@ -163,7 +163,7 @@ internal unsafe partial class Module1
         int nItem;
         if (nIndex == -1)
         {
-            nItem = global::SendMessageW(*(int*)((nint)pThis + 232), 4100u, 0u, 0);
+            nItem = global::Module1.SendMessageW(*(int*)((nint)pThis + 232), 4100u, 0u, 0);
         }
         else
         {
@@ -175,7 +175,7 @@ internal unsafe partial class Module1
     }
     internal static void fnr(global::CDlgNetLed* pThis, int nIndex)
     {
-        global::SendMessageW(*(int*)((nint)pThis + 232), 4104u, (uint)nIndex, 0);
+        global::Module1.SendMessageW(*(int*)((nint)pThis + 232), 4104u, (uint)nIndex, 0);
     }
     internal static global::CRuntimeClass* fns()
     {
@@ -276,23 +276,23 @@ internal unsafe partial class Module1
     }
     internal static int fpe(global::CComboBox* pThis, int nStartAfter, char* lpszString)
     {
-        return global::SendMessageW(*(int*)((nint)pThis + 32), 332u, (uint)nStartAfter, (int)lpszString);
+        return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 332u, (uint)nStartAfter, (int)lpszString);
     }
     internal static int fpf(global::CComboBox* pThis, int nSelect)
     {
-        return global::SendMessageW(*(int*)((nint)pThis + 32), 334u, (uint)nSelect, 0);
+        return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 334u, (uint)nSelect, 0);
     }
     internal static void fpg(global::CIPAddressCtrl* pThis, byte nField0, byte nField1, byte nField2, byte nField3)
     {
-        global::SendMessageW(*(int*)((nint)pThis + 32), 1125u, 0u, (((nField0 * 256 + nField1) * 256 + nField2) * 256 + nField3));
+        global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 1125u, 0u, (((nField0 * 256 + nField1) * 256 + nField2) * 256 + nField3));
     }
     internal static int fph(global::CComboBox* pThis, int nIndex, uint dwItemData)
     {
-        return global::SendMessageW(*(int*)((nint)pThis + 32), 337u, (uint)nIndex, (int)dwItemData);
+        return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 337u, (uint)nIndex, (int)dwItemData);
     }
     internal static int fpi(global::CComboBox* pThis, char* lpszString)
     {
-        return global::SendMessageW(*(int*)((nint)pThis + 32), 323u, 0u, (int)lpszString);
+        return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 323u, 0u, (int)lpszString);
     }
     internal static global::CRuntimeClass* fpl()
     {
@@ -334,7 +334,7 @@ internal unsafe partial class Module1
     }
     internal static int fpz(global::CComboBox* pThis)
     {
-        return global::SendMessageW(*(int*)((nint)pThis + 32), 327u, 0u, 0);
+        return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 327u, 0u, 0);
     }
     internal static global::CRuntimeClass* fqa()
     {
@@ -351,21 +351,21 @@ internal unsafe partial class Module1
     internal static int fqj(global::CDlgProgress* pThis)
     {
         global::Module1.hzi((global::CDialog*)pThis);
-        global::SendMessageW(*(int*)((nint)pThis + 220), 1025u, 0u, 393216);
-        global::SetTimer(*(int*)((nint)pThis + 32), 201u, 1000u, null);
+        global::Module1.SendMessageW(*(int*)((nint)pThis + 220), 1025u, 0u, 393216);
+        global::Module1.SetTimer(*(int*)((nint)pThis + 32), 201u, 1000u, null);
         return 1;
     }
     internal static int fql(global::CProgressCtrl* pThis, int nPos)
     {
-        return global::SendMessageW(*(int*)((nint)pThis + 32), 1026u, (uint)nPos, 0);
+        return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 1026u, (uint)nPos, 0);
     }
     internal static int fqm(global::CProgressCtrl* pThis)
     {
-        return global::SendMessageW(*(int*)((nint)pThis + 32), 1032u, 0u, 0);
+        return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 1032u, 0u, 0);
     }
     internal static void fqn(global::CProgressCtrl* pThis, short nLower, short nUpper)
     {
-        global::SendMessageW(*(int*)((nint)pThis + 32), 1025u, 0u, (ushort)nUpper << 16 | (ushort)nLower);
+        global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 1025u, 0u, (ushort)nUpper << 16 | (ushort)nLower);
     }
     internal static global::CRuntimeClass* fqq()
     {
@@ -380,11 +380,11 @@ internal unsafe partial class Module1
     }
     internal static int fev(global::CDC* pThis, global::tagRECT* lpRect)
     {
-        return global::Rectangle(*(int*)((nint)pThis + 4), *(int*)lpRect, *(int*)((nint)lpRect + 4), *(int*)((nint)lpRect + 8), *(int*)((nint)lpRect + 12));
+        return global::Module1.Rectangle(*(int*)((nint)pThis + 4), *(int*)lpRect, *(int*)((nint)lpRect + 4), *(int*)((nint)lpRect + 8), *(int*)((nint)lpRect + 12));
     }
     internal static int fra(global::CBrush* pThis, uint crColor)
     {
-        global::HBRUSH__* h = global::CreateSolidBrush(crColor);
+        global::HBRUSH__* h = global::Module1.CreateSolidBrush(crColor);
         return global::Module1.hxt((global::CGdiObject*)pThis, h);
     }
     internal static global::CRuntimeClass* frc()
@@ -417,7 +417,7 @@ internal unsafe partial class Module1
     }
     internal static uint frz(global::CComboBox* pThis, int nIndex)
     {
-        return (uint)global::SendMessageW(*(int*)((nint)pThis + 32), 336u, (uint)nIndex, 0);
+        return (uint)global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 336u, (uint)nIndex, 0);
     }
     internal static global::CRuntimeClass* fsa()
     {
@@ -630,7 +630,7 @@ internal unsafe partial class Module1
     }
     internal static int fux(global::CComboBox* pThis)
     {
-        return global::SendMessageW(*(int*)((nint)pThis + 32), 326u, 0u, 0);
+        return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 326u, 0u, 0);
     }
     internal static global::CRuntimeClass* fuy()
     {
@@ -780,7 +780,7 @@ internal unsafe partial class Module1
             global::Module1.hxo((global::CWnd*)((nint)pThis + 324), 5);
             global::Module1.hxo((global::CWnd*)((nint)pThis + 440), 5);
             int hWnd = *(int*)((nint)pThis + 240);
-            *(int*)((nint)pThis + 192) = global::SendMessageW(hWnd, 327u, 0u, 0) + 1;
+            *(int*)((nint)pThis + 192) = global::Module1.SendMessageW(hWnd, 327u, 0u, 0) + 1;
         }
     }
     internal static void fwv(global::CDlgShowMode* pThis)
@@ -799,7 +799,7 @@ internal unsafe partial class Module1
             global::Module1.hxo((global::CWnd*)((nint)pThis + 324), 5);
             global::Module1.hxo((global::CWnd*)((nint)pThis + 440), 5);
             int hWnd = *(int*)((nint)pThis + 240);
-            *(int*)((nint)pThis + 192) = global::SendMessageW(hWnd, 327u, 0u, 0) + 1;
+            *(int*)((nint)pThis + 192) = global::Module1.SendMessageW(hWnd, 327u, 0u, 0) + 1;
         }
     }
     internal static void fww(global::CDlgShowMode* pThis, int nValue)
@@ -833,7 +833,7 @@ internal unsafe partial class Module1
     }
     internal static bool fxj(global::ATL.COleDateTime* pThis, global::_SYSTEMTIME* sysTime)
     {
-        return *(int*)((nint)pThis + 8) == 0 && global::VariantTimeToSystemTime(*(double*)pThis, sysTime) == 1;
+        return *(int*)((nint)pThis + 8) == 0 && global::Module1.VariantTimeToSystemTime(*(double*)pThis, sysTime) == 1;
     }
     internal static global::ATL.COleDateTime* fxl(global::ATL.COleDateTime* pThis)
     {
@@ -879,7 +879,7 @@ internal unsafe partial class Module1
         {
             hWnd = *(int*)((nint)pWnd + 32);
         }
-        global::SendMessageW(hWnd, 1224u, 0u, 0);
+        global::Module1.SendMessageW(hWnd, 1224u, 0u, 0);
         global::Module1.hzb((global::CWnd*)pThis, 0);
     }
     internal static void fya(global::CDlgShowSdz* pThis)
@@ -893,8 +893,8 @@ internal unsafe partial class Module1
     }
     internal static void fye(global::CDlgShowSdz* pThis, uint nFlags, global::CPoint point)
     {
-        global::InvalidateRect(*(int*)((nint)pThis + 32), null, 1);
-        global::UpdateWindow(*(int*)((nint)pThis + 32));
+        global::Module1.InvalidateRect(*(int*)((nint)pThis + 32), null, 1);
+        global::Module1.UpdateWindow(*(int*)((nint)pThis + 32));
         global::Module1.hzf((global::CWnd*)pThis);
     }
     internal static void fyf(global::CDlgShowSdz* pThis, uint nFlags, global::CPoint point)
@@ -905,8 +905,8 @@ internal unsafe partial class Module1
     {
         if (wParam == 1u)
         {
-            global::InvalidateRect(*(int*)((nint)pThis + 32), null, 1);
-            global::UpdateWindow(*(int*)((nint)pThis + 32));
+            global::Module1.InvalidateRect(*(int*)((nint)pThis + 32), null, 1);
+            global::Module1.UpdateWindow(*(int*)((nint)pThis + 32));
         }
         return 0;
     }

@@ -188,15 +188,15 @@ internal partial class Module1
             control2 = enh(ptr2);
         }
         GraphPane graphPane2 = ((ZedGraphControl)control2).GraphPane;
-        emd((dk*)((nint)A_0 + 224), new PointPairList());
-        emd((dk*)((nint)A_0 + 232), new PointPairList());
+        DC_WFS200C_AP_PC.Module1.AssignPointList((dk*)((nint)A_0 + 224), new PointPairList());
+        DC_WFS200C_AP_PC.Module1.AssignPointList((dk*)((nint)A_0 + 232), new PointPairList());
         string text = "123";
         uint num = (uint)(*(int*)((nint)A_0 + 220));
         System.Drawing.Color color = Color.FromArgb((int)(byte)num, (int)(byte)((ushort)num >>> 8), (int)(*(byte*)((nint)A_0 + 222)));
-        emr((dl*)((nint)A_0 + 236), graphPane.AddCurve(text, (IPointList)eki((dk*)((nint)A_0 + 232)), color, SymbolType.Diamond));
+        DC_WFS200C_AP_PC.Module1.AssignLineItem((dl*)((nint)A_0 + 236), graphPane.AddCurve(text, (IPointList)eki((dk*)((nint)A_0 + 232)), color, SymbolType.Diamond));
         uint num2 = (uint)(*(int*)((nint)A_0 + 220));
         System.Drawing.Color color2 = Color.FromArgb((int)(byte)num2, (int)(byte)((ushort)num2 >>> 8), (int)(*(byte*)((nint)A_0 + 222)));
-        emr((dl*)((nint)A_0 + 228), graphPane2.AddCurve(text, (IPointList)eki((dk*)((nint)A_0 + 224)), color2, SymbolType.Diamond));
+        DC_WFS200C_AP_PC.Module1.AssignLineItem((dl*)((nint)A_0 + 228), graphPane2.AddCurve(text, (IPointList)eki((dk*)((nint)A_0 + 224)), color2, SymbolType.Diamond));
         ehn(g_pDlgMain, *(int*)((nint)A_0 + 216), eki((dk*)((nint)A_0 + 232)), eki((dk*)((nint)A_0 + 224)), (ushort)(*(int*)((nint)A_0 + 188)), (ushort)(*(int*)((nint)A_0 + 192)), (ushort)(*(int*)((nint)A_0 + 196)), (ushort)(*(int*)((nint)A_0 + 200)), (ushort)(*(int*)((nint)A_0 + 204)), 1);
     }
 
@@ -357,7 +357,7 @@ internal partial class Module1
                 {
                     int num5 = *(int*)((nint)A_0 + 4);
                     uint num4 = (uint)(num3 * 4);
-                    int error = memmove_s(nIndex * 4 + num5, num4, (void*)(num * 4 + num5), num4);
+                    int error = memmove_s((void*)(nIndex * 4 + num5), num4, (void*)(num * 4 + num5), num4);
                     if (error != 0 && error != 80)
                     {
                         if (error == 12)

@@ -40,7 +40,7 @@ internal partial class Module1
 
 	internal unsafe static agn* GetStringTreeIteratorValue(agm* self)
 	{
-		return (agn*)(*(byte**)self + 16);
+		return (agn*)((byte*)*(int*)self + 16);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -57,12 +57,12 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseStringTreeVal(ago* self)
 	{
-		delete(*(void**)self);
+		delete((void*)*(int*)self);
 	}
 
 	internal unsafe static void ReleaseStringTreeNodes(agp* self)
 	{
-		delete(*(void**)self);
+		delete((void*)*(int*)self);
 	}
 
 	internal unsafe static agl* ConstructStringTree(agl* self, agq* _Parg, agr* _Al)
@@ -86,8 +86,8 @@ internal partial class Module1
 		{
 			do
 			{
-				EraseStringSubtree(self, *(ags**)((byte*)ptr + 8));
-				ptr = *(ags**)ptr;
+				EraseStringSubtree(self, (ags*)*(int*)((byte*)ptr + 8));
+				ptr = (ags*)*(int*)ptr;
 				agn* ptr2 = (agn*)((byte*)_Rootnode + 16);
 				dzh((co*)ptr2, true, 0u);
 				delete(_Rootnode);
@@ -99,17 +99,17 @@ internal partial class Module1
 
 	internal unsafe static ags** GetStringTreeLeftmost(agl* self)
 	{
-		return (ags**)(*(byte**)self);
+		return (ags**)((byte*)*(int*)self);
 	}
 
 	internal unsafe static ags** GetStringTreeRightmost(agl* self)
 	{
-		return (ags**)(*(byte**)self + 8);
+		return (ags**)((byte*)*(int*)self + 8);
 	}
 
 	internal unsafe static ags** GetStringTreeRoot(agl* self)
 	{
-		return (ags**)(*(byte**)self + 4);
+		return (ags**)((byte*)*(int*)self + 4);
 	}
 
 	internal unsafe static co* GetStringTreeKey(agl* self, ags* _Pnode)
@@ -135,18 +135,18 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseStringTreeAlloc(agt* self)
 	{
-		delete(*(void**)self);
+		delete((void*)*(int*)self);
 	}
 
 	internal unsafe static agm* InitStringTreeIterator(agm* self, ags* _Pnode, agu* _Plist)
 	{
-		*(ags**)self = _Pnode;
+		*(int*)self = (int)_Pnode;
 		return self;
 	}
 
 	internal unsafe static agn* GetStringTreeConstIteratorValue(agm* self)
 	{
-		return (agn*)(*(byte**)self + 16);
+		return (agn*)((byte*)*(int*)self + 16);
 	}
 
 	internal unsafe static agm* IncrementStringTreeIterator(agm* self)
@@ -163,7 +163,7 @@ internal partial class Module1
 
 	internal unsafe static ags* GetStringTreeIteratorNode(agv* self)
 	{
-		return *(ags**)self;
+		return (ags*)*(int*)self;
 	}
 
 	internal unsafe static agn* ForwardStringMapValue(agn* _Val)
@@ -226,13 +226,13 @@ internal partial class Module1
 
 	internal unsafe static agi* InitStringMapIterator(agi* self, ags* _Pnode, agu* _Plist)
 	{
-		*(ags**)self = _Pnode;
+		*(int*)self = (int)_Pnode;
 		return self;
 	}
 
 	internal unsafe static agn* GetStringMapIteratorValue(agi* self)
 	{
-		return (agn*)(*(byte**)self + 16);
+		return (agn*)((byte*)*(int*)self + 16);
 	}
 
 	internal unsafe static agi* IncrementStringMapIterator(agi* self)
@@ -267,7 +267,7 @@ internal partial class Module1
 
 	internal unsafe static agv* InitStringTreeNodeIterator(agv* self, ags* _Pnode, agu* _Plist)
 	{
-		*(ags**)self = _Pnode;
+		*(int*)self = (int)_Pnode;
 		return self;
 	}
 
@@ -356,7 +356,7 @@ internal partial class Module1
 		uint count = (uint)(*(int*)((byte*)_Right + 16));
 		if (16 <= (uint)(*(int*)((byte*)_Right + 20)))
 		{
-			str = *(sbyte**)_Right;
+			str = (sbyte*)*(int*)_Right;
 		}
 		else
 		{
@@ -426,7 +426,7 @@ internal partial class Module1
 		uint count = (uint)(*(int*)((byte*)_Right + 16));
 		if (16 <= (uint)(*(int*)((byte*)_Right + 20)))
 		{
-			str = *(sbyte**)_Right;
+			str = (sbyte*)*(int*)_Right;
 		}
 		else
 		{
@@ -732,7 +732,7 @@ internal partial class Module1
 	internal unsafe static int AllocReceiveBuffer(CZfSocketExt* self, int nSize)
 	{
 		void* ptr = hvf((uint)nSize);
-		*(void**)((byte*)self + 60) = ptr;
+		*(int*)((byte*)self + 60) = (int)ptr;
 		if (ptr == null)
 		{
 			return 0;
@@ -802,7 +802,7 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetReceiveBuffer(CZfSocketExt* self)
 	{
-		return *(sbyte**)((byte*)self + 60);
+		return (sbyte*)*(int*)((byte*)self + 60);
 	}
 
 	internal unsafe static int GetReceiveBufferSize(CZfSocketExt* self)
@@ -898,7 +898,7 @@ internal partial class Module1
 
 	internal unsafe static aho* GetNameTreeIteratorValue(ahl* self)
 	{
-		return (aho*)(*(byte**)self + 16);
+		return (aho*)((byte*)*(int*)self + 16);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -921,7 +921,7 @@ internal partial class Module1
 
 	internal unsafe static ahp* GetIdTreeIteratorValue(ahn* self)
 	{
-		return (ahp*)(*(byte**)self + 16);
+		return (ahp*)((byte*)*(int*)self + 16);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -932,22 +932,22 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseNameTreeVal(ahq* self)
 	{
-		delete(*(void**)self);
+		delete((void*)*(int*)self);
 	}
 
 	internal unsafe static void ReleaseIdTreeVal(ahr* self)
 	{
-		delete(*(void**)self);
+		delete((void*)*(int*)self);
 	}
 
 	internal unsafe static void ReleaseNameTreeNodes(ahs* self)
 	{
-		delete(*(void**)self);
+		delete((void*)*(int*)self);
 	}
 
 	internal unsafe static void ReleaseIdTreeNodes(aht* self)
 	{
-		delete(*(void**)self);
+		delete((void*)*(int*)self);
 	}
 
 	internal unsafe static ahk* ConstructNameTree(ahk* self, agq* _Parg, ahu* _Al)
@@ -976,8 +976,8 @@ internal partial class Module1
 		{
 			do
 			{
-				EraseNameSubtree(self, *(ahv**)((byte*)ptr + 8));
-				ptr = *(ahv**)ptr;
+				EraseNameSubtree(self, (ahv*)*(int*)((byte*)ptr + 8));
+				ptr = (ahv*)*(int*)ptr;
 				aho* ptr2 = (aho*)((byte*)_Rootnode + 16);
 				dzh((co*)ptr2, true, 0u);
 				delete(_Rootnode);
@@ -989,17 +989,17 @@ internal partial class Module1
 
 	internal unsafe static ahv** GetNameTreeLeftmost(ahk* self)
 	{
-		return (ahv**)(*(byte**)self);
+		return (ahv**)((byte*)*(int*)self);
 	}
 
 	internal unsafe static ahv** GetNameTreeRightmost(ahk* self)
 	{
-		return (ahv**)(*(byte**)self + 8);
+		return (ahv**)((byte*)*(int*)self + 8);
 	}
 
 	internal unsafe static ahv** GetNameTreeRoot(ahk* self)
 	{
-		return (ahv**)(*(byte**)self + 4);
+		return (ahv**)((byte*)*(int*)self + 4);
 	}
 
 	internal unsafe static co* GetNameTreeKey(ahk* self, ahv* _Pnode)
@@ -1019,7 +1019,7 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseNameTreeAlloc(ahw* self)
 	{
-		delete(*(void**)self);
+		delete((void*)*(int*)self);
 	}
 
 	internal unsafe static ahx* GetNameTreeNodeAllocator(ahw* self, ahx* result)
@@ -1083,8 +1083,8 @@ internal partial class Module1
 		{
 			do
 			{
-				EraseIdSubtree(self, *(aib**)((byte*)ptr + 8));
-				ptr = *(aib**)ptr;
+				EraseIdSubtree(self, (aib*)*(int*)((byte*)ptr + 8));
+				ptr = (aib*)*(int*)ptr;
 				delete(_Rootnode);
 				_Rootnode = (aib*)ptr;
 			}
@@ -1094,17 +1094,17 @@ internal partial class Module1
 
 	internal unsafe static aib** GetIdTreeLeftmost(ahm* self)
 	{
-		return (aib**)(*(byte**)self);
+		return (aib**)((byte*)*(int*)self);
 	}
 
 	internal unsafe static aib** GetIdTreeRightmost(ahm* self)
 	{
-		return (aib**)(*(byte**)self + 8);
+		return (aib**)((byte*)*(int*)self + 8);
 	}
 
 	internal unsafe static aib** GetIdTreeRoot(ahm* self)
 	{
-		return (aib**)(*(byte**)self + 4);
+		return (aib**)((byte*)*(int*)self + 4);
 	}
 
 	internal unsafe static uint* GetIdTreeKey(ahm* self, aib* _Pnode)
@@ -1130,7 +1130,7 @@ internal partial class Module1
 
 	internal unsafe static void ReleaseIdTreeAlloc(aic* self)
 	{
-		delete(*(void**)self);
+		delete((void*)*(int*)self);
 	}
 
 	internal unsafe static aid* GetIdTreeNodeAllocator(aic* self, aid* result)
@@ -1175,13 +1175,13 @@ internal partial class Module1
 
 	internal unsafe static ahl* InitNameTreeIterator(ahl* self, ahv* _Pnode, ahy* _Plist)
 	{
-		*(ahv**)self = _Pnode;
+		*(int*)self = (int)_Pnode;
 		return self;
 	}
 
 	internal unsafe static aho* GetNameTreeConstIteratorValue(ahl* self)
 	{
-		return (aho*)(*(byte**)self + 16);
+		return (aho*)((byte*)*(int*)self + 16);
 	}
 
 	internal unsafe static ahl* IncrementNameTreeIterator(ahl* self)
@@ -1204,18 +1204,18 @@ internal partial class Module1
 
 	internal unsafe static ahv* GetNameTreeIteratorNode(aif* self)
 	{
-		return *(ahv**)self;
+		return (ahv*)*(int*)self;
 	}
 
 	internal unsafe static ahn* InitIdTreeIterator(ahn* self, aib* _Pnode, aie* _Plist)
 	{
-		*(aib**)self = _Pnode;
+		*(int*)self = (int)_Pnode;
 		return self;
 	}
 
 	internal unsafe static ahp* GetIdTreeConstIteratorValue(ahn* self)
 	{
-		return (ahp*)(*(byte**)self + 16);
+		return (ahp*)((byte*)*(int*)self + 16);
 	}
 
 	internal unsafe static ahc* InitIdMapIterator(ahc* self)
@@ -1232,7 +1232,7 @@ internal partial class Module1
 
 	internal unsafe static aib* GetIdTreeIteratorNode(aig* self)
 	{
-		return *(aib**)self;
+		return (aib*)*(int*)self;
 	}
 
 	internal unsafe static aho* ForwardNameMapValue(aho* _Val)

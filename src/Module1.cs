@@ -170,7 +170,7 @@ internal partial class Module1
             sbyte* start;
             if (16U <= capacity)
             {
-                start = *(sbyte**)str;
+                start = (sbyte*)*(int*)str;
             }
             else
             {
@@ -183,7 +183,7 @@ internal partial class Module1
                 sbyte* data;
                 if (16U <= capacity)
                 {
-                    data = *(sbyte**)str;
+                    data = (sbyte*)*(int*)str;
                 }
                 else
                 {
@@ -251,7 +251,7 @@ internal partial class Module1
             uint count = hve(ar);
             eax(array, (int)count, -1);
         }
-        SerializeIntElements(ar, *(int**)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
+        SerializeIntElements(ar, (int*)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
     }
     /// <summary>
     /// Same store-count or load-and-resize sequence as SerializeIntArray, using eay for the resize
@@ -268,7 +268,7 @@ internal partial class Module1
             uint count = hve(ar);
             eay(array, (int)count, -1);
         }
-        SerializeRootElementsA(ar, *(dk**)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
+        SerializeRootElementsA(ar, (dk*)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
     }
     /// <summary>
     /// Mirror of SerializeRootArrayA for the B element type, resizing with eba.
@@ -284,7 +284,7 @@ internal partial class Module1
             uint count = hve(ar);
             eba(array, (int)count, -1);
         }
-        SerializeRootElementsB(ar, *(dl**)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
+        SerializeRootElementsB(ar, (dl*)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
     }
     /// <summary>
     /// Empty body: these pointer slots hold nothing to release.
@@ -814,7 +814,7 @@ internal partial class Module1
             uint count = hve(ar);
             ecg(array, (int)count, -1);
         }
-        SerializeSensorRows(ar, *(CRow_DB_WiFiSensor***)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
+        SerializeSensorRows(ar, (CRow_DB_WiFiSensor**)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
     }
     internal unsafe static void AssertValidObject(CObject* obj) { }
     internal unsafe static void DumpObject(CObject* obj, CDumpContext* dc) { }

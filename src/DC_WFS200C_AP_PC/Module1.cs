@@ -93,7 +93,7 @@ namespace DC_WFS200C_AP_PC
         internal static unsafe void ClearErrorList(CDlgAllErrorData* dialog)
         {
             // LVM_DELETEALLITEMS
-            SendMessageW(*(HWND__**)((byte*)dialog + 252), 4105u, 0u, 0);
+            SendMessageW((HWND__*)*(int*)((byte*)dialog + 252), 4105u, 0u, 0);
             *(int*)((byte*)dialog + 188) = 1;
         }
 
@@ -144,7 +144,7 @@ namespace DC_WFS200C_AP_PC
         internal static unsafe int DeleteAllItems(CListCtrl* list)
         {
             // LVM_DELETEALLITEMS
-            return SendMessageW(*(HWND__**)((byte*)list + 32), 4105u, 0u, 0);
+            return SendMessageW((HWND__*)*(int*)((byte*)list + 32), 4105u, 0u, 0);
         }
 
         // CDlgClearDataWarning
@@ -299,14 +299,14 @@ namespace DC_WFS200C_AP_PC
             // +256 is the first bound edit and +32 inside it is its window handle. EM_SETSEL with
             // start 0 and end 0 puts the caret at the start with nothing selected, and
             // EM_SCROLLCARET then scrolls that start into view.
-            HWND__* hWnd = *(HWND__**)((byte*)dialog + 256 + 32);
+            HWND__* hWnd = (HWND__*)*(int*)((byte*)dialog + 256 + 32);
             SendMessageW(hWnd, 177u, 0u, 0);  // EM_SETSEL
             SendMessageW(hWnd, 183u, 0u, 0);  // EM_SCROLLCARET
         }
 
         internal static unsafe void SetSel(CEdit* edit, int nStartChar, int nEndChar, int bNoScroll)
         {
-            HWND__* hWnd = *(HWND__**)((byte*)edit + 32);
+            HWND__* hWnd = (HWND__*)*(int*)((byte*)edit + 32);
             SendMessageW(hWnd, 177u, (uint)nStartChar, nEndChar);  // EM_SETSEL
             // A zero bNoScroll scrolls the caret into view after selecting; any nonzero value
             // leaves the scroll position as it is.
@@ -328,7 +328,7 @@ namespace DC_WFS200C_AP_PC
         internal static unsafe int GetCheck(CButton* button)
         {
             // BM_GETCHECK
-            return SendMessageW(*(HWND__**)((byte*)button + 32), 240u, 0u, 0);
+            return SendMessageW((HWND__*)*(int*)((byte*)button + 32), 240u, 0u, 0);
         }
 
         /// <summary>
@@ -347,13 +347,13 @@ namespace DC_WFS200C_AP_PC
         internal static unsafe int SetReadOnly(CEdit* edit, int bReadOnly)
         {
             // EM_SETREADONLY
-            return SendMessageW(*(HWND__**)((byte*)edit + 32), 207u, (uint)bReadOnly, 0);
+            return SendMessageW((HWND__*)*(int*)((byte*)edit + 32), 207u, (uint)bReadOnly, 0);
         }
 
         internal static unsafe void SetCheck(CButton* button, int nCheck)
         {
             // BM_SETCHECK
-            SendMessageW(*(HWND__**)((byte*)button + 32), 241u, (uint)nCheck, 0);
+            SendMessageW((HWND__*)*(int*)((byte*)button + 32), 241u, (uint)nCheck, 0);
         }
 
         // CDlgErrorDataZedGraph
@@ -370,13 +370,13 @@ namespace DC_WFS200C_AP_PC
             // item ID and the int at +4 of pDX, and a zero result raises
             // AfxThrowNotSupportedException.
             Microsoft.VisualC.MFC.cq* humidityCtl = (Microsoft.VisualC.MFC.cq*)((byte*)dialog + 232);
-            if (*(HWND__**)((byte*)humidityCtl + 32) == null && hwr((CWnd*)humidityCtl) == null && emi(humidityCtl, 0u, 1053, *(int*)((byte*)pDX + 4)) == 0)
+            if ((HWND__*)*(int*)((byte*)humidityCtl + 32) == null && hwr((CWnd*)humidityCtl) == null && emi(humidityCtl, 0u, 1053, *(int*)((byte*)pDX + 4)) == 0)
             {
                 AfxThrowNotSupportedException();
             }
 
             Microsoft.VisualC.MFC.cq* temperatureCtl = (Microsoft.VisualC.MFC.cq*)((byte*)dialog + 348);
-            if (*(HWND__**)((byte*)temperatureCtl + 32) == null && hwr((CWnd*)temperatureCtl) == null && emi(temperatureCtl, 0u, 1054, *(int*)((byte*)pDX + 4)) == 0)
+            if ((HWND__*)*(int*)((byte*)temperatureCtl + 32) == null && hwr((CWnd*)temperatureCtl) == null && emi(temperatureCtl, 0u, 1054, *(int*)((byte*)pDX + 4)) == 0)
             {
                 AfxThrowNotSupportedException();
             }
@@ -388,7 +388,7 @@ namespace DC_WFS200C_AP_PC
             // Each chart's site pointer lives 108 bytes into its host control (232 + 108 = 340,
             // 348 + 108 = 456). A null site gives a null result, and every caller here uses the
             // result directly, so the site must be set first.
-            Microsoft.VisualC.MFC.CWinFormsControlSite* site = *(Microsoft.VisualC.MFC.CWinFormsControlSite**)((byte*)dialog + siteOffset);
+            Microsoft.VisualC.MFC.CWinFormsControlSite* site = (Microsoft.VisualC.MFC.CWinFormsControlSite*)*(int*)((byte*)dialog + siteOffset);
             ZedGraphControl control = null;
             if (site != null)
             {
@@ -409,9 +409,9 @@ namespace DC_WFS200C_AP_PC
             fjd(dialog);
 
             // AxisChange recalculates the axes once all scale settings are in place, and
-            // Invalidate then repaints. The humidity chart is reached through emh on its host at
+            // Invalidate then repaints. The humidity chart is reached through elb on its host at
             // +232, the temperature chart through its site.
-            emh((Microsoft.VisualC.MFC.cq*)((byte*)dialog + 232)).AxisChange();
+            elb((Microsoft.VisualC.MFC.cq*)((byte*)dialog + 232)).AxisChange();
             GetGraphControl(dialog, 340).Invalidate();
 
             GetGraphControl(dialog, 456).AxisChange();
@@ -657,7 +657,7 @@ namespace DC_WFS200C_AP_PC
         /// </summary>
         internal static unsafe void SetListData(CDlgFindWiFiSensor* dialog, df* m_pListResult)
         {
-            *(df**)((byte*)dialog + 188) = m_pListResult;
+            *(int*)((byte*)dialog + 188) = (int)m_pListResult;
         }
 
         /// <summary>
@@ -677,7 +677,7 @@ namespace DC_WFS200C_AP_PC
             // pos to 6. The next call returns 5, searches after 5, gets -1 and sets pos to 0,
             // which ends the loop.
             uint nOldPos = (uint)((int)*pos - 1);
-            HWND__* hWnd = *(HWND__**)((byte*)pList + 32);
+            HWND__* hWnd = (HWND__*)*(int*)((byte*)pList + 32);
             // LVM_GETNEXTITEM, LVNI_SELECTED
             *pos = (__POSITION*)(SendMessageW(hWnd, 4108u, nOldPos, 2) + 1);
             return (int)nOldPos;
@@ -690,7 +690,7 @@ namespace DC_WFS200C_AP_PC
         internal static unsafe int GetNextItem(CListCtrl* pList, int nItem, int nFlags)
         {
             // LVM_GETNEXTITEM
-            return SendMessageW(*(HWND__**)((byte*)pList + 32), 4108u, (uint)nItem, (ushort)nFlags);
+            return SendMessageW((HWND__*)*(int*)((byte*)pList + 32), 4108u, (uint)nItem, (ushort)nFlags);
         }
 
         /// <summary>
@@ -700,7 +700,7 @@ namespace DC_WFS200C_AP_PC
         internal static unsafe __POSITION* GetFirstSelectedItemPosition(CListCtrl* pList)
         {
             // LVM_GETNEXTITEM from -1, LVNI_SELECTED
-            return (__POSITION*)(SendMessageW(*(HWND__**)((byte*)pList + 32), 4108u, uint.MaxValue, 2) + 1);
+            return (__POSITION*)(SendMessageW((HWND__*)*(int*)((byte*)pList + 32), 4108u, uint.MaxValue, 2) + 1);
         }
 
         // CDlgGetIpAndConnect
@@ -806,7 +806,7 @@ namespace DC_WFS200C_AP_PC
             // pointer slot, so the caller can read or replace the element in place.
             if (nIndex >= 0 && nIndex < *(int*)((byte*)array + 8))
             {
-                return *(CRxTxFlags***)((byte*)array + 4) + nIndex;
+                return (CRxTxFlags**)(nIndex * 4 + *(int*)((byte*)array + 4));
             }
 
             AfxThrowInvalidArgException();
@@ -833,7 +833,7 @@ namespace DC_WFS200C_AP_PC
             // buffer keeps its size.
             if (nMoveCount != 0)
             {
-                byte* data = *(byte**)((byte*)array + 4);
+                byte* data = (byte*)*(int*)((byte*)array + 4);
                 uint size = (uint)(nMoveCount * 4);
                 int error = memmove_s(data + nIndex * 4, size, data + nEnd * 4, size);
                 if (error != 0 && error != 80) // STRUNCATE counts as success
@@ -868,7 +868,7 @@ namespace DC_WFS200C_AP_PC
 
             // The buffer pointer and count are read after the branch, so flm sees any change flk
             // made to them.
-            flm(ar, *(int*)((byte*)array + 4), *(int*)((byte*)array + 8));
+            flm(ar, (CRxTxFlags**)*(int*)((byte*)array + 4), *(int*)((byte*)array + 8));
         }
     }
 }

@@ -1,0 +1,183 @@
+/*
+ * The app's own logic that the first commit calls and does not hold: tearing down the sensor
+ * database's rows and tables, the MD5 update and final steps over a file or stream, and the
+ * destructors of the socket classes.
+ * A table (28 bytes) is a string map (head +0, size +4) followed by a CArray of row pointers at
+ * +8; a row is a string map of CValueBase_WiFiSensor pointers. MD5 keeps its state at 0..15, the
+ * bit count at 16..23, the input buffer at 24..87, the digest at 88..103 and the finished flag
+ * at +104.
+ */
+using System;
+using System.IO;
+
+internal unsafe partial class Module1
+{
+    /// <summary>Destroys a row's map: erases all its nodes and frees its head.</summary>
+    internal static void gwl(CRow_DB_WiFiSensor* row)
+    {
+        byte* head = (byte*)*(int*)row;
+        if (head == null)
+        {
+            return;
+        }
+        EraseStringSubtree((std.agl*)row, (std.ags*)*(int*)(head + 4));
+        delete(head);
+        *(int*)row = 0;
+        *(int*)((byte*)row + 4) = 0;
+    }
+
+    /// <summary>Destroys and deletes each row of the table and empties its row array.</summary>
+    internal static void gvp(CTable_WiFiSensorDB* table)
+    {
+        var rows = (eo*)((byte*)table + 8);
+        for (int i = 0; i < eko(rows); i++)
+        {
+            CRow_DB_WiFiSensor* row = *ekq(rows, i);
+            if (row != null)
+            {
+                gwl(row);
+                delete(row);
+            }
+        }
+        ekp(rows);
+    }
+
+    // MD5
+
+    private static readonly uint[] s_md5Shifts = { 7, 12, 17, 22, 5, 9, 14, 20, 4, 11, 16, 23, 6, 10, 15, 21 };
+
+    /// <summary>The 64 step constants: the integer part of 2^32 * |sin(i + 1)|.</summary>
+    private static readonly uint[] s_md5Sines = BuildMd5Sines();
+
+    private static uint[] BuildMd5Sines()
+    {
+        var sines = new uint[64];
+        for (int i = 0; i < 64; i++)
+        {
+            sines[i] = (uint)(long)Math.Floor(Math.Abs(Math.Sin(i + 1)) * 4294967296.0);
+        }
+        return sines;
+    }
+
+    /// <summary>One 64-byte block through the four rounds of MD5FF, MD5GG, MD5HH and MD5II.</summary>
+    private static void MD5Transform(MD5* md5, byte* block)
+    {
+        uint* state = (uint*)md5;
+        uint* x = stackalloc uint[16];
+        uint* v = stackalloc uint[4];
+        MD5Decode(x, block, 64);
+        for (int i = 0; i < 4; i++)
+        {
+            v[i] = state[i];
+        }
+        for (int i = 0; i < 64; i++)
+        {
+            int round = i >> 4, step = i & 3;
+            uint* a = v + (4 - step) % 4;
+            uint b = v[(5 - step) % 4], c = v[(6 - step) % 4], d = v[(7 - step) % 4];
+            int index = round == 0 ? i : round == 1 ? (5 * i + 1) % 16 : round == 2 ? (3 * i + 5) % 16 : 7 * i % 16;
+            uint s = s_md5Shifts[round * 4 + step];
+            switch (round)
+            {
+            case 0:
+                MD5FF(a, b, c, d, x[index], s, s_md5Sines[i]);
+                break;
+            case 1:
+                MD5GG(a, b, c, d, x[index], s, s_md5Sines[i]);
+                break;
+            case 2:
+                MD5HH(a, b, c, d, x[index], s, s_md5Sines[i]);
+                break;
+            default:
+                MD5II(a, b, c, d, x[index], s, s_md5Sines[i]);
+                break;
+            }
+        }
+        for (int i = 0; i < 4; i++)
+        {
+            state[i] += v[i];
+        }
+    }
+
+    /// <summary>Feeds bytes: they fill the buffer at +24, and each full 64-byte block is transformed.</summary>
+    private static void MD5Update(MD5* md5, byte* input, uint length)
+    {
+        uint* count = (uint*)((byte*)md5 + 16);
+        byte* buffer = (byte*)md5 + 24;
+        uint index = count[0] >> 3 & 0x3F;
+        if ((count[0] += length << 3) < length << 3)
+        {
+            count[1]++;
+        }
+        count[1] += length >> 29;
+        uint partLength = 64 - index, i = 0;
+        if (length >= partLength)
+        {
+            CopyBytes(buffer + index, input, partLength);
+            MD5Transform(md5, buffer);
+            for (i = partLength; i + 63 < length; i += 64)
+            {
+                MD5Transform(md5, input + i);
+            }
+            index = 0;
+        }
+        CopyBytes(buffer + index, input + i, length - i);
+    }
+
+    private static void MD5Update(MD5* md5, Stream stream)
+    {
+        var chunk = new byte[1024];
+        int read;
+        while ((read = stream.Read(chunk, 0, chunk.Length)) > 0)
+        {
+            fixed (byte* bytes = chunk)
+            {
+                MD5Update(md5, bytes, (uint)read);
+            }
+        }
+    }
+
+    /// <summary>MD5::update from a FILE*: reads it to its end.</summary>
+    internal static void gcs(MD5* md5, _iobuf* file) => MD5Update(md5, StreamOf(file));
+
+    /// <summary>MD5::update from a std::istream: reads it to its end.</summary>
+    internal static void gcs(MD5* md5, std.iq* stream) => MD5Update(md5, StreamOf(stream));
+
+    /// <summary>MD5::update from a std::ifstream: reads it to its end.</summary>
+    internal static void gcs(MD5* md5, std.qn* stream) => MD5Update(md5, StreamOf(stream));
+
+    /// <summary>MD5::final: pads to 56 bytes mod 64, appends the bit count and stores the digest at +88.</summary>
+    internal static void gct(MD5* md5)
+    {
+        if (*((byte*)md5 + 104) != 0)
+        {
+            return;
+        }
+        byte* bits = stackalloc byte[8];
+        byte* padding = stackalloc byte[64];
+        for (int i = 0; i < 64; i++)
+        {
+            padding[i] = 0;
+        }
+        padding[0] = 0x80;
+        MD5Encode(bits, (uint*)((byte*)md5 + 16), 8);
+        uint index = *(uint*)((byte*)md5 + 16) >> 3 & 0x3F;
+        MD5Update(md5, padding, index < 56 ? 56 - index : 120 - index);
+        MD5Update(md5, bits, 8);
+        MD5Encode((byte*)md5 + 88, (uint*)md5, 16);
+        *((byte*)md5 + 104) = 1;
+    }
+
+    // Sockets
+
+    /// <summary>~CZfSocketExt: frees the receive buffer at +60 and destroys the name at +12.</summary>
+    internal static void hcd(CZfSocketExt* socket)
+    {
+        delete((void*)*(int*)((byte*)socket + 60));
+        *(int*)((byte*)socket + 60) = 0;
+        dzh((std.co*)((byte*)socket + 12), true, 0u);
+    }
+
+    /// <summary>~CUdpReceiveData: the first commit shows none of its members, so there is nothing to release.</summary>
+    internal static void hdg(CUdpReceiveData* data) { }
+}
