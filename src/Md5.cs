@@ -1,47 +1,13 @@
 /*
- * The app's own logic that the first commit calls and does not hold: tearing down the sensor
- * database's rows and tables, the MD5 update and final steps over a file or stream, and the
- * destructors of the socket classes.
- * A table (28 bytes) is a string map (head +0, size +4) followed by a CArray of row pointers at
- * +8; a row is a string map of CValueBase_WiFiSensor pointers. MD5 keeps its state at 0..15, the
- * bit count at 16..23, the input buffer at 24..87, the digest at 88..103 and the finished flag
- * at +104.
+ * The MD5 update and final steps over a file or stream, and the destructors of the socket
+ * classes, which the first commit calls and does not hold. MD5 keeps its state at 0..15, the bit
+ * count at 16..23, the input buffer at 24..87, the digest at 88..103 and the finished flag at +104.
  */
 using System;
 using System.IO;
 
 internal unsafe partial class Module1
 {
-    /// <summary>Destroys a row's map: erases all its nodes and frees its head.</summary>
-    internal static void gwl(CRow_DB_WiFiSensor* row)
-    {
-        byte* head = (byte*)*(int*)row;
-        if (head == null)
-        {
-            return;
-        }
-        EraseStringSubtree((std.agl*)row, (std.ags*)*(int*)(head + 4));
-        delete(head);
-        *(int*)row = 0;
-        *(int*)((byte*)row + 4) = 0;
-    }
-
-    /// <summary>Destroys and deletes each row of the table and empties its row array.</summary>
-    internal static void gvp(CTable_WiFiSensorDB* table)
-    {
-        var rows = (eo*)((byte*)table + 8);
-        for (int i = 0; i < eko(rows); i++)
-        {
-            CRow_DB_WiFiSensor* row = *ekq(rows, i);
-            if (row != null)
-            {
-                gwl(row);
-                delete(row);
-            }
-        }
-        ekp(rows);
-    }
-
     // MD5
 
     private static readonly uint[] s_md5Shifts = { 7, 12, 17, 22, 5, 9, 14, 20, 4, 11, 16, 23, 6, 10, 15, 21 };
