@@ -360,6 +360,11 @@ internal unsafe partial class Module1
         case 207u: // EM_SETREADONLY
             wnd.ReadOnly = wParam != 0;
             return 1;
+        case 258u: // WM_CHAR: the character replaces the selection
+            int at = Math.Max(0, Math.Min(wnd.SelStart, wnd.Text.Length));
+            wnd.Text = wnd.Text.Substring(0, at) + (char)wParam + wnd.Text.Substring(Math.Max(at, Math.Min(wnd.SelEnd, wnd.Text.Length)));
+            wnd.SelStart = wnd.SelEnd = at + 1;
+            return 0;
         case 240u: // BM_GETCHECK
             return wnd.Check;
         case 241u: // BM_SETCHECK
