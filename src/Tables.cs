@@ -25,7 +25,7 @@ internal unsafe partial class Module1
         var rows = (eo*)((byte*)table + 8);
         for (int i = 0; i < eko(rows); i++)
         {
-            CRow_DB_WiFiSensor* row = *ekq(rows, i);
+            CRow_DB_WiFiSensor* row = (CRow_DB_WiFiSensor*)*(int*)ekq(rows, i);
             if (row != null)
             {
                 gwl(row);
