@@ -5,6 +5,7 @@
  */
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 
 internal unsafe partial class Module1
 {
@@ -90,17 +91,18 @@ internal unsafe partial class Module1
         CopyBytes(buffer + index, input + i, length - i);
     }
 
+    /// <summary>Reads the stream through an arena buffer: CopyBytes reaches its source by a 32-bit distance.</summary>
     private static void MD5Update(MD5* md5, Stream stream)
     {
         var chunk = new byte[1024];
+        byte* bytes = (byte*)@new(1024);
         int read;
         while ((read = stream.Read(chunk, 0, chunk.Length)) > 0)
         {
-            fixed (byte* bytes = chunk)
-            {
-                MD5Update(md5, bytes, (uint)read);
-            }
+            Marshal.Copy(chunk, 0, (IntPtr)bytes, read);
+            MD5Update(md5, bytes, (uint)read);
         }
+        delete(bytes);
     }
 
     /// <summary>MD5::update from a FILE*: reads it to its end.</summary>
@@ -119,12 +121,7 @@ internal unsafe partial class Module1
         {
             return;
         }
-        byte* bits = stackalloc byte[8];
-        byte* padding = stackalloc byte[64];
-        for (int i = 0; i < 64; i++)
-        {
-            padding[i] = 0;
-        }
+        byte* padding = (byte*)@new(72), bits = padding + 64;
         padding[0] = 0x80;
         MD5Encode(bits, (uint*)((byte*)md5 + 16), 8);
         uint index = *(uint*)((byte*)md5 + 16) >> 3 & 0x3F;
@@ -132,6 +129,7 @@ internal unsafe partial class Module1
         MD5Update(md5, bits, 8);
         MD5Encode((byte*)md5 + 88, (uint*)md5, 16);
         *((byte*)md5 + 104) = 1;
+        delete(padding);
     }
 
     // Sockets

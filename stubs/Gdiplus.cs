@@ -88,7 +88,7 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Saves the image with the encoder whose CLSID is given; FileNotFound for an unknown
-    /// encoder, Win32Error when the file cannot be written.
+    /// encoder, Win32Error when the file cannot be written (libgdiplus reports that as a plain Exception).
     /// </summary>
     internal static Gdiplus.Status GdipSaveImageToFile(Gdiplus.GpImage* image, char* filename, _GUID* clsidEncoder, Gdiplus.EncoderParameters* encoderParams)
     {
@@ -109,7 +109,7 @@ internal unsafe partial class Module1
         {
             picture.Save(new string(filename), codec, null);
         }
-        catch (Exception e) when (e is ExternalException || e is System.IO.IOException || e is UnauthorizedAccessException || e is ArgumentException)
+        catch (Exception)
         {
             return Gdiplus.Status.Win32Error;
         }
