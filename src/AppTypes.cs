@@ -1,6 +1,7 @@
 /*
  * The application's own native classes. All access is by byte offset, so each is an empty struct
- * that only names the pointer type; sizes and constructors live in AppClasses.cs.
+ * that only names the pointer type; sizes and constructors live in App.cs, Dialogs.cs and
+ * DC_WFS200C_AP_PC/Dialogs.cs.
  */
 internal struct CAppForPo4851App { }
 internal struct CAppForPo4851Dlg { }
