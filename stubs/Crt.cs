@@ -216,9 +216,9 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Wide printf over a 32-bit va_list: each argument takes a 4-byte slot, a double two. Takes
-    /// the flags '-' and '0', a width, a precision and the length letters h, l and I64 before
-    /// d i u x X s c f e g p and %%. Returns the characters written, or -1 and an empty buffer when
-    /// the result does not fit in size characters with its terminator.
+    /// the flags '-' and '0', a width and a precision before d u x s c f and %%. Returns the
+    /// characters written, or -1 and an empty buffer when the result does not fit in size
+    /// characters with its terminator.
     /// </summary>
     internal static int vswprintf_s(char* buffer, uint size, char* format, sbyte* args)
     {
@@ -237,7 +237,7 @@ internal unsafe partial class Module1
             }
             p++;
             bool left = false, zero = false;
-            for (; *p == '-' || *p == '0' || *p == '+' || *p == ' ' || *p == '#'; p++)
+            for (; *p == '-' || *p == '0'; p++)
             {
                 left |= *p == '-';
                 zero |= *p == '0';
@@ -255,29 +255,20 @@ internal unsafe partial class Module1
                     precision = precision * 10 + (*p - '0');
                 }
             }
-            bool wide64 = false;
-            for (; *p == 'h' || *p == 'l' || *p == 'I' || *p == '6' || *p == '4'; p++)
-            {
-                wide64 |= *p == '6';
-            }
             string item;
             switch (*p)
             {
             case 'd':
-            case 'i':
-                item = wide64 ? (*(long*)arg).ToString() : (*(int*)arg).ToString();
-                arg += wide64 ? 8 : 4;
+                item = (*(int*)arg).ToString();
+                arg += 4;
                 break;
             case 'u':
-                item = wide64 ? (*(ulong*)arg).ToString() : (*(uint*)arg).ToString();
-                arg += wide64 ? 8 : 4;
+                item = (*(uint*)arg).ToString();
+                arg += 4;
                 break;
             case 'x':
-            case 'X':
-            case 'p':
-                item = (wide64 ? (*(ulong*)arg).ToString("x") : (*(uint*)arg).ToString("x"));
-                item = *p == 'x' ? item : item.ToUpperInvariant().PadLeft(*p == 'p' ? 8 : 0, '0');
-                arg += wide64 ? 8 : 4;
+                item = (*(uint*)arg).ToString("x");
+                arg += 4;
                 break;
             case 'c':
                 item = ((char)*(ushort*)arg).ToString();
@@ -292,13 +283,8 @@ internal unsafe partial class Module1
                 arg += 4;
                 break;
             case 'f':
-            case 'e':
-            case 'g':
-                double value = *(double*)arg;
+                item = (*(double*)arg).ToString("F" + (precision < 0 ? 6 : precision), System.Globalization.CultureInfo.InvariantCulture);
                 arg += 8;
-                string spec = (*p == 'f' ? "F" : *p == 'e' ? "0.000000e+000" : "G") + (*p == 'e' ? "" : (precision < 0 ? 6 : precision).ToString());
-                item = *p == 'e' ? value.ToString(precision < 0 ? spec : "0." + new string('0', precision) + "e+000", System.Globalization.CultureInfo.InvariantCulture)
-                    : value.ToString(spec, System.Globalization.CultureInfo.InvariantCulture);
                 break;
             case '%':
                 item = "%";

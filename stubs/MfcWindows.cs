@@ -353,17 +353,13 @@ internal unsafe partial class Module1
         case 183u: // EM_SCROLLCARET
             return 1;
         case 194u: // EM_REPLACESEL
-            int start = Math.Max(0, Math.Min(wnd.SelStart, wnd.Text.Length)), end = Math.Max(start, Math.Min(wnd.SelEnd, wnd.Text.Length));
-            wnd.Text = wnd.Text.Substring(0, start) + new string((char*)lParam) + wnd.Text.Substring(end);
-            wnd.SelStart = wnd.SelEnd = start + new string((char*)lParam).Length;
+            ReplaceSelection(wnd, new string((char*)lParam));
             return 0;
         case 207u: // EM_SETREADONLY
             wnd.ReadOnly = wParam != 0;
             return 1;
         case 258u: // WM_CHAR: the character replaces the selection
-            int at = Math.Max(0, Math.Min(wnd.SelStart, wnd.Text.Length));
-            wnd.Text = wnd.Text.Substring(0, at) + (char)wParam + wnd.Text.Substring(Math.Max(at, Math.Min(wnd.SelEnd, wnd.Text.Length)));
-            wnd.SelStart = wnd.SelEnd = at + 1;
+            ReplaceSelection(wnd, ((char)wParam).ToString());
             return 0;
         case 240u: // BM_GETCHECK
             return wnd.Check;
@@ -450,6 +446,14 @@ internal unsafe partial class Module1
             return found?.Handle ?? 0;
         }
         return 0;
+    }
+
+    /// <summary>An edit's selection replaced by text, the caret after it.</summary>
+    private static void ReplaceSelection(HostWnd wnd, string text)
+    {
+        int start = Math.Max(0, Math.Min(wnd.SelStart, wnd.Text.Length)), end = Math.Max(start, Math.Min(wnd.SelEnd, wnd.Text.Length));
+        wnd.Text = wnd.Text.Substring(0, start) + text + wnd.Text.Substring(end);
+        wnd.SelStart = wnd.SelEnd = start + text.Length;
     }
 
     /// <summary>
@@ -669,8 +673,6 @@ internal unsafe partial class Module1
         s_focus = *(int*)((byte*)pThis + 32);
         return previous;
     }
-
-    internal static int FocusWindow => s_focus;
 
     internal static void hww(CWnd* pThis, char* lpszString)
     {
