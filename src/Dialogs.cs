@@ -7,13 +7,18 @@
  */
 using System;
 using System.Globalization;
+using System.Text.RegularExpressions;
 
 internal unsafe partial class Module1
 {
     private static AFX_MSGMAP* s_flx, s_fni, s_fok, s_fpt, s_fqi, s_fqy, s_frk, s_frv, s_fsi, s_fsv, s_fti, s_ftx, s_fvg, s_fwi, s_fxx, s_fzl, s_fzy, s_gai, s_gar, s_gei;
 
-    /// <summary>The text of an edit as a number; 0 when it is not one, as _wtof gives.</summary>
-    internal static double TextToDouble(string text) => double.TryParse(text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double value) ? value : 0.0;
+    /// <summary>The number that leads the text of an edit, after blanks; 0 when none leads, as _wtof gives.</summary>
+    internal static double TextToDouble(string text)
+    {
+        Match number = Regex.Match(text, @"^\s*[+-]?(\d+\.?\d*|\.\d+)([eE][+-]?\d+)?");
+        return number.Success ? double.Parse(number.Value.TrimStart(), NumberStyles.Float, CultureInfo.InvariantCulture) : 0.0;
+    }
 
     /// <summary>Sets the text of a control from a C# string.</summary>
     internal static void SetControlText(CWnd* control, string text)
@@ -273,6 +278,7 @@ internal unsafe partial class Module1
     {
         Width = 800,
         Height = 600,
+        Placeholders = { [1056] = new System.Drawing.Rectangle(0, 0, 800, 300), [1055] = new System.Drawing.Rectangle(0, 300, 800, 300) },
         DoDataExchange = (o, dx) => ShowZedGraphForTableDoDataExchange((CDlgShowZedGraphForTable*)o, (CDataExchange*)dx),
         OnInitDialog = o => ShowZedGraphForTableOnInitDialog((CDlgShowZedGraphForTable*)o),
         PreTranslateMessage = (o, m) => ShowZedGraphForTablePreTranslateMessage((CDlgShowZedGraphForTable*)o, (tagMSG*)m),
@@ -366,13 +372,6 @@ internal unsafe partial class Module1
         On(513u, (o, w, l) => { ListCtrlExOnLButtonDown((CListCtrlEx*)o, w, new CPoint { x = (short)(l & 0xFFFF), y = (short)(l >> 16) }); return 0; }),
         On(44u, (o, w, l) => { ListCtrlExMeasureItem((CListCtrlEx*)o, (tagMEASUREITEMSTRUCT*)l); return 1; }),
         On(131u, (o, w, l) => { ListCtrlExOnNcCalcSize((CListCtrlEx*)o, (int)w, (tagNCCALCSIZE_PARAMS*)l); return 0; }));
-
-    private static readonly AfxClass s_myStatusBarCtrlClass = new AfxClass("CMyStatusBarCtrl", 116)
-    {
-        GetMessageMap = o => (IntPtr)MyStatusBarCtrlGetMessageMap((CMyStatusBarCtrl*)o),
-    };
-
-    internal static CMyStatusBarCtrl* NewMyStatusBarCtrl() => (CMyStatusBarCtrl*)s_myStatusBarCtrlClass.New();
 
     internal static AFX_MSGMAP* gei() => MessageMap(ref s_gei);
 }

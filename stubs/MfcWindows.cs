@@ -17,7 +17,8 @@ using ZedGraph;
 
 /// <summary>
 /// A class table entry: the virtual functions an app class overrides and, for a dialog, the
-/// control IDs of its template and its size on screen.
+/// control IDs of its template, the placeholder rectangles of its managed controls and its size
+/// on screen.
 /// </summary>
 internal sealed class AfxClass
 {
@@ -27,6 +28,7 @@ internal sealed class AfxClass
     internal readonly uint Size;
     internal readonly int[] Template;
     internal int Width = 420, Height = 300;
+    internal readonly Dictionary<int, System.Drawing.Rectangle> Placeholders = new Dictionary<int, System.Drawing.Rectangle>();
     internal Action<IntPtr, IntPtr> DoDataExchange;
     internal Func<IntPtr, int> OnInitDialog;
     internal Action<IntPtr> OnOK;
@@ -385,12 +387,12 @@ internal unsafe partial class Module1
             }
             return -1;
         case 334u: // CB_SETCURSEL
-            wnd.CurSel = (int)wParam < items.Count ? (int)wParam : -1;
+            wnd.CurSel = wParam < (uint)items.Count ? (int)wParam : -1;
             return wnd.CurSel;
         case 336u: // CB_GETITEMDATA
-            return (int)wParam < items.Count ? items[(int)wParam].Data : -1;
+            return wParam < (uint)items.Count ? items[(int)wParam].Data : -1;
         case 337u: // CB_SETITEMDATA
-            if ((int)wParam >= items.Count)
+            if (wParam >= (uint)items.Count)
             {
                 return -1;
             }
@@ -416,7 +418,7 @@ internal unsafe partial class Module1
         case 4100u: // LVM_GETITEMCOUNT
             return items.Count;
         case 4104u: // LVM_DELETEITEM
-            if ((int)wParam >= items.Count)
+            if (wParam >= (uint)items.Count)
             {
                 return 0;
             }
@@ -435,7 +437,7 @@ internal unsafe partial class Module1
             }
             return -1;
         case 4115u: // LVM_ENSUREVISIBLE
-            return (int)wParam < items.Count ? 1 : 0;
+            return wParam < (uint)items.Count ? 1 : 0;
         case 4362u: // TVM_GETNEXTITEM: root 0, next 1, previous 2, parent 3, child 4
             HostItem item = items.Find(t => t.Handle == lParam);
             HostItem found = wParam == 0u ? items.Find(t => t.Parent == 0)
@@ -614,13 +616,19 @@ internal unsafe partial class Module1
     // Managed controls (CWinFormsControl)
 
     /// <summary>
-    /// CWinFormsControl::CreateManagedControl: a ZedGraphControl on the parent's form, its site
+    /// CWinFormsControl::CreateManagedControl: a ZedGraphControl on the parent's form, at the
+    /// rectangle of the placeholder nID in the parent's template when it gives one, its site
     /// (an arena word holding the control's GC handle) at +108 and its HWND at +32.
     /// </summary>
     internal static int emi(Microsoft.VisualC.MFC.cq* pThis, uint dwStyle, int nID, int pParentWnd)
     {
         HostWnd parent = WindowOf((void*)pParentWnd);
         var control = new ZedGraphControl();
+        AfxClass cls = AfxClass.Of((void*)pParentWnd);
+        if (cls != null && cls.Placeholders.TryGetValue(nID, out System.Drawing.Rectangle place))
+        {
+            control.Bounds = place;
+        }
         parent?.Form?.Controls.Add(control);
         HostWnd wnd = CreateHostWindow(parent?.Handle ?? 0, nID, pThis);
         wnd.Control = control;

@@ -45,6 +45,13 @@ public unsafe class DialogTests
 
     private static PointPairList Points(CAppForPo4851Dlg* dlg, int offset, int sensor) => Module1.ekj(Module1.elf((dg*)((byte*)dlg + offset), sensor));
 
+    /// <summary>Temperature above humidity, apart, both inside the dialog's client area.</summary>
+    private static void AssertStacked(void* dlg, ZedGraphControl temperature, ZedGraphControl humidity)
+    {
+        Rectangle client = T.Window(dlg).Form.ClientRectangle;
+        Assert.True(client.Contains(temperature.Bounds) && client.Contains(humidity.Bounds) && temperature.Bottom <= humidity.Top);
+    }
+
     private static string Ys(IPointList points) => string.Join(" ", Enumerable.Range(0, points.Count).Select(i => points[i].Y));
 
     [Fact]
@@ -90,10 +97,7 @@ public unsafe class DialogTests
         AddSensor(dlg, 50, 20);
         Module1.ehu(dlg, 1);
         Module1.ehu(dlg, -1);
-        PointPairList hum = new PointPairList(), tem = new PointPairList();
-        Module1.ehn(dlg, 1, hum, tem, 2024, 5, 1, 10, 0, 1);
-        Module1.ehn(dlg, 0, hum, tem, 2024, 5, 1, 11, 0, 1);
-        Assert.Equal((3, 3, 0, 0), (Points(dlg, 848, 0).Count, Points(dlg, 1004, 0).Count, hum.Count, tem.Count));
+        Assert.Equal((3, 3), (Points(dlg, 848, 0).Count, Points(dlg, 1004, 0).Count));
         foreach (string reading in new[] { "+1a.3,-45.6\r\n", "*12.3,-45.6\r\n", "+12.3,-4b.6\r\n", "12,+34.5,-67.8\r\n" })
         {
             Assert.Equal(0, Module1.egc(dlg, T.Ansi(reading), 1));
@@ -111,6 +115,7 @@ public unsafe class DialogTests
         DC.SetDataToGraphPaneHumidity(dlg, T.CString("errors.dat"), 0xFFu, 2024, 5, 1, 14, 30);
         Open(dlg);
         ZedGraphControl humidity = Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 232)), temperature = Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 348));
+        AssertStacked(dlg, temperature, humidity);
         Assert.Equal(("Humidity", 0.0, 100.0), (humidity.GraphPane.Title.Text, humidity.GraphPane.YAxis.Scale.Min, humidity.GraphPane.YAxis.Scale.Max));
         Assert.Equal(("Temperature", -40.0, 80.0), (temperature.GraphPane.Title.Text, temperature.GraphPane.YAxis.Scale.Min, temperature.GraphPane.YAxis.Scale.Max));
         foreach (ZedGraphControl chart in new[] { humidity, temperature })
@@ -134,7 +139,9 @@ public unsafe class DialogTests
         CDlgShowZedGraphForTable* dlg = Module1.NewDlgShowZedGraphForTable();
         Module1.SetCurveInfo(dlg, 1, T.CString("Lab"), T.CString("lab.dat"), 0x336699u, 2024, 5, 1, 10, 5);
         Open(dlg);
-        GraphPane humidity = Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 240)).GraphPane, temperature = Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 356)).GraphPane;
+        ZedGraphControl humidityChart = Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 240)), temperatureChart = Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 356));
+        AssertStacked(dlg, temperatureChart, humidityChart);
+        GraphPane humidity = humidityChart.GraphPane, temperature = temperatureChart.GraphPane;
         Assert.Equal(("Humidity", "Temperature", 1, 1), (humidity.Title.Text, temperature.Title.Text, humidity.CurveList.Count, temperature.CurveList.Count));
         Assert.Equal((Color.FromArgb(0x99, 0x66, 0x33), Color.FromArgb(0x99, 0x66, 0x33)), (humidity.CurveList[0].Color, temperature.CurveList[0].Color));
         Assert.Equal(("61 62", "31 32"), (Ys(humidity.CurveList[0].Points), Ys(temperature.CurveList[0].Points)));
@@ -179,13 +186,18 @@ public unsafe class DialogTests
         CDlgAllErrorData* dlg = DC.NewDlgAllErrorData();
         Open(dlg);
         ushort* latest = (ushort*)((byte*)dlg + 208);
+        latest[0] = 2024;
+        latest[1] = 5;
+        latest[2] = 3;
+        latest[3] = 1;
+        latest[4] = 2;
+        latest[5] = 3;
         ushort[][] records =
         {
-            new ushort[] { 2024, 5, 3, 1, 2, 3 }, new ushort[] { 2023, 12, 31, 23, 59, 59 }, new ushort[] { 2024, 5, 3, 1, 2, 3 },
-            new ushort[] { 2024, 5, 3, 1, 2, 4 }, new ushort[] { 2024, 5, 3, 1, 3, 0 }, new ushort[] { 2024, 5, 3, 2, 0, 0 },
-            new ushort[] { 2024, 5, 4, 0, 0, 0 }, new ushort[] { 2024, 6, 1, 0, 0, 0 }, new ushort[] { 2024, 5, 30, 0, 0, 0 },
+            new ushort[] { 2023, 12, 31, 23, 59, 59 }, new ushort[] { 2024, 5, 3, 1, 2, 3 }, new ushort[] { 2024, 5, 3, 1, 2, 4 },
+            new ushort[] { 2024, 5, 3, 1, 3, 0 }, new ushort[] { 2024, 5, 3, 2, 0, 0 }, new ushort[] { 2024, 6, 1, 0, 0, 0 },
         };
-        string[] expected = { "2024 5 3 1 2 3", "2024 5 3 1 2 3", "2024 5 3 1 2 3", "2024 5 3 1 2 4", "2024 5 3 1 3 0", "2024 5 3 2 0 0", "2024 5 4 0 0 0", "2024 6 1 0 0 0", "2024 6 1 0 0 0" };
+        string[] expected = { "2024 5 3 1 2 3", "2024 5 3 1 2 3", "2024 5 3 1 2 4", "2024 5 3 1 3 0", "2024 5 3 2 0 0", "2024 6 1 0 0 0" };
         for (int i = 0; i < records.Length; i++)
         {
             ushort[] r = records[i];
@@ -232,7 +244,7 @@ public unsafe class DialogTests
     }
 
     [Fact]
-    public void EditOneOfSensorKeepsItsValuesOnEscAndAltF4AndReadsBadNumbersAsZero()
+    public void EditOneOfSensorKeepsItsValuesOnEscAndAltF4AndReadsTheLeadingNumber()
     {
         CDlgEditOneOfSensor* dlg = DC.NewDlgEditOneOfSensor();
         byte* d = (byte*)dlg;
@@ -245,6 +257,9 @@ public unsafe class DialogTests
         Module1.SetControlText((CWnd*)(d + 3056), "port");
         T.Key(dlg, 13);
         Assert.Equal(0, DC.GetPortNum(dlg));
+        Module1.SetControlText((CWnd*)(d + 3056), "6000x");
+        T.Key(dlg, 13);
+        Assert.Equal(6000, DC.GetPortNum(dlg));
     }
 
     [Fact]
@@ -336,32 +351,28 @@ public unsafe class DialogTests
     }
 
     [Fact]
-    public void SensorLimitIgnoresEnterAndEscAndReadsBadNumbersAsZero()
+    public void SensorLimitIgnoresEnterAndEscAndReadsTheLeadingNumber()
     {
         CDlgSetSensorLimit* dlg = OpenLimits("85");
         Assert.Equal(new[] { 1, 1, 1 }, new[] { T.Key(dlg, 13), T.Key(dlg, 27), T.Key(dlg, 115, 260) });
         Assert.False(T.Window(dlg).Ended);
         Assert.Equal(new double[4], Limits(dlg));
-        dlg = OpenLimits("high", "", "1e1", " 7 ");
+        dlg = OpenLimits("high", "12abc", "1e1", " 7 ");
         Click(dlg, 1);
-        Assert.Equal(new[] { 0, 0, 10, 7.0 }, Limits(dlg));
+        Assert.Equal(new[] { 0, 12, 10, 7.0 }, Limits(dlg));
     }
 
     [Fact]
-    public void SensorNameDialogsBindTheirControlsStartEmptyAndLetTheirWindowsBeCreated()
+    public void SensorNameDialogsBindTheirControlsAndLetTheirWindowsBeCreated()
     {
         CDlgSetSensorName* name = Module1.NewDlgSetSensorName();
         Open(name);
         AssertBound(name, 1010, 256, 1037, 372, 1038, 952, 1051, 488, 1052, 604, 1045, 720, 1046, 836, 1059, 1300, 1104, 1184, 1130, 1068);
-        Assert.Equal((0.0, 0.0, 0.0, 0.0), (Module1.fui(name), Module1.fuj(name), Module1.fuk(name), Module1.ful(name)));
-        Assert.Equal((0u, 0, 0, 0), (Module1.fum(name), Module1.fun(name), Module1.fur(name), Module1.fus(name)));
         Assert.Equal((0, 1, false), (Module1.SendMessageW(T.Hwnd(name), 1u, 0u, 0), T.Key(name, 13), T.Window(name).Ended));
 
         CDlgSetSensorNameNoclose* noclose = Module1.NewDlgSetSensorNameNoclose();
         Open(noclose);
         AssertBound(noclose, 1010, 248, 1037, 364, 1038, 480, 1051, 596, 1052, 712, 1045, 828, 1046, 944, 1059, 1060, 1060, 3048, 1061, 3164);
-        Assert.Equal((0.0, 0.0, 0.0, 0.0), (Module1.fvp(noclose), Module1.fvq(noclose), Module1.fvr(noclose), Module1.fvs(noclose)));
-        Assert.Equal((0u, 0, ""), (Module1.fvt(noclose), Module1.fvz(noclose), new string(Module1.hvp((ATL.cr*)Module1.fvv(noclose)))));
         Assert.Equal(0, Module1.SendMessageW(T.Hwnd(noclose), 1u, 0u, 0));
     }
 

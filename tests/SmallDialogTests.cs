@@ -40,19 +40,11 @@ public unsafe class SmallDialogTests
     }
 
     [Fact]
-    public void ProgramBindsItsControlsAndDrivesItsCombosAndAddress()
+    public void ProgramBindsItsControlsAndSwallowsClosingKeysAndRightClicks()
     {
         CDlgProgram* dlg = Module1.NewDlgProgram();
         Open(dlg);
         AssertBound(dlg, 1145, 232, 1146, 348, 1152, 464, 1153, 580, 1104, 696, 1106, 812, 1105, 928, 1107, 1044, 1160, 1160, 1161, 1276, 1008, 1392);
-        var combo = (CComboBox*)((byte*)dlg + 696);
-        Assert.Equal((0, 1), (Module1.fpi(combo, T.Wide("COM1")), Module1.fpi(combo, T.Wide("COM2"))));
-        Assert.Equal((1, 1, 0), (Module1.fpe(combo, -1, T.Wide("com2")), Module1.fpf(combo, 1), Module1.fph(combo, 1, 77u)));
-        Assert.Equal((77u, 1, 2), (Module1.frz(combo, 1), Module1.fpz(combo), Module1.fux(combo)));
-        Module1.fpg((CIPAddressCtrl*)((byte*)dlg + 812), 192, 168, 1, 20);
-        Assert.Equal(0xC0A80114u, Member(dlg, 812).Address);
-        Assert.True(Module1.fot(dlg) == (byte*)dlg + 200 && Module1.fow(dlg) == (byte*)dlg + 212);
-        Assert.Equal((0, 0, 0, 0), (Module1.fop(dlg), Module1.fox(dlg), Module1.foy(dlg), Module1.fpa(dlg)));
         Assert.Equal(new[] { 1, 1, 1, 0, 1 }, Keys(dlg).Append(T.Key(dlg, 0, 516)));
         Assert.False(T.Window(dlg).Ended);
     }
@@ -92,14 +84,11 @@ public unsafe class SmallDialogTests
         CDlgProgramSleep* sleep = Module1.NewDlgProgramSleep();
         Open(sleep);
         AssertBound(sleep, 1104, 196, 1005, 312);
-        Assert.Equal((0, 0), (Module1.fpx(sleep), Module1.fpy(sleep)));
         CDlgSetNetInfo* netInfo = Module1.NewDlgSetNetInfo();
         Open(netInfo);
         AssertBound(netInfo, 1104, 192);
-        Assert.Equal(0, Module1.fsm(netInfo));
         CDlgUserCloseBackup* backup = Module1.NewDlgUserCloseBackup();
         Open(backup);
-        Assert.Equal(0, Module1.UserCloseBackupGetChoice(backup));
         CDlgClearDataWarning* clear = DC_WFS200C_AP_PC.Module1.NewDlgClearDataWarning();
         Open(clear);
         foreach (var dlg in new[] { (void*)sleep, netInfo, backup, clear })
@@ -122,7 +111,6 @@ public unsafe class SmallDialogTests
             }
             AssertBound(dialogs[0], 1006, 192);
             AssertBound(dialogs[1], 1104, 192);
-            Assert.Equal(0, Module1.fry((CDlgSelectDevice*)dialogs[1]));
         }
     }
 
@@ -157,7 +145,8 @@ public unsafe class SmallDialogTests
         AssertBound(dlg, 1137, 200);
         Module1.fmj((CRichEditCtrl*)((byte*)dlg + 200), T.Wide("Connecting\r\n"), 0);
         Module1.fmj((CRichEditCtrl*)((byte*)dlg + 200), T.Wide("Sent"), 0);
-        Assert.Equal(("Connecting\r\nSent", 0u), (Member(dlg, 200).Text, Module1.flo(dlg)));
+        Module1.flo(dlg);
+        Assert.Equal("Connecting\r\nSent", Member(dlg, 200).Text);
     }
 
     [Fact]

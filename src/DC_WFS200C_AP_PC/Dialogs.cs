@@ -75,6 +75,7 @@ namespace DC_WFS200C_AP_PC
         {
             Width = 800,
             Height = 600,
+            Placeholders = { [1054] = new System.Drawing.Rectangle(0, 0, 800, 300), [1053] = new System.Drawing.Rectangle(0, 300, 800, 300) },
             DoDataExchange = (o, dx) => DoDataExchange((CDlgErrorDataZedGraph*)o, (CDataExchange*)dx),
             OnInitDialog = o => OnInitDialog((CDlgErrorDataZedGraph*)o),
             PreTranslateMessage = (o, m) => PreTranslateMessage((CDlgErrorDataZedGraph*)o, (tagMSG*)m),
