@@ -88,7 +88,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Converts the string at strSrc to the ANSI code page (code page 0), writes it into pDst and
-	/// returns the byte count written, capped at nMaxSizeDstBuf. The first WideCharToMultiByte call
+	/// returns the byte count written, capped at nMaxSizeDstBuf - 1. The first WideCharToMultiByte call
 	/// passes a null buffer and only measures; the second call writes. hvr is called on strSrc with
 	/// -1 before returning.
 	/// </summary>
@@ -97,19 +97,19 @@ internal partial class Module1
 		int nLength = hvq((ATL.cr*)strSrc);
 		int num = WideCharToMultiByte(0u, 0u, huh((ATL.cr*)strSrc), nLength, null, 0, null, null);
 		int num2;
-		// The smaller of the needed size and the limit is used: a conversion needing 40 bytes with
-		// a 32-byte limit gives 32.
-		if (num <= nMaxSizeDstBuf)
+		// The smaller of the needed size and the limit less the terminator's byte is used: a
+		// conversion needing 40 bytes with a 32-byte limit gives 31.
+		if (num < nMaxSizeDstBuf)
 		{
 			num2 = num;
 		}
 		else
 		{
-			num2 = nMaxSizeDstBuf;
+			num2 = nMaxSizeDstBuf - 1;
 		}
 		num = num2;
 		// Passing the explicit length nLength means the output carries no terminator. A zero is
-		// therefore stored at index num, so pDst needs room for num plus one byte.
+		// therefore stored at index num, which stays inside the nMaxSizeDstBuf bytes of pDst.
 		WideCharToMultiByte(0u, 0u, huh((ATL.cr*)strSrc), nLength, pDst, num, null, null);
 		*(sbyte*)(num + (nint)pDst) = 0;
 		hvr((ATL.cr*)strSrc, -1);
