@@ -1,5 +1,5 @@
 /*
- * Joins the long type names of Module1.2.cs to the short ones the other files use, and lets the
+ * Joins the long type names of Module1.MainDialog.cs to the short ones the other files use, and lets the
  * dialog functions in namespace DC_WFS200C_AP_PC call the global Module1's members unqualified.
  */
 global using string_basic_string_char_std = std.co;
