@@ -146,11 +146,11 @@ internal unsafe partial class Module1
     internal static void ehn(CAppForPo4851Dlg* a, int nIndex, PointPairList humList, PointPairList tempList, ushort wYear, ushort wMonth, ushort wDay, ushort wHour, ushort wMinute, int bFlags)
     {
         double from = new XDate(wYear, wMonth, wDay, wHour, wMinute, 0).XLDate;
-        CopyPointsFrom((dg*)((byte*)a + 848), nIndex, humList, from);
-        CopyPointsFrom((dg*)((byte*)a + 1004), nIndex, tempList, from);
+        CopyPointsFrom((CArray_gcroot_PointPairList*)((byte*)a + 848), nIndex, humList, from);
+        CopyPointsFrom((CArray_gcroot_PointPairList*)((byte*)a + 1004), nIndex, tempList, from);
     }
 
-    private static void CopyPointsFrom(dg* lists, int nIndex, PointPairList target, double from)
+    private static void CopyPointsFrom(CArray_gcroot_PointPairList* lists, int nIndex, PointPairList target, double from)
     {
         if (nIndex < 0 || nIndex >= ele(lists))
         {

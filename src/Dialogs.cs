@@ -174,7 +174,7 @@ internal unsafe partial class Module1
         var dlg = (CDlgSetSensorLimit*)s_setSensorLimitClass.New();
         for (int offset = 188; offset <= 200; offset += 4)
         {
-            huu((ATL.bw*)((byte*)dlg + offset));
+            huu((ATL.CStringW*)((byte*)dlg + offset));
         }
         return dlg;
     }
@@ -216,7 +216,7 @@ internal unsafe partial class Module1
     internal static CDlgSetSensorNameNoclose* NewDlgSetSensorNameNoclose()
     {
         var dlg = (CDlgSetSensorNameNoclose*)s_setSensorNameNocloseClass.New();
-        huu((ATL.bw*)((byte*)dlg + 188));
+        huu((ATL.CStringW*)((byte*)dlg + 188));
         return dlg;
     }
 
@@ -291,12 +291,12 @@ internal unsafe partial class Module1
     internal static CDlgShowZedGraphForTable* NewDlgShowZedGraphForTable()
     {
         var dlg = (CDlgShowZedGraphForTable*)s_showZedGraphForTableClass.New();
-        huu((ATL.bw*)((byte*)dlg + 208));
-        huu((ATL.bw*)((byte*)dlg + 212));
-        CreateRootA((dk*)((byte*)dlg + 224));
-        CreateRootB((dl*)((byte*)dlg + 228));
-        CreateRootA((dk*)((byte*)dlg + 232));
-        CreateRootB((dl*)((byte*)dlg + 236));
+        huu((ATL.CStringW*)((byte*)dlg + 208));
+        huu((ATL.CStringW*)((byte*)dlg + 212));
+        CreateRootA((gcroot_PointPairList*)((byte*)dlg + 224));
+        CreateRootB((gcroot_LineItem*)((byte*)dlg + 228));
+        CreateRootA((gcroot_PointPairList*)((byte*)dlg + 232));
+        CreateRootB((gcroot_LineItem*)((byte*)dlg + 236));
         return dlg;
     }
 

@@ -109,10 +109,10 @@ internal unsafe partial class Module1
     internal static void gcs(MD5* md5, _iobuf* file) => MD5Update(md5, StreamOf(file));
 
     /// <summary>MD5::update from a std::istream: reads it to its end.</summary>
-    internal static void gcs(MD5* md5, std.iq* stream) => MD5Update(md5, StreamOf(stream));
+    internal static void gcs(MD5* md5, std.basic_istream_char* stream) => MD5Update(md5, StreamOf(stream));
 
     /// <summary>MD5::update from a std::ifstream: reads it to its end.</summary>
-    internal static void gcs(MD5* md5, std.qn* stream) => MD5Update(md5, StreamOf(stream));
+    internal static void gcs(MD5* md5, std.basic_ifstream_char* stream) => MD5Update(md5, StreamOf(stream));
 
     /// <summary>MD5::final: pads to 56 bytes mod 64, appends the bit count and stores the digest at +88.</summary>
     internal static void gct(MD5* md5)
@@ -139,7 +139,7 @@ internal unsafe partial class Module1
     {
         delete((void*)*(int*)((byte*)socket + 60));
         *(int*)((byte*)socket + 60) = 0;
-        dzh((std.co*)((byte*)socket + 12), true, 0u);
+        dzh((std.basic_string_char*)((byte*)socket + 12), true, 0u);
     }
 
     /// <summary>~CUdpReceiveData: the first commit shows none of its members, so there is nothing to release.</summary>

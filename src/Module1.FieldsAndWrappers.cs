@@ -92,10 +92,10 @@ internal partial class Module1
 	/// passes a null buffer and only measures; the second call writes. hvr is called on strSrc with
 	/// -1 before returning.
 	/// </summary>
-	internal unsafe static int FunCStringToSrcChar(sbyte* pDst, int nMaxSizeDstBuf, ATL.bw* strSrc)
+	internal unsafe static int FunCStringToSrcChar(sbyte* pDst, int nMaxSizeDstBuf, ATL.CStringW* strSrc)
 	{
-		int nLength = hvq((ATL.cr*)strSrc);
-		int num = WideCharToMultiByte(0u, 0u, huh((ATL.cr*)strSrc), nLength, null, 0, null, null);
+		int nLength = hvq((ATL.CSimpleStringW*)strSrc);
+		int num = WideCharToMultiByte(0u, 0u, huh((ATL.CSimpleStringW*)strSrc), nLength, null, 0, null, null);
 		int num2;
 		// The smaller of the needed size and the limit less the terminator's byte is used: a
 		// conversion needing 40 bytes with a 32-byte limit gives 31.
@@ -110,9 +110,9 @@ internal partial class Module1
 		num = num2;
 		// Passing the explicit length nLength means the output carries no terminator. A zero is
 		// therefore stored at index num, which stays inside the nMaxSizeDstBuf bytes of pDst.
-		WideCharToMultiByte(0u, 0u, huh((ATL.cr*)strSrc), nLength, pDst, num, null, null);
+		WideCharToMultiByte(0u, 0u, huh((ATL.CSimpleStringW*)strSrc), nLength, pDst, num, null, null);
 		*(sbyte*)(num + (nint)pDst) = 0;
-		hvr((ATL.cr*)strSrc, -1);
+		hvr((ATL.CSimpleStringW*)strSrc, -1);
 		return num;
 	}
 
@@ -123,7 +123,7 @@ internal partial class Module1
 	/// gives length 0 and returns 0. The buffer ptr2 is released with delete before the method
 	/// returns.
 	/// </summary>
-	internal unsafe static int FunSrcCharToCString(ATL.bw* strDst, sbyte* pSrc)
+	internal unsafe static int FunSrcCharToCString(ATL.CStringW* strDst, sbyte* pSrc)
 	{
 		sbyte* ptr = pSrc;
 		if (*pSrc != 0)
@@ -312,9 +312,9 @@ internal partial class Module1
 	/// Formats into _Dest with a fixed capacity of 1024 wide characters, so the destination must
 	/// hold at least that many; the result of vswprintf_s is returned unchanged.
 	/// </summary>
-	internal unsafe static int FormatToBuffer(f.rc* _Dest, char* _Format, sbyte* _Args)
+	internal unsafe static int FormatToBuffer(char* _Dest, char* _Format, sbyte* _Args)
 	{
-		return vswprintf_s((char*)_Dest, 1024u, _Format, _Args);
+		return vswprintf_s(_Dest, 1024u, _Format, _Args);
 	}
 
 	/// <summary>
@@ -350,17 +350,17 @@ internal partial class Module1
 	/// returns that same pointer and StringPointerDestroy frees nothing, so the caller keeps
 	/// ownership of the text.
 	/// </summary>
-	internal unsafe static ATL.rh* StringPointerInit(ATL.rh* _this, char* psz)
+	internal unsafe static ATL.CW2CW* StringPointerInit(ATL.CW2CW* _this, char* psz)
 	{
 		*(int*)_this = (int)psz;
 		return _this;
 	}
 
-	internal unsafe static void StringPointerDestroy(ATL.rh* _this)
+	internal unsafe static void StringPointerDestroy(ATL.CW2CW* _this)
 	{
 	}
 
-	internal unsafe static char* StringPointerGet(ATL.rh* _this)
+	internal unsafe static char* StringPointerGet(ATL.CW2CW* _this)
 	{
 		return (char*)*(int*)_this;
 	}
@@ -671,7 +671,7 @@ internal partial class Module1
 	[SpecialName]
 	internal unsafe static CArchive* ArchiveAssign(CArchive* _this, CArchive* arSrc)
 	{
-		huu((ATL.bw*)((nint)_this + 20));
+		huu((ATL.CStringW*)((nint)_this + 20));
 		return _this;
 	}
 
@@ -991,7 +991,7 @@ internal partial class Module1
 	/// Sets the data pointer, the length and the int at offset 8 to zero, the same state that
 	/// BufferFree leaves behind.
 	/// </summary>
-	internal unsafe static ATL.ub* BufferInit(ATL.ub* _this)
+	internal unsafe static ATL.CSimpleArray_ushort* BufferInit(ATL.CSimpleArray_ushort* _this)
 	{
 		*(int*)_this = 0;
 		*(int*)((nint)_this + 4) = 0;
@@ -1002,7 +1002,7 @@ internal partial class Module1
 	/// <summary>
 	/// The length at offset 4 is the bound that BufferGetAt checks against.
 	/// </summary>
-	internal unsafe static int BufferGetLength(ATL.ub* _this)
+	internal unsafe static int BufferGetLength(ATL.CSimpleArray_ushort* _this)
 	{
 		return *(int*)((nint)_this + 4);
 	}
@@ -1011,7 +1011,7 @@ internal partial class Module1
 	/// Frees the data pointer only if it is set, then zeroes the length and offset 8 in every case,
 	/// so a second call finds nothing to free.
 	/// </summary>
-	internal unsafe static void BufferFree(ATL.ub* _this)
+	internal unsafe static void BufferFree(ATL.CSimpleArray_ushort* _this)
 	{
 		uint num = (uint)(*(int*)_this);
 		if (num != 0)
@@ -1028,7 +1028,7 @@ internal partial class Module1
 	/// at or above the length, raises a structured exception with a fixed code and flag 1, and the
 	/// null return follows that call.
 	/// </summary>
-	internal unsafe static ushort* BufferGetAt(ATL.ub* _this, int nIndex)
+	internal unsafe static ushort* BufferGetAt(ATL.CSimpleArray_ushort* _this, int nIndex)
 	{
 		if (nIndex >= 0 && nIndex < *(int*)((nint)_this + 4))
 		{
@@ -1185,7 +1185,7 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static void BufferDestroy(ATL.ub* _this)
+	internal unsafe static void BufferDestroy(ATL.CSimpleArray_ushort* _this)
 	{
 		BufferFree(_this);
 	}
@@ -1204,7 +1204,7 @@ internal partial class Module1
 	/// 8, to guc. A null pNewList calls AfxThrowInvalidArgException. An empty list, whose head at
 	/// offset 4 is null, returns at once.
 	/// </summary>
-	internal unsafe static void ListAddTailList(yn* _this, yn* pNewList)
+	internal unsafe static void ListAddTailList(CList_uint* _this, CList_uint* pNewList)
 	{
 		if (pNewList == null)
 		{
@@ -1217,7 +1217,7 @@ internal partial class Module1
 		}
 		do
 		{
-			yn.CNode* cNode = (yn.CNode*)position;
+			CList_uint.CNode* cNode = (CList_uint.CNode*)position;
 			// Each node keeps its next pointer at offset 0, and the loop reads it before calling
 			// guc.
 			position = (__POSITION*)*(int*)position;
@@ -1230,14 +1230,14 @@ internal partial class Module1
 	/// Zeroes the slots at offsets 4, 8, 12 and 16, passes the pointer at offset 20 to icw and then
 	/// clears that slot.
 	/// </summary>
-	internal unsafe static void ListRemoveAll(yn* _this)
+	internal unsafe static void ListRemoveAll(CList_uint* _this)
 	{
-		yn.CNode* cNode = (yn.CNode*)*(int*)((nint)_this + 4);
+		CList_uint.CNode* cNode = (CList_uint.CNode*)*(int*)((nint)_this + 4);
 		if (cNode != null)
 		{
 			do
 			{
-				cNode = (yn.CNode*)*(int*)cNode;
+				cNode = (CList_uint.CNode*)*(int*)cNode;
 			}
 			while (cNode != null);
 		}
@@ -1251,7 +1251,7 @@ internal partial class Module1
 
 	internal unsafe static void RestoredTabInfoDestroy(CMFCRestoredTabInfo* _this)
 	{
-		hvs((ATL.bw*)_this);
+		hvs((ATL.CStringW*)_this);
 	}
 
 	/// <summary>
@@ -1332,7 +1332,7 @@ internal partial class Module1
 	/// <summary>
 	/// The returned position is the head node pointer, the starting point for ListGetNext.
 	/// </summary>
-	internal unsafe static __POSITION* ListGetHeadPosition(yn* _this)
+	internal unsafe static __POSITION* ListGetHeadPosition(CList_uint* _this)
 	{
 		return (__POSITION*)*(int*)((nint)_this + 4);
 	}
@@ -1341,9 +1341,9 @@ internal partial class Module1
 	/// Moves *rPosition to the node's next pointer, which is null at the end, and returns the data
 	/// at offset 8 of the current node. *rPosition must not be null on entry.
 	/// </summary>
-	internal unsafe static uint* ListGetNext(yn* _this, __POSITION** rPosition)
+	internal unsafe static uint* ListGetNext(CList_uint* _this, __POSITION** rPosition)
 	{
-		yn.CNode* cNode = (yn.CNode*)*(int*)rPosition;
+		CList_uint.CNode* cNode = (CList_uint.CNode*)*(int*)rPosition;
 		*(int*)rPosition = *(int*)cNode;
 		return (uint*)((nint)cNode + 8);
 	}
@@ -1416,7 +1416,7 @@ internal partial class Module1
 	{
 		if (nIndex >= 0 && nIndex < *(int*)((nint)_this + 16))
 		{
-			eks((eo*)((nint)_this + 8), nIndex, 1);
+			eks((CArray_CRow_DB_WiFiSensor_p*)((nint)_this + 8), nIndex, 1);
 			return 1;
 		}
 		return 0;

@@ -534,7 +534,7 @@ internal partial class Module1
             {
                 AfxThrowInvalidArgException();
             }
-            ((List<PointPair>)ekj((gcroot_handle*)(nIndex * 4 + *(int*)((IntPtr)a + 848 + 4)))).Clear();
+            ekj((gcroot_PointPairList*)(nIndex * 4 + *(int*)((IntPtr)a + 848 + 4))).Clear();
         }
         if (*(int*)((IntPtr)a + 1012) > nIndex && nIndex >= 0)
         {
@@ -542,7 +542,7 @@ internal partial class Module1
             {
                 AfxThrowInvalidArgException();
             }
-            ((List<PointPair>)ekj((gcroot_handle*)(nIndex * 4 + *(int*)((IntPtr)a + 1004 + 4)))).Clear();
+            ekj((gcroot_PointPairList*)(nIndex * 4 + *(int*)((IntPtr)a + 1004 + 4))).Clear();
         }
     }
 
@@ -662,12 +662,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ekf(CStringW_ATL* str1, CStringW_ATL* str2)
+    internal static unsafe bool ekf(ATL.CStringW* str1, ATL.CStringW* str2)
     {
-        return hvo(str1, hvp((CSimpleStringW_ATL*)str2)) != 0;
+        return hvo(str1, hvp((ATL.CSimpleStringW*)str2)) != 0;
     }
 
-    internal static unsafe string_basic_string_char_std* ekg(string_basic_string_char_std* _this, string_basic_string_char_std* X)
+    internal static unsafe std.basic_string_char* ekg(std.basic_string_char* _this, std.basic_string_char* X)
     {
         if ((int)_this != (int)X)
         {
@@ -676,7 +676,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal static unsafe string_basic_string_char_std* ekg(string_basic_string_char_std* _this, sbyte* _Ptr)
+    internal static unsafe std.basic_string_char* ekg(std.basic_string_char* _this, sbyte* _Ptr)
     {
         sbyte* ptr2;
         uint sz;
@@ -697,12 +697,12 @@ internal partial class Module1
         return dzg(_this, _Ptr, sz);
     }
 
-    internal static unsafe string_basic_string_char_std* ekh(string_basic_string_char_std* _this, string_basic_string_char_std* X)
+    internal static unsafe std.basic_string_char* ekh(std.basic_string_char* _this, std.basic_string_char* X)
     {
         return ekl(_this, X, 0u, uint.MaxValue);
     }
 
-    internal static unsafe string_basic_string_char_std* ekh(string_basic_string_char_std* _this, sbyte* _Ptr)
+    internal static unsafe std.basic_string_char* ekh(std.basic_string_char* _this, sbyte* _Ptr)
     {
         sbyte* ptr2;
         uint sz;
@@ -723,7 +723,7 @@ internal partial class Module1
         return ekl(_this, _Ptr, sz);
     }
 
-    internal static unsafe gcroot_handle* ebf(gcroot_handle* ptr, PointPairList t)
+    internal static unsafe gcroot_PointPairList* ebf(gcroot_PointPairList* ptr, PointPairList t)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(t);
         *(int*)ptr = (int)handle.ToPointer();
@@ -731,7 +731,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe PointPairList eki(gcroot_handle* ptr)
+    internal static unsafe PointPairList eki(gcroot_PointPairList* ptr)
     {
         IntPtr ptr2 = new IntPtr(*(int*)ptr);
         GCHandle gCHandle = (GCHandle)ptr2;
@@ -739,7 +739,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe PointPairList ekj(gcroot_handle* ptr)
+    internal static unsafe PointPairList ekj(gcroot_PointPairList* ptr)
     {
         IntPtr ptr2 = new IntPtr(*(int*)ptr);
         GCHandle gCHandle = (GCHandle)ptr2;
@@ -761,12 +761,12 @@ internal partial class Module1
         return (LineItem)gCHandle.Target;
     }
 
-    internal static unsafe string_basic_string_char_std* ekl(string_basic_string_char_std* _this, string_basic_string_char_std* X)
+    internal static unsafe std.basic_string_char* ekl(std.basic_string_char* _this, std.basic_string_char* X)
     {
         return ekl(_this, X, 0u, uint.MaxValue);
     }
 
-    internal static unsafe string_basic_string_char_std* ekl(string_basic_string_char_std* _this, sbyte* _Ptr)
+    internal static unsafe std.basic_string_char* ekl(std.basic_string_char* _this, sbyte* _Ptr)
     {
         sbyte* ptr2;
         uint sz;
@@ -787,7 +787,7 @@ internal partial class Module1
         return ekl(_this, _Ptr, sz);
     }
 
-    internal static unsafe string_basic_string_char_std* dzg(string_basic_string_char_std* _this, string_basic_string_char_std* X)
+    internal static unsafe std.basic_string_char* dzg(std.basic_string_char* _this, std.basic_string_char* X)
     {
         return dzg(_this, X, 0u, uint.MaxValue);
     }
@@ -796,17 +796,17 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe int eko(array_CRow_DB_WiFiSensor_p_ATL_CSimpleArray_std* _this)
+    internal static unsafe int eko(CArray_CRow_DB_WiFiSensor_p* _this)
     {
         return *(int*)((IntPtr)_this + 8);
     }
 
-    internal static unsafe void ekp(array_CRow_DB_WiFiSensor_p_ATL_CSimpleArray_std* _this)
+    internal static unsafe void ekp(CArray_CRow_DB_WiFiSensor_p* _this)
     {
         ecg(_this, 0, -1);
     }
 
-    internal static unsafe CRow_DB_WiFiSensor** ekq(array_CRow_DB_WiFiSensor_p_ATL_CSimpleArray_std* _this, int nIndex)
+    internal static unsafe CRow_DB_WiFiSensor** ekq(CArray_CRow_DB_WiFiSensor_p* _this, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((IntPtr)_this + 8))
         {
@@ -816,7 +816,7 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe void eks(array_CRow_DB_WiFiSensor_p_ATL_CSimpleArray_std* _this, int nIndex, int nCount)
+    internal static unsafe void eks(CArray_CRow_DB_WiFiSensor_p* _this, int nIndex, int nCount)
     {
         int num = nIndex + nCount;
         if (nIndex >= 0 && nCount >= 0)
@@ -855,12 +855,12 @@ internal partial class Module1
         AfxThrowInvalidArgException();
     }
 
-    internal static unsafe int ekt(array_char_p_ATL_CSimpleArray_std* _this)
+    internal static unsafe int ekt(CArray_char_p* _this)
     {
         return *(int*)((IntPtr)_this + 8);
     }
 
-    internal static unsafe sbyte** eku(array_char_p_ATL_CSimpleArray_std* _this, int nIndex)
+    internal static unsafe sbyte** eku(CArray_char_p* _this, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((IntPtr)_this + 8))
         {
@@ -870,17 +870,17 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe int ekw(array_int_ATL_CSimpleArray_std* _this)
+    internal static unsafe int ekw(CArray_int* _this)
     {
         return *(int*)((IntPtr)_this + 8);
     }
 
-    internal static unsafe void ekx(array_int_ATL_CSimpleArray_std* _this)
+    internal static unsafe void ekx(CArray_int* _this)
     {
         eax(_this, 0, -1);
     }
 
-    internal static unsafe int* eky(array_int_ATL_CSimpleArray_std* _this, int nIndex)
+    internal static unsafe int* eky(CArray_int* _this, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((IntPtr)_this + 8))
         {
@@ -912,22 +912,22 @@ internal partial class Module1
         return (ZedGraphControl)control;
     }
 
-    internal static unsafe int ele(array_LineItem_p_ATL_CSimpleArray_std* _this)
+    internal static unsafe int ele(CArray_gcroot_PointPairList* _this)
     {
         return *(int*)((IntPtr)_this + 8);
     }
 
-    internal static unsafe gcroot_handle* elf(array_LineItem_p_ATL_CSimpleArray_std* _this, int nIndex)
+    internal static unsafe gcroot_PointPairList* elf(CArray_gcroot_PointPairList* _this, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((IntPtr)_this + 8))
         {
-            return (gcroot_handle*)(nIndex * 4 + *(int*)((IntPtr)_this + 4));
+            return (gcroot_PointPairList*)(nIndex * 4 + *(int*)((IntPtr)_this + 4));
         }
         AfxThrowInvalidArgException();
         return null;
     }
 
-    internal static unsafe int elg(array_LineItem_p_ATL_CSimpleArray_std* _this, gcroot_handle* newElement)
+    internal static unsafe int elg(CArray_gcroot_PointPairList* _this, gcroot_PointPairList* newElement)
     {
         int num = *(int*)((IntPtr)_this + 8);
         emj(_this, num, newElement);

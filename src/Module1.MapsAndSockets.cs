@@ -15,7 +15,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyMapEntry(agk* self)
 	{
-		dzh((co*)self, true, 0u);
+		dzh((basic_string_char*)self, true, 0u);
 	}
 
 	internal unsafe static agj* ConstructStringMap(agj* self)
@@ -73,7 +73,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static agm* FindInStringTree(agl* self, agm* result, co* _Keyval)
+	internal unsafe static agm* FindInStringTree(agl* self, agm* result, basic_string_char* _Keyval)
 	{
 		*(int*)result = gxx(self, _Keyval);
 		return result;
@@ -89,7 +89,7 @@ internal partial class Module1
 				EraseStringSubtree(self, (ags*)*(int*)((byte*)ptr + 8));
 				ptr = (ags*)*(int*)ptr;
 				agn* ptr2 = (agn*)((byte*)_Rootnode + 16);
-				dzh((co*)ptr2, true, 0u);
+				dzh((basic_string_char*)ptr2, true, 0u);
 				delete(_Rootnode);
 				_Rootnode = (ags*)ptr;
 			}
@@ -112,13 +112,13 @@ internal partial class Module1
 		return (ags**)((byte*)*(int*)self + 4);
 	}
 
-	internal unsafe static co* GetStringTreeKey(agl* self, ags* _Pnode)
+	internal unsafe static basic_string_char* GetStringTreeKey(agl* self, ags* _Pnode)
 	{
-		return (co*)((byte*)_Pnode + 16);
+		return (basic_string_char*)((byte*)_Pnode + 16);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringTreeKeyLess(agq* self, co* _Left, co* _Right)
+	internal unsafe static bool StringTreeKeyLess(agq* self, basic_string_char* _Left, basic_string_char* _Right)
 	{
 		return StringLessThan(_Left, _Right);
 	}
@@ -171,9 +171,9 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal unsafe static co* GetStringTreeValueKey(agl* self, agn* _Val)
+	internal unsafe static basic_string_char* GetStringTreeValueKey(agl* self, agn* _Val)
 	{
-		return (co*)_Val;
+		return (basic_string_char*)_Val;
 	}
 
 	internal unsafe static ago* ConstructStringTreeVal(ago* self, agq* comparer, agr* _Al)
@@ -346,11 +346,11 @@ internal partial class Module1
 
 	internal unsafe static void DestroyStringMapValue(agx* self, agn* _Ptr)
 	{
-		dzh((co*)_Ptr, true, 0u);
+		dzh((basic_string_char*)_Ptr, true, 0u);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringLessThan(co* _Left, co* _Right)
+	internal unsafe static bool StringLessThan(basic_string_char* _Left, basic_string_char* _Right)
 	{
 		sbyte* str;
 		uint count = (uint)(*(int*)((byte*)_Right + 16));
@@ -368,9 +368,9 @@ internal partial class Module1
 		return flag != 0;
 	}
 
-	internal unsafe static co* GetStringMapValueKey(agn* _Val)
+	internal unsafe static basic_string_char* GetStringMapValueKey(agn* _Val)
 	{
-		return (co*)_Val;
+		return (basic_string_char*)_Val;
 	}
 
 	internal unsafe static ags** ForwardNodePointer(ags** _Val)
@@ -420,7 +420,7 @@ internal partial class Module1
 		return (ags*)ptr;
 	}
 
-	internal unsafe static int CompareStringTo(co* self, co* _Right)
+	internal unsafe static int CompareStringTo(basic_string_char* self, basic_string_char* _Right)
 	{
 		sbyte* str;
 		uint count = (uint)(*(int*)((byte*)_Right + 16));
@@ -436,7 +436,7 @@ internal partial class Module1
 		return gzq(self, 0u, count2, str, count);
 	}
 
-	internal unsafe static co* ForwardString(co* _Arg)
+	internal unsafe static basic_string_char* ForwardString(basic_string_char* _Arg)
 	{
 		return _Arg;
 	}
@@ -461,14 +461,14 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal unsafe static co* ForwardStringRef(co* _Arg)
+	internal unsafe static basic_string_char* ForwardStringRef(basic_string_char* _Arg)
 	{
 		return _Arg;
 	}
 
 	internal unsafe static void DestroyRawMapValue(agy* _Al, agn* _Ptr)
 	{
-		dzh((co*)_Ptr, true, 0u);
+		dzh((basic_string_char*)_Ptr, true, 0u);
 	}
 
 	internal unsafe static void DestroyRawNodePointer(agy* _Al, ags** _Ptr)
@@ -503,7 +503,7 @@ internal partial class Module1
 	internal unsafe static void DestroyStringTreeNode(agl* self, ags* _Newnode)
 	{
 		agn* ptr = (agn*)((byte*)_Newnode + 16);
-		dzh((co*)ptr, true, 0u);
+		dzh((basic_string_char*)ptr, true, 0u);
 		delete(_Newnode);
 	}
 
@@ -551,7 +551,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyRawMapValueAlt(agy* self, agn* _Ptr)
 	{
-		dzh((co*)_Ptr, true, 0u);
+		dzh((basic_string_char*)_Ptr, true, 0u);
 	}
 
 	internal unsafe static void DestroyRawNodePointerAlt(agy* self, ags** _Ptr)
@@ -580,7 +580,7 @@ internal partial class Module1
 
 	internal unsafe static void* MapValueScalarDelete(agn* self, uint flags)
 	{
-		dzh((co*)self, true, 0u);
+		dzh((basic_string_char*)self, true, 0u);
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)self);
@@ -590,7 +590,7 @@ internal partial class Module1
 
 	internal unsafe static void MapValueDestructor(agn* self)
 	{
-		dzh((co*)self, true, 0u);
+		dzh((basic_string_char*)self, true, 0u);
 	}
 
 	internal unsafe static uint GetStringTreeMaxSize(agl* self)
@@ -690,7 +690,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyStringHolder(ahj* self)
 	{
-		dzh((co*)self, true, 0u);
+		dzh((basic_string_char*)self, true, 0u);
 	}
 
 	internal unsafe static int IsLocalIP(CWiFiSensorNetOpt* self, byte* pBufIP)
@@ -840,13 +840,13 @@ internal partial class Module1
 		*(int*)((byte*)self + 8) = (int)hSocket;
 	}
 
-	internal unsafe static void SetName(CZfSocketExt* self, co* srcName)
+	internal unsafe static void SetName(CZfSocketExt* self, basic_string_char* srcName)
 	{
-		ekg((co*)((byte*)self + 12), srcName);
+		ekg((basic_string_char*)((byte*)self + 12), srcName);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool CStringEquals(bw* str1, char* psz2)
+	internal unsafe static bool CStringEquals(CStringW* str1, char* psz2)
 	{
 		int num = 0;
 		if (hvo(str1, psz2) != 0)
@@ -963,7 +963,7 @@ internal partial class Module1
 		return (uint)(*(int*)((byte*)self + 4));
 	}
 
-	internal unsafe static ahl* FindInNameTree(ahk* self, ahl* result, co* _Keyval)
+	internal unsafe static ahl* FindInNameTree(ahk* self, ahl* result, basic_string_char* _Keyval)
 	{
 		*(int*)result = hgr(self, _Keyval);
 		return result;
@@ -979,7 +979,7 @@ internal partial class Module1
 				EraseNameSubtree(self, (ahv*)*(int*)((byte*)ptr + 8));
 				ptr = (ahv*)*(int*)ptr;
 				aho* ptr2 = (aho*)((byte*)_Rootnode + 16);
-				dzh((co*)ptr2, true, 0u);
+				dzh((basic_string_char*)ptr2, true, 0u);
 				delete(_Rootnode);
 				_Rootnode = (ahv*)ptr;
 			}
@@ -1002,9 +1002,9 @@ internal partial class Module1
 		return (ahv**)((byte*)*(int*)self + 4);
 	}
 
-	internal unsafe static co* GetNameTreeKey(ahk* self, ahv* _Pnode)
+	internal unsafe static basic_string_char* GetNameTreeKey(ahk* self, ahv* _Pnode)
 	{
-		return (co*)((byte*)_Pnode + 16);
+		return (basic_string_char*)((byte*)_Pnode + 16);
 	}
 
 	internal unsafe static agq* GetNameTreeComparer(ahq* self, agq* result)
@@ -1245,9 +1245,9 @@ internal partial class Module1
 		return _Val;
 	}
 
-	internal unsafe static co* GetNameTreeValueKey(ahk* self, aho* _Val)
+	internal unsafe static basic_string_char* GetNameTreeValueKey(ahk* self, aho* _Val)
 	{
-		return (co*)_Val;
+		return (basic_string_char*)_Val;
 	}
 
 	internal unsafe static ahq* ConstructNameTreeVal(ahq* self, agq* comparer, ahu* _Al)

@@ -158,7 +158,7 @@ internal unsafe partial class Module1
         }
         global::Module1.hzf((global::CWnd*)pThis);
     }
-    internal static int fnq(global::CDlgNetLed* pThis, int nIndex, global::ATL.bw* strIP)
+    internal static int fnq(global::CDlgNetLed* pThis, int nIndex, global::ATL.CStringW* strIP)
     {
         int nItem;
         if (nIndex == -1)
@@ -169,7 +169,7 @@ internal unsafe partial class Module1
         {
             nItem = nIndex;
         }
-        char* lpszItem = global::Module1.hvp((global::ATL.cr*)strIP);
+        char* lpszItem = global::Module1.hvp((global::ATL.CSimpleStringW*)strIP);
         global::Module1.enx((global::CListCtrl*)((nint)pThis + 200), 1u, nItem, lpszItem, 0u, 0u, 0, 0);
         return 0;
     }
@@ -501,12 +501,12 @@ internal unsafe partial class Module1
     {
         return global::Module1.fti();
     }
-    internal static void ftl(global::CDlgSetSensorLimit* pThis, global::ATL.bw* strHMax, global::ATL.bw* strHMin, global::ATL.bw* strTMax, global::ATL.bw* strTMin)
+    internal static void ftl(global::CDlgSetSensorLimit* pThis, global::ATL.CStringW* strHMax, global::ATL.CStringW* strHMin, global::ATL.CStringW* strTMax, global::ATL.CStringW* strTMin)
     {
-        global::Module1.hut((global::ATL.bw*)((nint)pThis + 188), strHMax);
-        global::Module1.hut((global::ATL.bw*)((nint)pThis + 192), strHMin);
-        global::Module1.hut((global::ATL.bw*)((nint)pThis + 196), strTMax);
-        global::Module1.hut((global::ATL.bw*)((nint)pThis + 200), strTMin);
+        global::Module1.hut((global::ATL.CStringW*)((nint)pThis + 188), strHMax);
+        global::Module1.hut((global::ATL.CStringW*)((nint)pThis + 192), strHMin);
+        global::Module1.hut((global::ATL.CStringW*)((nint)pThis + 196), strTMax);
+        global::Module1.hut((global::ATL.CStringW*)((nint)pThis + 200), strTMin);
     }
     internal static void ftm(global::CDlgSetSensorLimit* pThis, double* lfHMax, double* lfHMin, double* lfTMax, double* lfTMin)
     {
@@ -518,10 +518,10 @@ internal unsafe partial class Module1
     internal static int ftn(global::CDlgSetSensorLimit* pThis)
     {
         global::Module1.hzi((global::CDialog*)pThis);
-        global::Module1.hww((global::CWnd*)((nint)pThis + 240), global::Module1.hvp((global::ATL.cr*)((nint)pThis + 188)));
-        global::Module1.hww((global::CWnd*)((nint)pThis + 356), global::Module1.hvp((global::ATL.cr*)((nint)pThis + 192)));
-        global::Module1.hww((global::CWnd*)((nint)pThis + 472), global::Module1.hvp((global::ATL.cr*)((nint)pThis + 196)));
-        global::Module1.hww((global::CWnd*)((nint)pThis + 588), global::Module1.hvp((global::ATL.cr*)((nint)pThis + 200)));
+        global::Module1.hww((global::CWnd*)((nint)pThis + 240), global::Module1.hvp((global::ATL.CSimpleStringW*)((nint)pThis + 188)));
+        global::Module1.hww((global::CWnd*)((nint)pThis + 356), global::Module1.hvp((global::ATL.CSimpleStringW*)((nint)pThis + 192)));
+        global::Module1.hww((global::CWnd*)((nint)pThis + 472), global::Module1.hvp((global::ATL.CSimpleStringW*)((nint)pThis + 196)));
+        global::Module1.hww((global::CWnd*)((nint)pThis + 588), global::Module1.hvp((global::ATL.CSimpleStringW*)((nint)pThis + 200)));
         return 1;
     }
     internal static int fto(global::CDlgSetSensorLimit* pThis, global::tagMSG* pMsg)
@@ -681,9 +681,9 @@ internal unsafe partial class Module1
     internal static void fvu(global::CDlgSetSensorNameNoclose* pThis)
     {
     }
-    internal static global::ATL.bw* fvv(global::CDlgSetSensorNameNoclose* pThis)
+    internal static global::ATL.CStringW* fvv(global::CDlgSetSensorNameNoclose* pThis)
     {
-        return (global::ATL.bw*)((nint)pThis + 188);
+        return (global::ATL.CStringW*)((nint)pThis + 188);
     }
     internal static void fvw(global::CDlgSetSensorNameNoclose* pThis)
     {

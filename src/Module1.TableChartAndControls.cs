@@ -6,7 +6,7 @@ internal partial class Module1
 {
     internal static unsafe void ShowZedGraphForTableDoDataExchange(CDlgShowZedGraphForTable* A_0, CDataExchange* pDX)
     {
-        Microsoft.VisualC.MFC.cq* ptr = (Microsoft.VisualC.MFC.cq*)((nint)A_0 + 240);
+        Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl* ptr = (Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((nint)A_0 + 240);
         if (*(int*)((nint)ptr + 32) == 0)
         {
             CWnd* ptr2 = hwr((CWnd*)ptr);
@@ -18,7 +18,7 @@ internal partial class Module1
                 }
             }
         }
-        Microsoft.VisualC.MFC.cq* ptr3 = (Microsoft.VisualC.MFC.cq*)((nint)ptr + 116);
+        Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl* ptr3 = (Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((nint)ptr + 116);
         if (*(int*)((nint)ptr3 + 32) == 0)
         {
             CWnd* ptr4 = hwr((CWnd*)ptr3);
@@ -159,10 +159,10 @@ internal partial class Module1
         ((Axis)myPane.YAxis).Scale.MinorStep = 5.0;
     }
 
-    internal static unsafe void SetCurveInfo(CDlgShowZedGraphForTable* A_0, int nIndex, ATL.bw* strName, ATL.bw* strPath, uint dwColor, uint ulYear, uint ulMonth, uint ulDay, uint ulHour, uint ulMinute)
+    internal static unsafe void SetCurveInfo(CDlgShowZedGraphForTable* A_0, int nIndex, ATL.CStringW* strName, ATL.CStringW* strPath, uint dwColor, uint ulYear, uint ulMonth, uint ulDay, uint ulHour, uint ulMinute)
     {
-        hut((ATL.bw*)((nint)A_0 + 212), strName);
-        hut((ATL.bw*)((nint)A_0 + 208), strPath);
+        hut((ATL.CStringW*)((nint)A_0 + 212), strName);
+        hut((ATL.CStringW*)((nint)A_0 + 208), strPath);
         *(int*)((nint)A_0 + 188) = (int)ulYear;
         *(int*)((nint)A_0 + 192) = (int)ulMonth;
         *(int*)((nint)A_0 + 196) = (int)ulDay;
@@ -188,16 +188,16 @@ internal partial class Module1
             control2 = enh(ptr2);
         }
         GraphPane graphPane2 = ((ZedGraphControl)control2).GraphPane;
-        DC_WFS200C_AP_PC.Module1.AssignPointList((dk*)((nint)A_0 + 224), new PointPairList());
-        DC_WFS200C_AP_PC.Module1.AssignPointList((dk*)((nint)A_0 + 232), new PointPairList());
+        DC_WFS200C_AP_PC.Module1.AssignPointList((gcroot_PointPairList*)((nint)A_0 + 224), new PointPairList());
+        DC_WFS200C_AP_PC.Module1.AssignPointList((gcroot_PointPairList*)((nint)A_0 + 232), new PointPairList());
         string text = "123";
         uint num = (uint)(*(int*)((nint)A_0 + 220));
         System.Drawing.Color color = Color.FromArgb((int)(byte)num, (int)(byte)((ushort)num >>> 8), (int)(*(byte*)((nint)A_0 + 222)));
-        DC_WFS200C_AP_PC.Module1.AssignLineItem((dl*)((nint)A_0 + 236), graphPane.AddCurve(text, (IPointList)eki((dk*)((nint)A_0 + 232)), color, SymbolType.Diamond));
+        DC_WFS200C_AP_PC.Module1.AssignLineItem((gcroot_LineItem*)((nint)A_0 + 236), graphPane.AddCurve(text, (IPointList)eki((gcroot_PointPairList*)((nint)A_0 + 232)), color, SymbolType.Diamond));
         uint num2 = (uint)(*(int*)((nint)A_0 + 220));
         System.Drawing.Color color2 = Color.FromArgb((int)(byte)num2, (int)(byte)((ushort)num2 >>> 8), (int)(*(byte*)((nint)A_0 + 222)));
-        DC_WFS200C_AP_PC.Module1.AssignLineItem((dl*)((nint)A_0 + 228), graphPane2.AddCurve(text, (IPointList)eki((dk*)((nint)A_0 + 224)), color2, SymbolType.Diamond));
-        ehn(g_pDlgMain, *(int*)((nint)A_0 + 216), eki((dk*)((nint)A_0 + 232)), eki((dk*)((nint)A_0 + 224)), (ushort)(*(int*)((nint)A_0 + 188)), (ushort)(*(int*)((nint)A_0 + 192)), (ushort)(*(int*)((nint)A_0 + 196)), (ushort)(*(int*)((nint)A_0 + 200)), (ushort)(*(int*)((nint)A_0 + 204)), 1);
+        DC_WFS200C_AP_PC.Module1.AssignLineItem((gcroot_LineItem*)((nint)A_0 + 228), graphPane2.AddCurve(text, (IPointList)eki((gcroot_PointPairList*)((nint)A_0 + 224)), color2, SymbolType.Diamond));
+        ehn(g_pDlgMain, *(int*)((nint)A_0 + 216), eki((gcroot_PointPairList*)((nint)A_0 + 232)), eki((gcroot_PointPairList*)((nint)A_0 + 224)), (ushort)(*(int*)((nint)A_0 + 188)), (ushort)(*(int*)((nint)A_0 + 192)), (ushort)(*(int*)((nint)A_0 + 196)), (ushort)(*(int*)((nint)A_0 + 200)), (ushort)(*(int*)((nint)A_0 + 204)), 1);
     }
 
     internal static unsafe int ShowZedGraphForTablePreTranslateMessage(CDlgShowZedGraphForTable* A_0, tagMSG* pMsg)
@@ -324,17 +324,17 @@ internal partial class Module1
         hzf(pThis);
     }
 
-    internal static unsafe int ButtonArrayGetSize(dd* A_0)
+    internal static unsafe int ButtonArrayGetSize(CArray_CButtonEx_p* A_0)
     {
         return *(int*)((nint)A_0 + 8);
     }
 
-    internal static unsafe void ButtonArrayRemoveAll(dd* A_0)
+    internal static unsafe void ButtonArrayRemoveAll(CArray_CButtonEx_p* A_0)
     {
         gbp(A_0, 0, -1);
     }
 
-    internal static unsafe CButtonEx** ButtonArrayElementAt(dd* A_0, int nIndex)
+    internal static unsafe CButtonEx** ButtonArrayElementAt(CArray_CButtonEx_p* A_0, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((nint)A_0 + 8))
         {
@@ -344,7 +344,7 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe void ButtonArrayRemoveAt(dd* A_0, int nIndex, int nCount)
+    internal static unsafe void ButtonArrayRemoveAt(CArray_CButtonEx_p* A_0, int nIndex, int nCount)
     {
         int num = nIndex + nCount;
         if (nIndex >= 0 && nCount >= 0)
@@ -374,7 +374,7 @@ internal partial class Module1
         AfxThrowInvalidArgException();
     }
 
-    internal static unsafe void ButtonArraySerialize(dd* A_0, CArchive* A_1)
+    internal static unsafe void ButtonArraySerialize(CArray_CButtonEx_p* A_0, CArchive* A_1)
     {
         if ((*(int*)((nint)A_1 + 24) & 1) == 0)
         {
@@ -473,7 +473,7 @@ internal partial class Module1
 
     internal static unsafe void* SendMailInfoDelete(CSendMailInfo* A_0, uint A_1)
     {
-        hvs((ATL.bw*)A_0);
+        hvs((ATL.CStringW*)A_0);
         if ((A_1 & 1) != 0)
         {
             delete((void*)A_0);
@@ -483,18 +483,18 @@ internal partial class Module1
 
     internal static unsafe void SendMailInfoDestroy(CSendMailInfo* A_0)
     {
-        hvs((ATL.bw*)A_0);
+        hvs((ATL.CStringW*)A_0);
     }
 
     internal static unsafe CSendMailInfo* SendMailInfoConstruct(CSendMailInfo* A_0)
     {
-        huu((ATL.bw*)A_0);
+        huu((ATL.CStringW*)A_0);
         return A_0;
     }
 
-    internal static unsafe int AppendToBuffer(f.nf* _Dest, sbyte* _Source)
+    internal static unsafe int AppendToBuffer(sbyte* _Dest, sbyte* _Source)
     {
-        return strcat_s((sbyte*)_Dest, 1024u, _Source);
+        return strcat_s(_Dest, 1024u, _Source);
     }
 
     internal static unsafe MD5* MD5Construct(MD5* A_0)
@@ -511,7 +511,7 @@ internal partial class Module1
         return A_0;
     }
 
-    internal static unsafe MD5* MD5Construct(MD5* A_0, std.iq* stream)
+    internal static unsafe MD5* MD5Construct(MD5* A_0, std.basic_istream_char* stream)
     {
         MD5Init(A_0);
         gcs(A_0, stream);
@@ -519,7 +519,7 @@ internal partial class Module1
         return A_0;
     }
 
-    internal static unsafe MD5* MD5Construct(MD5* A_0, std.qn* stream)
+    internal static unsafe MD5* MD5Construct(MD5* A_0, std.basic_ifstream_char* stream)
     {
         MD5Init(A_0);
         gcs(A_0, stream);
@@ -642,7 +642,7 @@ internal partial class Module1
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool SentryIsOk(std.iu.sentry* A_0)
+    internal static unsafe bool SentryIsOk(std.basic_ostream_char.sentry* A_0)
     {
         return *(byte*)((nint)A_0 + 4) != 0;
     }
@@ -687,7 +687,7 @@ internal partial class Module1
 
     internal static unsafe void* DevInfoPciCtrlDelete(CDev_Info_PciCtrl* A_0, uint A_1)
     {
-        dzh((std.co*)A_0, true, 0u);
+        dzh((std.basic_string_char*)A_0, true, 0u);
         if ((A_1 & 1) != 0)
         {
             delete((void*)A_0);
@@ -697,7 +697,7 @@ internal partial class Module1
 
     internal static unsafe void WiFiSensorPicCtrlRelease(CPicCtrl_WiFiSensor* A_0)
     {
-        ATL.cr* ptr = (ATL.cr*)((nint)A_0 + 48);
+        ATL.CSimpleStringW* ptr = (ATL.CSimpleStringW*)((nint)A_0 + 48);
         if (!hzg(ptr))
         {
             CGdiObject* ptr2 = (CGdiObject*)((nint)A_0 + 116);
@@ -722,6 +722,6 @@ internal partial class Module1
 
     internal static unsafe void DevInfoPciCtrlDestroy(CDev_Info_PciCtrl* A_0)
     {
-        dzh((std.co*)A_0, true, 0u);
+        dzh((std.basic_string_char*)A_0, true, 0u);
     }
 }

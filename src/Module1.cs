@@ -33,7 +33,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int ThreadUdpAccept_Callback_SCmd(CZfSocketExt* pServerSocketExt, byte* pRemoteIP, ushort usRemotePort, sbyte* pBufRev, int nCountRev) => 1;
 
-    internal unsafe static void DestroyWinFormsControl(cq* control) => huy((CWnd*)control);
+    internal unsafe static void DestroyWinFormsControl(CWinFormsControl_ZedGraphControl* control) => huy((CWnd*)control);
 
     /// <summary>
     /// Returns 0 and leaves the app untouched when dyg reports 0. Otherwise it clears the int at
@@ -53,7 +53,7 @@ internal partial class Module1
     /// position 0 and uint.MaxValue as the count.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    internal unsafe static std.co* ConstructString(std.co* str, std.co* _Right)
+    internal unsafe static std.basic_string_char* ConstructString(std.basic_string_char* str, std.basic_string_char* _Right)
     {
         *(int*)((IntPtr)str + 16) = 0;
         *(int*)((IntPtr)str + 20) = 0;
@@ -65,7 +65,7 @@ internal partial class Module1
     /// Builds an empty string by zeroing the size and capacity words and handing it to dzh with
     /// false and 0; the same three steps open every constructor here.
     /// </summary>
-    internal unsafe static std.co* ConstructString(std.co* str)
+    internal unsafe static std.basic_string_char* ConstructString(std.basic_string_char* str)
     {
         *(int*)((IntPtr)str + 16) = 0;
         *(int*)((IntPtr)str + 20) = 0;
@@ -78,7 +78,7 @@ internal partial class Module1
     /// with dzg. For "abc" the scan stops at offset 3, so the length is 3, and an empty input skips
     /// the scan and passes 0. _Ptr must be non-null because its first byte is read unconditionally.
     /// </summary>
-    internal unsafe static std.co* ConstructString(std.co* str, sbyte* _Ptr)
+    internal unsafe static std.basic_string_char* ConstructString(std.basic_string_char* str, sbyte* _Ptr)
     {
         *(int*)((IntPtr)str + 16) = 0;
         *(int*)((IntPtr)str + 20) = 0;
@@ -100,12 +100,12 @@ internal partial class Module1
     /// <summary>
     /// Calls dzh with true, unlike the constructors, which pass false.
     /// </summary>
-    internal unsafe static void DestroyString(std.co* str) => dzh(str, true, 0U);
+    internal unsafe static void DestroyString(std.basic_string_char* str) => dzh(str, true, 0U);
     /// <summary>
     /// Same length scan as the pointer constructor, but on an already built string, so the size and
     /// capacity words are not reset before dzg.
     /// </summary>
-    internal unsafe static std.co* AssignString(std.co* str, sbyte* _Ptr)
+    internal unsafe static std.basic_string_char* AssignString(std.basic_string_char* str, sbyte* _Ptr)
     {
         uint length = 0U;
         if (*_Ptr != 0)
@@ -136,7 +136,7 @@ internal partial class Module1
     /// <summary>
     /// Reads the size word at offset 16, the same word StringContainsPointer uses as its end bound.
     /// </summary>
-    internal unsafe static uint StringSize(std.co* str) => (uint)(*(int*)((IntPtr)str + 16));
+    internal unsafe static uint StringSize(std.basic_string_char* str) => (uint)(*(int*)((IntPtr)str + 16));
     internal unsafe static std.cv* ConstructValueAllocator(std.cv* allocator) => allocator;
     internal unsafe static std.cv* ConstructValueAllocator(std.cv* allocator, std.ct* _Right) => allocator;
     /// <summary>
@@ -153,7 +153,7 @@ internal partial class Module1
     /// <summary>
     /// One below uint.MaxValue.
     /// </summary>
-    internal unsafe static uint StringMaxSize(std.co* str) => 4294967294U;
+    internal unsafe static uint StringMaxSize(std.basic_string_char* str) => 4294967294U;
     /// <summary>
     /// Reports whether _Ptr points into the string's current characters. A capacity word of 16 or
     /// more means the characters live in a separate block whose address is stored in the first
@@ -162,7 +162,7 @@ internal partial class Module1
     /// A null pointer always returns false.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool StringContainsPointer(std.co* str, sbyte* _Ptr)
+    internal unsafe static bool StringContainsPointer(std.basic_string_char* str, sbyte* _Ptr)
     {
         if (_Ptr != null)
         {
@@ -240,7 +240,7 @@ internal partial class Module1
     /// else. The element pointer at offset 4 and the count at offset 8 are read only after that
     /// step, so on load they reflect the resized array rather than the old one.
     /// </summary>
-    internal unsafe static void SerializeIntArray(df* array, CArchive* ar)
+    internal unsafe static void SerializeIntArray(CArray_int* array, CArchive* ar)
     {
         if ((*(int*)((IntPtr)ar + 24) & 1) == 0)
         {
@@ -257,7 +257,7 @@ internal partial class Module1
     /// Same store-count or load-and-resize sequence as SerializeIntArray, using eay for the resize
     /// and SerializeRootElementsA for the 4-byte elements.
     /// </summary>
-    internal unsafe static void SerializeRootArrayA(dg* array, CArchive* ar)
+    internal unsafe static void SerializeRootArrayA(CArray_gcroot_PointPairList* array, CArchive* ar)
     {
         if ((*(int*)((IntPtr)ar + 24) & 1) == 0)
         {
@@ -268,12 +268,12 @@ internal partial class Module1
             uint count = hve(ar);
             eay(array, (int)count, -1);
         }
-        SerializeRootElementsA(ar, (dk*)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
+        SerializeRootElementsA(ar, (gcroot_PointPairList*)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
     }
     /// <summary>
     /// Mirror of SerializeRootArrayA for the B element type, resizing with eba.
     /// </summary>
-    internal unsafe static void SerializeRootArrayB(dh* array, CArchive* ar)
+    internal unsafe static void SerializeRootArrayB(CArray_gcroot_LineItem* array, CArchive* ar)
     {
         if ((*(int*)((IntPtr)ar + 24) & 1) == 0)
         {
@@ -284,7 +284,7 @@ internal partial class Module1
             uint count = hve(ar);
             eba(array, (int)count, -1);
         }
-        SerializeRootElementsB(ar, (dl*)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
+        SerializeRootElementsB(ar, (gcroot_LineItem*)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
     }
     /// <summary>
     /// Empty body: these pointer slots hold nothing to release.
@@ -338,7 +338,7 @@ internal partial class Module1
     /// of flags is set. With flags 0 the root memory stays allocated and only the handle is
     /// released. The root pointer is returned in both cases.
     /// </summary>
-    internal unsafe static void* DeleteRootA(dk* root, uint flags)
+    internal unsafe static void* DeleteRootA(gcroot_PointPairList* root, uint flags)
     {
         FreeRootA(root);
         if ((flags & 1U) != 0U)
@@ -350,7 +350,7 @@ internal partial class Module1
     /// <summary>
     /// B counterpart of DeleteRootA with the same flag rule.
     /// </summary>
-    internal unsafe static void* DeleteRootB(dl* root, uint flags)
+    internal unsafe static void* DeleteRootB(gcroot_LineItem* root, uint flags)
     {
         FreeRootB(root);
         if ((flags & 1U) != 0U)
@@ -366,7 +366,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal unsafe static void FreeRootA(dk* root)
+    internal unsafe static void FreeRootA(gcroot_PointPairList* root)
     {
         IntPtr pointer = new IntPtr(*(int*)root);
         GCHandle handle = (GCHandle)pointer;
@@ -378,7 +378,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal unsafe static void FreeRootB(dl* root)
+    internal unsafe static void FreeRootB(gcroot_LineItem* root)
     {
         IntPtr pointer = new IntPtr(*(int*)root);
         GCHandle handle = (GCHandle)pointer;
@@ -391,14 +391,14 @@ internal partial class Module1
     /// nothing. Elements are moved in chunks of at most 536870911, whose byte size, 536870911 * 4 =
     /// 2147483644, still fits in an unsigned int.
     /// </summary>
-    internal unsafe static void SerializeRootElementsA(CArchive* ar, dk* pElements, int nCount)
+    internal unsafe static void SerializeRootElementsA(CArchive* ar, gcroot_PointPairList* pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
             AfxThrowInvalidArgException();
         }
         uint remaining = (uint)nCount;
-        dk* current = pElements;
+        gcroot_PointPairList* current = pElements;
         // A clear bit 0 in the archive flag word selects writing with hvg; a set bit selects
         // reading with hvh.
         if ((*(int*)((IntPtr)ar + 24) & 1) == 0)
@@ -408,7 +408,7 @@ internal partial class Module1
                 uint chunk = remaining >= 536870911U ? 536870911U : remaining;
                 hvg(ar, (void*)current, chunk * 4U);
                 remaining -= chunk;
-                current = (dk*)((byte*)current + chunk * 4U);
+                current = (gcroot_PointPairList*)((byte*)current + chunk * 4U);
             }
         }
         else
@@ -425,21 +425,21 @@ internal partial class Module1
                     return;
                 }
                 remaining -= chunk;
-                current = (dk*)((byte*)current + chunk * 4U);
+                current = (gcroot_PointPairList*)((byte*)current + chunk * 4U);
             }
         }
     }
     /// <summary>
     /// Same chunked transfer and read-length check as SerializeRootElementsA, for B elements.
     /// </summary>
-    internal unsafe static void SerializeRootElementsB(CArchive* ar, dl* pElements, int nCount)
+    internal unsafe static void SerializeRootElementsB(CArchive* ar, gcroot_LineItem* pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
             AfxThrowInvalidArgException();
         }
         uint remaining = (uint)nCount;
-        dl* current = pElements;
+        gcroot_LineItem* current = pElements;
         if ((*(int*)((IntPtr)ar + 24) & 1) == 0)
         {
             while (remaining > 0U)
@@ -447,7 +447,7 @@ internal partial class Module1
                 uint chunk = remaining >= 536870911U ? 536870911U : remaining;
                 hvg(ar, (void*)current, chunk * 4U);
                 remaining -= chunk;
-                current = (dl*)((byte*)current + chunk * 4U);
+                current = (gcroot_LineItem*)((byte*)current + chunk * 4U);
             }
         }
         else
@@ -462,7 +462,7 @@ internal partial class Module1
                     return;
                 }
                 remaining -= chunk;
-                current = (dl*)((byte*)current + chunk * 4U);
+                current = (gcroot_LineItem*)((byte*)current + chunk * 4U);
             }
         }
     }
@@ -498,7 +498,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal unsafe static dk* CreateRootA(dk* root)
+    internal unsafe static gcroot_PointPairList* CreateRootA(gcroot_PointPairList* root)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)root = (int)handle.ToPointer();
@@ -509,7 +509,7 @@ internal partial class Module1
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal unsafe static dl* CreateRootB(dl* root)
+    internal unsafe static gcroot_LineItem* CreateRootB(gcroot_LineItem* root)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(null);
         *(int*)root = (int)handle.ToPointer();
@@ -803,7 +803,7 @@ internal partial class Module1
     /// read count before the buffer at offset 4 and the count at offset 8 are read for
     /// SerializeSensorRows.
     /// </summary>
-    internal unsafe static void SerializeSensorRowArray(eo* array, CArchive* ar)
+    internal unsafe static void SerializeSensorRowArray(CArray_CRow_DB_WiFiSensor_p* array, CArchive* ar)
     {
         if ((*(int*)((IntPtr)ar + 24) & 1) == 0)
         {
@@ -825,7 +825,7 @@ internal partial class Module1
     /// Returns true when hvo, applied to str1 and to the value hvp derives from str2, returns 0.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool StringsEqual(bw* str1, bw* str2) => hvo(str1, hvp((cr*)str2)) == 0;
+    internal unsafe static bool StringsEqual(CStringW* str1, CStringW* str2) => hvo(str1, hvp((CSimpleStringW*)str2)) == 0;
     internal unsafe static sbyte* PassChars(sbyte* _Val) => _Val;
     /// <summary>
     /// Null-tolerant handle lookup: a null window yields a null handle, otherwise the int at offset
@@ -888,14 +888,14 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void DialogDoDataExchange(CAppForPo4851Dlg* dlg, CDataExchange* pDX)
     {
-        cq* firstGraph = (cq*)((IntPtr)dlg + 732);
+        CWinFormsControl_ZedGraphControl* firstGraph = (CWinFormsControl_ZedGraphControl*)((IntPtr)dlg + 732);
         // The test short-circuits: an existing window handle or a non-null hwr result skips emi,
         // so emi is called only when both checks find nothing.
         if (*(int*)((IntPtr)firstGraph + 32) == 0 && hwr((CWnd*)firstGraph) == null && emi(firstGraph, 0U, 1017, *(int*)((IntPtr)pDX + 4)) == 0)
         {
             AfxThrowNotSupportedException();
         }
-        cq* secondGraph = (cq*)((IntPtr)dlg + 888);
+        CWinFormsControl_ZedGraphControl* secondGraph = (CWinFormsControl_ZedGraphControl*)((IntPtr)dlg + 888);
         if (*(int*)((IntPtr)secondGraph + 32) == 0 && hwr((CWnd*)secondGraph) == null && emi(secondGraph, 0U, 1018, *(int*)((IntPtr)pDX + 4)) == 0)
         {
             AfxThrowNotSupportedException();

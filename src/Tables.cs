@@ -22,7 +22,7 @@ internal unsafe partial class Module1
     /// <summary>Destroys and deletes each row of the table and empties its row array.</summary>
     internal static void gvp(CTable_WiFiSensorDB* table)
     {
-        var rows = (eo*)((byte*)table + 8);
+        var rows = (CArray_CRow_DB_WiFiSensor_p*)((byte*)table + 8);
         for (int i = 0; i < eko(rows); i++)
         {
             CRow_DB_WiFiSensor* row = (CRow_DB_WiFiSensor*)*(int*)ekq(rows, i);

@@ -28,7 +28,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CStringW::CStringW(): empty.</summary>
-    internal static ATL.bw* huu(ATL.bw* pThis)
+    internal static ATL.CStringW* huu(ATL.CStringW* pThis)
     {
         *(int*)pThis = 0;
         CStringAssign(pThis, "");
@@ -36,7 +36,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CStringW::~CStringW.</summary>
-    internal static void hvs(ATL.bw* pThis)
+    internal static void hvs(ATL.CStringW* pThis)
     {
         if (*(int*)pThis != 0)
         {
@@ -46,7 +46,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CStringW::operator=.</summary>
-    internal static ATL.bw* hut(ATL.bw* pThis, ATL.bw* strSrc)
+    internal static ATL.CStringW* hut(ATL.CStringW* pThis, ATL.CStringW* strSrc)
     {
         if (pThis != strSrc)
         {
@@ -55,25 +55,25 @@ internal unsafe partial class Module1
         return pThis;
     }
 
-    internal static ATL.bw* hut(ATL.bw* pThis, char* pszSrc)
+    internal static ATL.CStringW* hut(ATL.CStringW* pThis, char* pszSrc)
     {
         CStringAssign(pThis, pszSrc == null ? "" : new string(pszSrc));
         return pThis;
     }
 
     /// <summary>CSimpleStringW::GetString.</summary>
-    internal static char* hvp(ATL.cr* pThis) => (char*)*(int*)pThis;
+    internal static char* hvp(ATL.CSimpleStringW* pThis) => (char*)*(int*)pThis;
 
     /// <summary>CStringW::Compare: ordinal, below zero when this string sorts first.</summary>
-    internal static int hvo(ATL.bw* pThis, char* psz) => Math.Sign(string.CompareOrdinal(CStringText(pThis), new string(psz)));
+    internal static int hvo(ATL.CStringW* pThis, char* psz) => Math.Sign(string.CompareOrdinal(CStringText(pThis), new string(psz)));
 
-    internal static int hvq(ATL.cr* pThis) => *(int*)(*(int*)pThis - 8);
+    internal static int hvq(ATL.CSimpleStringW* pThis) => *(int*)(*(int*)pThis - 8);
 
     /// <summary>CSimpleStringW::GetBuffer(): the characters, to be written in place.</summary>
-    internal static char* huh(ATL.cr* pThis) => (char*)*(int*)pThis;
+    internal static char* huh(ATL.CSimpleStringW* pThis) => (char*)*(int*)pThis;
 
     /// <summary>CSimpleStringW::ReleaseBuffer: -1 takes the length up to the terminator.</summary>
-    internal static void hvr(ATL.cr* pThis, int nNewLength)
+    internal static void hvr(ATL.CSimpleStringW* pThis, int nNewLength)
     {
         char* chars = (char*)*(int*)pThis;
         int room = *(int*)((byte*)chars - 4);
@@ -90,7 +90,7 @@ internal unsafe partial class Module1
         chars[nNewLength] = '\0';
     }
 
-    internal static bool hzg(ATL.cr* pThis) => hvq(pThis) == 0;
+    internal static bool hzg(ATL.CSimpleStringW* pThis) => hvq(pThis) == 0;
 
     /// <summary>
     /// AtlConvertSystemTimeToVariantTime: the OLE date (days since 30 December 1899) of the

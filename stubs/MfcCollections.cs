@@ -138,31 +138,31 @@ internal unsafe partial class Module1
         *(int*)(a + 8) = nNewSize;
     }
 
-    private static void ConstructRootA(int* slot) => CreateRootA((dk*)slot);
+    private static void ConstructRootA(int* slot) => CreateRootA((gcroot_PointPairList*)slot);
 
-    private static void DestructRootA(int* slot) => FreeRootA((dk*)slot);
+    private static void DestructRootA(int* slot) => FreeRootA((gcroot_PointPairList*)slot);
 
-    private static void ConstructRootB(int* slot) => CreateRootB((dl*)slot);
+    private static void ConstructRootB(int* slot) => CreateRootB((gcroot_LineItem*)slot);
 
-    private static void DestructRootB(int* slot) => FreeRootB((dl*)slot);
+    private static void DestructRootB(int* slot) => FreeRootB((gcroot_LineItem*)slot);
 
-    internal static void eax(df* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
+    internal static void eax(CArray_int* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
 
-    internal static void eay(dg* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, &ConstructRootA, &DestructRootA);
+    internal static void eay(CArray_gcroot_PointPairList* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, &ConstructRootA, &DestructRootA);
 
-    internal static void eba(dh* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, &ConstructRootB, &DestructRootB);
+    internal static void eba(CArray_gcroot_LineItem* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, &ConstructRootB, &DestructRootB);
 
-    internal static void ecg(eo* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
+    internal static void ecg(CArray_CRow_DB_WiFiSensor_p* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
 
-    internal static void flk(fp* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
+    internal static void flk(CArray_CRxTxFlags_p* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
 
-    internal static void gbp(dd* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
+    internal static void gbp(CArray_CButtonEx_p* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
 
     /// <summary>
     /// CArray&lt;gcroot&gt;::SetAtGrow: grows the array to hold nIndex, then points the slot's
     /// handle at the element's object.
     /// </summary>
-    internal static void emj(dg* array, int nIndex, dk* newElement)
+    internal static void emj(CArray_gcroot_PointPairList* array, int nIndex, gcroot_PointPairList* newElement)
     {
         if (nIndex < 0)
         {
@@ -172,13 +172,13 @@ internal unsafe partial class Module1
         {
             eay(array, nIndex + 1, -1);
         }
-        DC_WFS200C_AP_PC.Module1.AssignPointList((dk*)(nIndex * 4 + *(int*)((byte*)array + 4)), eki(newElement));
+        DC_WFS200C_AP_PC.Module1.AssignPointList((gcroot_PointPairList*)(nIndex * 4 + *(int*)((byte*)array + 4)), eki(newElement));
     }
 
     // CList<UINT>
 
     /// <summary>CList::AddTail: a node from the free list (a new CPlex block when it is empty).</summary>
-    internal static __POSITION* guc(yn* list, uint* newElement)
+    internal static __POSITION* guc(CList_uint* list, uint* newElement)
     {
         byte* l = (byte*)list;
         if (*(int*)(l + 16) == 0)
@@ -236,7 +236,7 @@ internal unsafe partial class Module1
         int* data = (int*)*(int*)((byte*)pThis + 4);
         for (int i = 0; i < *(int*)((byte*)pThis + 8); i++)
         {
-            hvs((ATL.bw*)(data + i));
+            hvs((ATL.CStringW*)(data + i));
         }
         delete(data);
         *(int*)((byte*)pThis + 4) = *(int*)((byte*)pThis + 8) = *(int*)((byte*)pThis + 12) = 0;

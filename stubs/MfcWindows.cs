@@ -620,7 +620,7 @@ internal unsafe partial class Module1
     /// rectangle of the placeholder nID in the parent's template when it gives one, its site
     /// (an arena word holding the control's GC handle) at +108 and its HWND at +32.
     /// </summary>
-    internal static int emi(Microsoft.VisualC.MFC.cq* pThis, uint dwStyle, int nID, int pParentWnd)
+    internal static int emi(Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl* pThis, uint dwStyle, int nID, int pParentWnd)
     {
         HostWnd parent = WindowOf((void*)pParentWnd);
         var control = new ZedGraphControl();

@@ -8,17 +8,17 @@ using System;
 
 internal unsafe partial class Module1
 {
-    private static sbyte* StringChars(std.co* str) => *(uint*)((byte*)str + 20) >= 16u ? (sbyte*)*(int*)str : (sbyte*)str;
+    private static sbyte* StringChars(std.basic_string_char* str) => *(uint*)((byte*)str + 20) >= 16u ? (sbyte*)*(int*)str : (sbyte*)str;
 
     /// <summary>_Eos: sets the size and terminates.</summary>
-    private static void StringEnd(std.co* str, uint newSize)
+    private static void StringEnd(std.basic_string_char* str, uint newSize)
     {
         *(uint*)((byte*)str + 16) = newSize;
         StringChars(str)[newSize] = 0;
     }
 
     /// <summary>_Tidy: when built and on the heap, the first newSize characters move inline and the block is freed.</summary>
-    internal static void dzh(std.co* str, bool built, uint newSize)
+    internal static void dzh(std.basic_string_char* str, bool built, uint newSize)
     {
         uint capacity = *(uint*)((byte*)str + 20);
         if (built && capacity >= 16u)
@@ -35,7 +35,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_Grow: makes room for newSize characters; true when there is something to copy.</summary>
-    private static bool StringGrow(std.co* str, uint newSize)
+    private static bool StringGrow(std.basic_string_char* str, uint newSize)
     {
         if (StringMaxSize(str) < newSize)
         {
@@ -71,7 +71,7 @@ internal unsafe partial class Module1
         return newSize > 0;
     }
 
-    private static uint StringCheckPosition(std.co* str, uint pos)
+    private static uint StringCheckPosition(std.basic_string_char* str, uint pos)
     {
         uint size = *(uint*)((byte*)str + 16);
         if (size < pos)
@@ -82,7 +82,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>assign(const string&amp; right, pos, count).</summary>
-    internal static std.co* dzg(std.co* str, std.co* right, uint pos, uint count)
+    internal static std.basic_string_char* dzg(std.basic_string_char* str, std.basic_string_char* right, uint pos, uint count)
     {
         uint num = Math.Min(StringCheckPosition(right, pos), count);
         if (str == right)
@@ -100,7 +100,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>assign(const char* ptr, count).</summary>
-    internal static std.co* dzg(std.co* str, sbyte* ptr, uint count)
+    internal static std.basic_string_char* dzg(std.basic_string_char* str, sbyte* ptr, uint count)
     {
         if (StringContainsPointer(str, ptr))
         {
@@ -115,7 +115,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>append(const string&amp; right, pos, count).</summary>
-    internal static std.co* ekl(std.co* str, std.co* right, uint pos, uint count)
+    internal static std.basic_string_char* ekl(std.basic_string_char* str, std.basic_string_char* right, uint pos, uint count)
     {
         count = Math.Min(StringCheckPosition(right, pos), count);
         uint size = *(uint*)((byte*)str + 16);
@@ -132,7 +132,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>append(const char* ptr, count).</summary>
-    internal static std.co* ekl(std.co* str, sbyte* ptr, uint count)
+    internal static std.basic_string_char* ekl(std.basic_string_char* str, sbyte* ptr, uint count)
     {
         if (StringContainsPointer(str, ptr))
         {
@@ -152,7 +152,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>compare(pos, n1, const char* ptr, count): below, at or above zero.</summary>
-    internal static int gzq(std.co* str, uint pos, uint n1, sbyte* ptr, uint count)
+    internal static int gzq(std.basic_string_char* str, uint pos, uint n1, sbyte* ptr, uint count)
     {
         n1 = Math.Min(StringCheckPosition(str, pos), n1);
         int answer = CompareChars(StringChars(str) + pos, ptr, Math.Min(n1, count));

@@ -30,7 +30,7 @@ internal unsafe partial class Module1
 
     internal static int hht(std.aic* map) => NewHeadNode();
 
-    private static bool StringKeyLess(IntPtr left, IntPtr right) => StringLessThan((std.co*)left, (std.co*)right);
+    private static bool StringKeyLess(IntPtr left, IntPtr right) => StringLessThan((std.basic_string_char*)left, (std.basic_string_char*)right);
 
     private static bool IdKeyLess(IntPtr left, IntPtr right) => IdLess(null, (uint*)left, (uint*)right);
 
@@ -54,9 +54,9 @@ internal unsafe partial class Module1
         return found == head || less((IntPtr)key, (IntPtr)(found + 16)) ? (int)head : (int)found;
     }
 
-    internal static int gxx(std.agl* map, std.co* key) => TreeFind(map, key, StringKeyLess);
+    internal static int gxx(std.agl* map, std.basic_string_char* key) => TreeFind(map, key, StringKeyLess);
 
-    internal static int hgr(std.ahk* map, std.co* key) => TreeFind(map, key, StringKeyLess);
+    internal static int hgr(std.ahk* map, std.basic_string_char* key) => TreeFind(map, key, StringKeyLess);
 
     internal static int hgy(std.ahm* map, uint* key) => TreeFind(map, key, IdKeyLess);
 
@@ -128,7 +128,7 @@ internal unsafe partial class Module1
     /// <summary>pair&lt;const std::string, CValueBase_WiFiSensor*&gt; copy constructor.</summary>
     internal static void hbd(std.agn* pThis, std.agk* other)
     {
-        ConstructString((std.co*)pThis, (std.co*)other);
+        ConstructString((std.basic_string_char*)pThis, (std.basic_string_char*)other);
         *(int*)((byte*)pThis + 24) = *(int*)((byte*)other + 24);
     }
 

@@ -52,33 +52,33 @@ internal struct tagNMHDR { }
 internal struct tagRECT { }
 internal struct tagVARIANT { }
 /// <summary>CArray&lt;CButtonEx*&gt;</summary>
-internal struct dd { }
+internal struct CArray_CButtonEx_p { }
 /// <summary>CArray&lt;int&gt;</summary>
-internal struct df { }
+internal struct CArray_int { }
 /// <summary>CArray&lt;gcroot&lt;PointPairList&gt;&gt;</summary>
-internal struct dg { }
+internal struct CArray_gcroot_PointPairList { }
 /// <summary>CArray&lt;gcroot&lt;LineItem&gt;&gt;</summary>
-internal struct dh { }
+internal struct CArray_gcroot_LineItem { }
 /// <summary>gcroot&lt;PointPairList&gt;</summary>
-internal struct dk { }
+internal struct gcroot_PointPairList { }
 /// <summary>gcroot&lt;LineItem&gt;</summary>
-internal struct dl { }
+internal struct gcroot_LineItem { }
 /// <summary>CArray&lt;CRow_DB_WiFiSensor*&gt;</summary>
-internal struct eo { }
+internal struct CArray_CRow_DB_WiFiSensor_p { }
 /// <summary>CArray&lt;CRxTxFlags*&gt;</summary>
-internal struct fp { }
+internal struct CArray_CRxTxFlags_p { }
 /// <summary>CList&lt;uint&gt;: head +4, tail +8, count +12, free list +16, blocks +20.</summary>
-internal struct yn { internal struct CNode { } }
-internal struct array_char_p_ATL_CSimpleArray_std { }
+internal struct CList_uint { internal struct CNode { } }
+internal struct CArray_char_p { }
 internal struct string_stdwstring_std { }
 internal struct wstring_val_std { }
 
 namespace ATL
 {
-    internal struct bw { }
-    internal struct cr { }
-    internal struct rh { }
-    internal struct ub { }
+    internal struct CStringW { }
+    internal struct CSimpleStringW { }
+    internal struct CW2CW { }
+    internal struct CSimpleArray_ushort { }
     internal struct CAtlBaseModule { }
     internal struct CAtlReleaseManagedClassFactories { }
     internal struct CAtlStringMgr { }
@@ -104,15 +104,15 @@ namespace ATL
 
 namespace std
 {
-    internal struct co { }
+    internal struct basic_string_char { }
     internal struct ct { }
     internal struct cu { }
     internal struct cv { }
     internal struct db { }
     internal struct exception_ptr { }
-    internal struct iq { }
-    internal struct qn { }
-    internal struct iu { internal struct sentry { } }
+    internal struct basic_istream_char { }
+    internal struct basic_ifstream_char { }
+    internal struct basic_ostream_char { internal struct sentry { } }
     internal struct ts { }
     internal struct tt { }
     internal struct _Ignore { }
@@ -136,14 +136,8 @@ namespace std
 namespace Microsoft.VisualC.MFC
 {
     /// <summary>CWinFormsControl&lt;ZedGraphControl&gt;: a CWnd (HWND at +32) with its site at +108.</summary>
-    internal struct cq { }
+    internal struct CWinFormsControl_ZedGraphControl { }
     internal struct CWinFormsControlSite { }
-}
-
-namespace f
-{
-    internal struct nf { }
-    internal struct rc { }
 }
 
 namespace Gdiplus

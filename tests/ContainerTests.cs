@@ -14,12 +14,12 @@ public unsafe class ContainerTests
     /// <summary>The array serializers, each on its own kind of CArray.</summary>
     private static readonly Serializer[] Serializers =
     {
-        (a, ar) => Module1.SerializeIntArray((df*)a, ar),
-        (a, ar) => Module1.SerializeRootArrayA((dg*)a, ar),
-        (a, ar) => Module1.SerializeRootArrayB((dh*)a, ar),
-        (a, ar) => Module1.SerializeSensorRowArray((eo*)a, ar),
-        (a, ar) => DC.Serialize((fp*)a, ar),
-        (a, ar) => Module1.ButtonArraySerialize((dd*)a, ar),
+        (a, ar) => Module1.SerializeIntArray((CArray_int*)a, ar),
+        (a, ar) => Module1.SerializeRootArrayA((CArray_gcroot_PointPairList*)a, ar),
+        (a, ar) => Module1.SerializeRootArrayB((CArray_gcroot_LineItem*)a, ar),
+        (a, ar) => Module1.SerializeSensorRowArray((CArray_CRow_DB_WiFiSensor_p*)a, ar),
+        (a, ar) => DC.Serialize((CArray_CRxTxFlags_p*)a, ar),
+        (a, ar) => Module1.ButtonArraySerialize((CArray_CButtonEx_p*)a, ar),
     };
 
     private static int* Data(void* array) => (int*)*(int*)((byte*)array + 4);
@@ -37,13 +37,13 @@ public unsafe class ContainerTests
     /// <summary>The arena marks a block free by clearing the tag word before it.</summary>
     private static bool Freed(void* block) => *(uint*)((byte*)block - 4) != 0x4B4C4200u;
 
-    private static string Text(std.co* str)
+    private static string Text(std.basic_string_char* str)
     {
         sbyte* chars = *(uint*)((byte*)str + 20) >= 16u ? (sbyte*)*(int*)str : (sbyte*)str;
         return new string(chars, 0, (int)Module1.StringSize(str));
     }
 
-    private static std.co* Str(string text) => Module1.ConstructString(T.New<std.co>(24), T.Ansi(text));
+    private static std.basic_string_char* Str(string text) => Module1.ConstructString(T.New<std.basic_string_char>(24), T.Ansi(text));
 
     private static byte* Head(void* map) => (byte*)*(int*)map;
 
@@ -51,7 +51,7 @@ public unsafe class ContainerTests
     private static byte* Insert(void* map, string key, void* value, out bool added)
     {
         var entry = T.New<std.agk>(28);
-        Module1.ConstructString((std.co*)entry, T.Ansi(key));
+        Module1.ConstructString((std.basic_string_char*)entry, T.Ansi(key));
         *(int*)((byte*)entry + 24) = (int)value;
         long result = 0;
         Module1.InsertStringMapEntry((std.agl*)map, (std.agz*)&result, entry);
@@ -66,12 +66,12 @@ public unsafe class ContainerTests
         int it = *(int*)Head(map);
         for (; (byte*)it != Head(map); next(&it))
         {
-            keys.Add(Text((std.co*)(it + 16)));
+            keys.Add(Text((std.basic_string_char*)(it + 16)));
         }
         return keys;
     }
 
-    private static bool StringLess(IntPtr left, IntPtr right) => Module1.StringLessThan((std.co*)left, (std.co*)right);
+    private static bool StringLess(IntPtr left, IntPtr right) => Module1.StringLessThan((std.basic_string_char*)left, (std.basic_string_char*)right);
 
     private static bool IdLess(IntPtr left, IntPtr right) => Module1.IdLess(null, (uint*)left, (uint*)right);
 
@@ -80,19 +80,19 @@ public unsafe class ContainerTests
     {
         var list = new PointPairList();
         var line = new LineItem("t");
-        var ints = T.New<df>(20);
+        var ints = T.New<CArray_int>(20);
         Module1.eax(ints, 3, -1);
-        var roots = T.New<dg>(20);
+        var roots = T.New<CArray_gcroot_PointPairList>(20);
         Module1.eay(roots, 2, -1);
-        DC.AssignPointList((dk*)Data(roots), list);
-        var lines = T.New<dh>(20);
+        DC.AssignPointList((gcroot_PointPairList*)Data(roots), list);
+        var lines = T.New<CArray_gcroot_LineItem>(20);
         Module1.eba(lines, 1, -1);
-        DC.AssignLineItem((dl*)Data(lines), line);
-        var rows = T.New<eo>(20);
+        DC.AssignLineItem((gcroot_LineItem*)Data(lines), line);
+        var rows = T.New<CArray_CRow_DB_WiFiSensor_p>(20);
         Module1.ecg(rows, 2, -1);
-        var flags = T.New<fp>(20);
+        var flags = T.New<CArray_CRxTxFlags_p>(20);
         Module1.flk(flags, 1, -1);
-        var buttons = T.New<dd>(20);
+        var buttons = T.New<CArray_CButtonEx_p>(20);
         Module1.gbp(buttons, 2, -1);
         IntPtr[] arrays = { (IntPtr)ints, (IntPtr)roots, (IntPtr)lines, (IntPtr)rows, (IntPtr)flags, (IntPtr)buttons };
         for (int a = 3; a < 6; a++)
@@ -125,15 +125,15 @@ public unsafe class ContainerTests
         var copies = new IntPtr[6];
         for (int a = 0; a < 6; a++)
         {
-            copies[a] = (IntPtr)T.New<df>(20);
+            copies[a] = (IntPtr)T.New<CArray_int>(20);
             Serializers[a]((void*)copies[a], ar);
             Assert.Equal(Items((void*)arrays[a]), Items((void*)copies[a]));
         }
         uint* back = stackalloc uint[2];
         Module1.SerializeUIntElements(ar, back, 2);
         Assert.Equal(words, new[] { back[0], back[1] });
-        Assert.Same(list, Module1.eki((dk*)Data((void*)copies[1])));
-        Assert.Same(line, Module1.ekk((dl*)Data((void*)copies[2])));
+        Assert.Same(list, Module1.eki((gcroot_PointPairList*)Data((void*)copies[1])));
+        Assert.Same(line, Module1.ekk((gcroot_LineItem*)Data((void*)copies[2])));
     }
 
     [Fact]
@@ -142,15 +142,15 @@ public unsafe class ContainerTests
         var countAndOne = new byte[] { 2, 0, 1, 0, 0, 0 };
         foreach (Serializer serialize in Serializers)
         {
-            Assert.Equal(3, Assert.Throws<CArchiveException>(() => serialize(T.New<df>(20), T.Archive(new MemoryStream(countAndOne), true))).Cause);
-            Assert.Equal(3, Assert.Throws<CArchiveException>(() => serialize(T.New<df>(20), T.Archive(new MemoryStream(new byte[1]), true))).Cause);
+            Assert.Equal(3, Assert.Throws<CArchiveException>(() => serialize(T.New<CArray_int>(20), T.Archive(new MemoryStream(countAndOne), true))).Cause);
+            Assert.Equal(3, Assert.Throws<CArchiveException>(() => serialize(T.New<CArray_int>(20), T.Archive(new MemoryStream(new byte[1]), true))).Cause);
         }
         Assert.Equal(3, Assert.Throws<CArchiveException>(() => Module1.SerializeUIntElements(T.Archive(new MemoryStream(new byte[7]), true), T.New<uint>(8), 2)).Cause);
         Assert.Equal(3, Assert.Throws<CArchiveException>(() => Module1.ArchiveEnsureRead(T.Archive(new MemoryStream(new byte[3]), true), T.New<byte>(4), 4)).Cause);
         Module1.ArchiveEnsureRead(T.Archive(new MemoryStream(new byte[4]), true), T.New<byte>(4), 4);
 
         // A count of 0 empties the array and reads nothing more; a count with no buffer is refused.
-        var ints = T.New<df>(20);
+        var ints = T.New<CArray_int>(20);
         Module1.eax(ints, 3, -1);
         var stream = new MemoryStream(new byte[] { 0, 0, 9 });
         Module1.SerializeIntArray(ints, T.Archive(stream, true));
@@ -171,7 +171,7 @@ public unsafe class ContainerTests
     public void StringsBuildAssignAppendCompareAndFree()
     {
         const string longName = "sensor in the north greenhouse";
-        std.co* a = Str("temp"), b = Module1.ConstructString(T.New<std.co>(24), a), c = Module1.ConstructString(T.New<std.co>(24));
+        std.basic_string_char* a = Str("temp"), b = Module1.ConstructString(T.New<std.basic_string_char>(24), a), c = Module1.ConstructString(T.New<std.basic_string_char>(24));
         Assert.Equal(new[] { "temp", "temp", "" }, new[] { Text(a), Text(b), Text(c) });
         Module1.AssignString(c, T.Ansi(longName));
         Assert.Equal(longName, Text(c));
@@ -189,7 +189,7 @@ public unsafe class ContainerTests
         sbyte* heap = (sbyte*)*(int*)c;
         Assert.True(Module1.StringContainsPointer(c, heap + 3));
         Assert.False(Module1.StringContainsPointer(c, (sbyte*)c));
-        std.co* inline = Str("hum");
+        std.basic_string_char* inline = Str("hum");
         Assert.True(Module1.StringContainsPointer(inline, (sbyte*)inline + 2));
         Assert.False(Module1.StringContainsPointer(inline, (sbyte*)inline + 3));
         Assert.True(Module1.CompareStringTo(a, c) < 0 && Module1.CompareStringTo(c, a) > 0);
@@ -205,7 +205,7 @@ public unsafe class ContainerTests
     [Fact]
     public void StringsAliasThemselvesCompareBytesUnsignedAndPrefixesFirst()
     {
-        std.co* s = Str("0123456789");
+        std.basic_string_char* s = Str("0123456789");
         Module1.ekl(s, (sbyte*)s, 10u);
         Assert.Equal("01234567890123456789", Text(s));
         Module1.AssignString(s, (sbyte*)*(int*)s + 15);
@@ -215,7 +215,7 @@ public unsafe class ContainerTests
         Assert.False(Module1.StringContainsPointer(s, null));
         Assert.False(Module1.StringContainsPointer(s, (sbyte*)s - 1));
 
-        std.co* abc = Str("abc"), abcd = Str("abcd"), high = Str("\u00e9");
+        std.basic_string_char* abc = Str("abc"), abcd = Str("abcd"), high = Str("\u00e9");
         Assert.Equal(-1, Module1.CompareStringTo(abc, abcd));
         Assert.Equal(1, Module1.CompareStringTo(abcd, abc));
         Assert.Equal(0, Module1.CompareStringTo(abc, Str("abc")));
@@ -261,7 +261,7 @@ public unsafe class ContainerTests
         for (uint i = 0; i < 3; i++)
         {
             byte* name = T.New<byte>(44);
-            Module1.ConstructString((std.co*)(name + 16), T.Ansi(keys[i]));
+            Module1.ConstructString((std.basic_string_char*)(name + 16), T.Ansi(keys[i]));
             Assert.True(Module1.TreeInsert(names, name, false, StringLess) == null);
             byte* id = T.New<byte>(24);
             *(uint*)(id + 16) = 30u - i * 10u;
@@ -269,9 +269,9 @@ public unsafe class ContainerTests
         }
         Assert.Equal(new[] { "battery", "humidity", "temperature" }, Walk(names, it => Module1.IncrementNameMapIterator((std.ahd*)it)));
         Module1.FindInNameTree((std.ahk*)names, (std.ahl*)&found, Str("humidity"));
-        Assert.Equal("humidity", Text((std.co*)(found + 16)));
+        Assert.Equal("humidity", Text((std.basic_string_char*)(found + 16)));
         Module1.IncrementNameTreeIterator((std.ahl*)&found);
-        Assert.Equal("temperature", Text((std.co*)(found + 16)));
+        Assert.Equal("temperature", Text((std.basic_string_char*)(found + 16)));
         Module1.FindInNameTree((std.ahk*)names, (std.ahl*)&found, Str("hum"));
         Assert.Equal((int)Head(names), found);
 
@@ -339,7 +339,7 @@ public unsafe class ContainerTests
         return row;
     }
 
-    private static eo* Rows(CTable_WiFiSensorDB* table) => (eo*)((byte*)table + 8);
+    private static CArray_CRow_DB_WiFiSensor_p* Rows(CTable_WiFiSensorDB* table) => (CArray_CRow_DB_WiFiSensor_p*)((byte*)table + 8);
 
     private static void AddRow(CTable_WiFiSensorDB* table, CRow_DB_WiFiSensor* row)
     {
@@ -428,15 +428,15 @@ public unsafe class ContainerTests
     /// <summary>The pointer and int arrays: set size, count, element, remove a range, remove all.</summary>
     private static readonly (Action<IntPtr, int> SetSize, Func<IntPtr, int> Count, Func<IntPtr, int, IntPtr> At, Action<IntPtr, int, int> RemoveAt, Action<IntPtr> RemoveAll)[] Arrays =
     {
-        ((a, n) => Module1.flk((fp*)a, n, -1), a => DC.GetCount((fp*)a), (a, i) => (IntPtr)DC.ElementAt((fp*)a, i), (a, i, n) => DC.RemoveAt((fp*)a, i, n), null),
-        ((a, n) => Module1.gbp((dd*)a, n, -1), a => Module1.ButtonArrayGetSize((dd*)a), (a, i) => (IntPtr)Module1.ButtonArrayElementAt((dd*)a, i),
-            (a, i, n) => Module1.ButtonArrayRemoveAt((dd*)a, i, n), a => Module1.ButtonArrayRemoveAll((dd*)a)),
-        ((a, n) => Module1.ecg((eo*)a, n, -1), a => Module1.eko((eo*)a), (a, i) => (IntPtr)Module1.ekq((eo*)a, i), (a, i, n) => Module1.eks((eo*)a, i, n), a => Module1.ekp((eo*)a)),
-        ((a, n) => Module1.eax((df*)a, n, -1), a => Module1.ekw((df*)a), (a, i) => (IntPtr)Module1.eky((df*)a, i), null, a => Module1.ekx((df*)a)),
-        ((a, n) => Module1.eax((df*)a, n, -1), a => Module1.ekt((array_char_p_ATL_CSimpleArray_std*)a), (a, i) => (IntPtr)Module1.eku((array_char_p_ATL_CSimpleArray_std*)a, i), null, null),
+        ((a, n) => Module1.flk((CArray_CRxTxFlags_p*)a, n, -1), a => DC.GetCount((CArray_CRxTxFlags_p*)a), (a, i) => (IntPtr)DC.ElementAt((CArray_CRxTxFlags_p*)a, i), (a, i, n) => DC.RemoveAt((CArray_CRxTxFlags_p*)a, i, n), null),
+        ((a, n) => Module1.gbp((CArray_CButtonEx_p*)a, n, -1), a => Module1.ButtonArrayGetSize((CArray_CButtonEx_p*)a), (a, i) => (IntPtr)Module1.ButtonArrayElementAt((CArray_CButtonEx_p*)a, i),
+            (a, i, n) => Module1.ButtonArrayRemoveAt((CArray_CButtonEx_p*)a, i, n), a => Module1.ButtonArrayRemoveAll((CArray_CButtonEx_p*)a)),
+        ((a, n) => Module1.ecg((CArray_CRow_DB_WiFiSensor_p*)a, n, -1), a => Module1.eko((CArray_CRow_DB_WiFiSensor_p*)a), (a, i) => (IntPtr)Module1.ekq((CArray_CRow_DB_WiFiSensor_p*)a, i), (a, i, n) => Module1.eks((CArray_CRow_DB_WiFiSensor_p*)a, i, n), a => Module1.ekp((CArray_CRow_DB_WiFiSensor_p*)a)),
+        ((a, n) => Module1.eax((CArray_int*)a, n, -1), a => Module1.ekw((CArray_int*)a), (a, i) => (IntPtr)Module1.eky((CArray_int*)a, i), null, a => Module1.ekx((CArray_int*)a)),
+        ((a, n) => Module1.eax((CArray_int*)a, n, -1), a => Module1.ekt((CArray_char_p*)a), (a, i) => (IntPtr)Module1.eku((CArray_char_p*)a, i), null, null),
     };
 
-    private static int[] Walk(yn* list)
+    private static int[] Walk(CList_uint* list)
     {
         var items = new List<int>();
         for (__POSITION* position = Module1.ListGetHeadPosition(list); position != null;)
@@ -473,8 +473,8 @@ public unsafe class ContainerTests
 
         var list = new PointPairList();
         var line = new LineItem("t");
-        dk* root = DC.AssignPointList(Module1.CreateRootA(T.New<dk>(4)), list);
-        var curves = T.New<dg>(20);
+        gcroot_PointPairList* root = DC.AssignPointList(Module1.CreateRootA(T.New<gcroot_PointPairList>(4)), list);
+        var curves = T.New<CArray_gcroot_PointPairList>(20);
         Assert.Equal(0, Module1.elg(curves, root));
         Assert.Equal(1, Module1.elg(curves, root));
         Assert.Equal(2, Module1.ele(curves));
@@ -482,14 +482,14 @@ public unsafe class ContainerTests
         Module1.FreeRootA(root);
         Assert.Equal(0, *(int*)root);
         Assert.Same(list, Module1.eki(Module1.elf(curves, 0)));
-        dl* lineRoot = DC.AssignLineItem(Module1.CreateRootB(T.New<dl>(4)), line);
+        gcroot_LineItem* lineRoot = DC.AssignLineItem(Module1.CreateRootB(T.New<gcroot_LineItem>(4)), line);
         Assert.Same(line, Module1.ekk(lineRoot));
         Module1.FreeRootB(lineRoot);
         Assert.Equal(0, *(int*)lineRoot);
         Assert.True(Module1.DeleteRootA(Module1.CreateRootA(root), 1) == root && Freed(root));
         Assert.True(Module1.DeleteRootB(Module1.CreateRootB(lineRoot), 1) == lineRoot && Freed(lineRoot));
 
-        yn* head = T.New<yn>(28), tail = T.New<yn>(28);
+        CList_uint* head = T.New<CList_uint>(28), tail = T.New<CList_uint>(28);
         for (uint i = 1; i <= 5; i++)
         {
             Module1.guc(i <= 2 ? head : tail, &i);
@@ -525,17 +525,17 @@ public unsafe class ContainerTests
                 Assert.Equal(new[] { 2, 5 }, new[] { kind.Count(array), *(int*)kind.At(array, 1) });
             }
         }
-        var curves = T.New<dg>(20);
+        var curves = T.New<CArray_gcroot_PointPairList>(20);
         Assert.Throws<CInvalidArgException>(() => Module1.elf(curves, 0));
 
-        yn* list = T.New<yn>(28);
+        CList_uint* list = T.New<CList_uint>(28);
         uint one = 1;
         Module1.guc(list, &one);
-        Module1.ListAddTailList(list, T.New<yn>(28));
+        Module1.ListAddTailList(list, T.New<CList_uint>(28));
         Assert.Equal(new[] { 1 }, Walk(list));
         Assert.Throws<CInvalidArgException>(() => Module1.ListAddTailList(list, null));
 
-        dk* root = Module1.CreateRootA(T.New<dk>(4));
+        gcroot_PointPairList* root = Module1.CreateRootA(T.New<gcroot_PointPairList>(4));
         Module1.DeleteRootA(root, 0);
         Assert.False(Freed(root));
         Assert.Equal(0, *(int*)root);

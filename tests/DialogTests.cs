@@ -39,11 +39,11 @@ public unsafe class DialogTests
             hum.Add(new XDate(2024, 5, 1, 10, 5 * i, 0), humidity + i);
             tem.Add(new XDate(2024, 5, 1, 10, 5 * i, 0), temperature + i);
         }
-        Module1.elg((dg*)((byte*)dlg + 848), Module1.ebf(T.New<dk>(4), hum));
-        Module1.elg((dg*)((byte*)dlg + 1004), Module1.ebf(T.New<dk>(4), tem));
+        Module1.elg((CArray_gcroot_PointPairList*)((byte*)dlg + 848), Module1.ebf(T.New<gcroot_PointPairList>(4), hum));
+        Module1.elg((CArray_gcroot_PointPairList*)((byte*)dlg + 1004), Module1.ebf(T.New<gcroot_PointPairList>(4), tem));
     }
 
-    private static PointPairList Points(CAppForPo4851Dlg* dlg, int offset, int sensor) => Module1.ekj(Module1.elf((dg*)((byte*)dlg + offset), sensor));
+    private static PointPairList Points(CAppForPo4851Dlg* dlg, int offset, int sensor) => Module1.ekj(Module1.elf((CArray_gcroot_PointPairList*)((byte*)dlg + offset), sensor));
 
     /// <summary>Temperature above humidity, apart, both inside the dialog's client area.</summary>
     private static void AssertStacked(void* dlg, ZedGraphControl temperature, ZedGraphControl humidity)
@@ -114,7 +114,7 @@ public unsafe class DialogTests
         CDlgErrorDataZedGraph* dlg = DC.NewDlgErrorDataZedGraph();
         DC.SetDataToGraphPaneHumidity(dlg, T.CString("errors.dat"), 0xFFu, 2024, 5, 1, 14, 30);
         Open(dlg);
-        ZedGraphControl humidity = Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 232)), temperature = Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 348));
+        ZedGraphControl humidity = Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 232)), temperature = Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 348));
         AssertStacked(dlg, temperature, humidity);
         Assert.Equal(("Humidity", 0.0, 100.0), (humidity.GraphPane.Title.Text, humidity.GraphPane.YAxis.Scale.Min, humidity.GraphPane.YAxis.Scale.Max));
         Assert.Equal(("Temperature", -40.0, 80.0), (temperature.GraphPane.Title.Text, temperature.GraphPane.YAxis.Scale.Min, temperature.GraphPane.YAxis.Scale.Max));
@@ -139,7 +139,7 @@ public unsafe class DialogTests
         CDlgShowZedGraphForTable* dlg = Module1.NewDlgShowZedGraphForTable();
         Module1.SetCurveInfo(dlg, 1, T.CString("Lab"), T.CString("lab.dat"), 0x336699u, 2024, 5, 1, 10, 5);
         Open(dlg);
-        ZedGraphControl humidityChart = Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 240)), temperatureChart = Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 356));
+        ZedGraphControl humidityChart = Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 240)), temperatureChart = Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 356));
         AssertStacked(dlg, temperatureChart, humidityChart);
         GraphPane humidity = humidityChart.GraphPane, temperature = temperatureChart.GraphPane;
         Assert.Equal(("Humidity", "Temperature", 1, 1), (humidity.Title.Text, temperature.Title.Text, humidity.CurveList.Count, temperature.CurveList.Count));
@@ -159,8 +159,8 @@ public unsafe class DialogTests
             CDlgShowZedGraphForTable* dlg = Module1.NewDlgShowZedGraphForTable();
             Module1.SetCurveInfo(dlg, sensor, T.CString("Lab"), T.CString("lab.dat"), 0u, 2024, 5, 1, (uint)hour, 0);
             Open(dlg);
-            Assert.Equal(0, Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 240)).GraphPane.CurveList[0].Points.Count);
-            Assert.Equal(0, Module1.elb((Microsoft.VisualC.MFC.cq*)((byte*)dlg + 356)).GraphPane.CurveList[0].Points.Count);
+            Assert.Equal(0, Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 240)).GraphPane.CurveList[0].Points.Count);
+            Assert.Equal(0, Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 356)).GraphPane.CurveList[0].Points.Count);
         }
     }
 
@@ -265,7 +265,7 @@ public unsafe class DialogTests
     [Fact]
     public void FindWiFiSensorListsEachResultAndWalksTheSelectedOnes()
     {
-        df* results = T.New<df>(20);
+        CArray_int* results = T.New<CArray_int>(20);
         Module1.eax(results, 3, -1);
         for (int i = 0; i < 3; i++)
         {
@@ -294,7 +294,7 @@ public unsafe class DialogTests
         Member(dlg, 192).Items.Add(new HostItem());
         Assert.True(Member(dlg, 192).Items.Count == 1 && DC.GetFirstSelectedItemPosition((CListCtrl*)((byte*)dlg + 192)) == null);
         dlg = DC.NewDlgFindWiFiSensor();
-        DC.SetListData(dlg, T.New<df>(20));
+        DC.SetListData(dlg, T.New<CArray_int>(20));
         Open(dlg);
         Assert.Empty(Member(dlg, 192).Items);
     }

@@ -33,9 +33,9 @@ internal static unsafe class T
         return file;
     }
 
-    internal static ATL.bw* CString(string text)
+    internal static ATL.CStringW* CString(string text)
     {
-        var str = New<ATL.bw>(4);
+        var str = New<ATL.CStringW>(4);
         Module1.huu(str);
         Module1.CStringAssign(str, text);
         return str;

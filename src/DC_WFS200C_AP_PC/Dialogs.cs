@@ -85,7 +85,7 @@ namespace DC_WFS200C_AP_PC
         internal static CDlgErrorDataZedGraph* NewDlgErrorDataZedGraph()
         {
             var dialog = (CDlgErrorDataZedGraph*)s_errorDataZedGraphClass.New();
-            huu((ATL.bw*)((byte*)dialog + 208));
+            huu((ATL.CStringW*)((byte*)dialog + 208));
             return dialog;
         }
 
@@ -106,7 +106,7 @@ namespace DC_WFS200C_AP_PC
         /// <summary>Empties the result list (1106, +192) and gives it one item per result set by SetListData.</summary>
         internal static void fjo(CDlgFindWiFiSensor* dialog)
         {
-            df* results = (df*)*(int*)((byte*)dialog + 188);
+            CArray_int* results = (CArray_int*)*(int*)((byte*)dialog + 188);
             DeleteAllItems((CListCtrl*)((byte*)dialog + 192));
             for (int i = 0; results != null && i < ekw(results); i++)
             {
@@ -117,7 +117,7 @@ namespace DC_WFS200C_AP_PC
         /// <summary>Attaches each result to its item as the item's data.</summary>
         internal static void fjr(CDlgFindWiFiSensor* dialog)
         {
-            df* results = (df*)*(int*)((byte*)dialog + 188);
+            CArray_int* results = (CArray_int*)*(int*)((byte*)dialog + 188);
             for (int i = 0; results != null && i < ekw(results); i++)
             {
                 AddListItem((CListCtrl*)((byte*)dialog + 192), i, (uint)*eky(results, i));

@@ -369,13 +369,13 @@ namespace DC_WFS200C_AP_PC
             // only when it has no window handle yet and hwr also returns null. emi then gets the
             // item ID and the int at +4 of pDX, and a zero result raises
             // AfxThrowNotSupportedException.
-            Microsoft.VisualC.MFC.cq* humidityCtl = (Microsoft.VisualC.MFC.cq*)((byte*)dialog + 232);
+            Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl* humidityCtl = (Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dialog + 232);
             if ((HWND__*)*(int*)((byte*)humidityCtl + 32) == null && hwr((CWnd*)humidityCtl) == null && emi(humidityCtl, 0u, 1053, *(int*)((byte*)pDX + 4)) == 0)
             {
                 AfxThrowNotSupportedException();
             }
 
-            Microsoft.VisualC.MFC.cq* temperatureCtl = (Microsoft.VisualC.MFC.cq*)((byte*)dialog + 348);
+            Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl* temperatureCtl = (Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dialog + 348);
             if ((HWND__*)*(int*)((byte*)temperatureCtl + 32) == null && hwr((CWnd*)temperatureCtl) == null && emi(temperatureCtl, 0u, 1054, *(int*)((byte*)pDX + 4)) == 0)
             {
                 AfxThrowNotSupportedException();
@@ -411,7 +411,7 @@ namespace DC_WFS200C_AP_PC
             // AxisChange recalculates the axes once all scale settings are in place, and
             // Invalidate then repaints. The humidity chart is reached through elb on its host at
             // +232, the temperature chart through its site.
-            elb((Microsoft.VisualC.MFC.cq*)((byte*)dialog + 232)).AxisChange();
+            elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dialog + 232)).AxisChange();
             GetGraphControl(dialog, 340).Invalidate();
 
             GetGraphControl(dialog, 456).AxisChange();
@@ -562,12 +562,12 @@ namespace DC_WFS200C_AP_PC
             pane2.XAxis.Scale.Max = pane2.XAxis.Scale.Min + 0.0034722222222222225;
         }
 
-        internal static unsafe void SetDataToGraphPaneHumidity(CDlgErrorDataZedGraph* dialog, ATL.bw* strPath, uint dwColor, uint ulYear, uint ulMonth, uint ulDay, uint ulHour, uint ulMinute)
+        internal static unsafe void SetDataToGraphPaneHumidity(CDlgErrorDataZedGraph* dialog, ATL.CStringW* strPath, uint dwColor, uint ulYear, uint ulMonth, uint ulDay, uint ulHour, uint ulMinute)
         {
             // hut copies strPath into the member at +208. The year, month, day, hour and minute go
             // to +188 through +204, and the colour goes to +212. In this file only the hour and
             // minute are read back, by SetTimeAxes.
-            hut((ATL.bw*)((byte*)dialog + 208), strPath);
+            hut((ATL.CStringW*)((byte*)dialog + 208), strPath);
             *(uint*)((byte*)dialog + 188) = ulYear;
             *(uint*)((byte*)dialog + 192) = ulMonth;
             *(uint*)((byte*)dialog + 196) = ulDay;
@@ -604,7 +604,7 @@ namespace DC_WFS200C_AP_PC
 
         [System.Security.SecurityCritical]
         [System.Diagnostics.DebuggerStepThrough]
-        internal static unsafe dk* AssignPointList(dk* holder, PointPairList t)
+        internal static unsafe gcroot_PointPairList* AssignPointList(gcroot_PointPairList* holder, PointPairList t)
         {
             // The first 32-bit int at holder is taken as a GCHandle value. Setting Target points
             // that handle at t, and the handle no longer refers to the object it held before. Only
@@ -616,7 +616,7 @@ namespace DC_WFS200C_AP_PC
 
         [System.Diagnostics.DebuggerStepThrough]
         [System.Security.SecurityCritical]
-        internal static unsafe dl* AssignLineItem(dl* holder, LineItem t)
+        internal static unsafe gcroot_LineItem* AssignLineItem(gcroot_LineItem* holder, LineItem t)
         {
             // Same as AssignPointList, but the handle is pointed at a LineItem.
             GCHandle handle = GCHandle.FromIntPtr(new IntPtr(*(int*)holder));
@@ -655,7 +655,7 @@ namespace DC_WFS200C_AP_PC
         /// Only the pointer is kept at +188, so the list it points to must outlive its use by this
         /// dialog.
         /// </summary>
-        internal static unsafe void SetListData(CDlgFindWiFiSensor* dialog, df* m_pListResult)
+        internal static unsafe void SetListData(CDlgFindWiFiSensor* dialog, CArray_int* m_pListResult)
         {
             *(int*)((byte*)dialog + 188) = (int)m_pListResult;
         }
@@ -793,13 +793,13 @@ namespace DC_WFS200C_AP_PC
 
         // Array of CRxTxFlags pointers
 
-        internal static unsafe int GetCount(fp* array)
+        internal static unsafe int GetCount(CArray_CRxTxFlags_p* array)
         {
             // The element count is the int at +8; the element buffer pointer is at +4.
             return *(int*)((byte*)array + 8);
         }
 
-        internal static unsafe CRxTxFlags** ElementAt(fp* array, int nIndex)
+        internal static unsafe CRxTxFlags** ElementAt(CArray_CRxTxFlags_p* array, int nIndex)
         {
             // Any index outside 0 to count-1, negatives included, raises
             // AfxThrowInvalidArgException. A valid index returns the address of that 4-byte
@@ -813,7 +813,7 @@ namespace DC_WFS200C_AP_PC
             return null;
         }
 
-        internal static unsafe void RemoveAt(fp* array, int nIndex, int nCount)
+        internal static unsafe void RemoveAt(CArray_CRxTxFlags_p* array, int nIndex, int nCount)
         {
             int nEnd = nIndex + nCount;
             int count = *(int*)((byte*)array + 8);
@@ -851,7 +851,7 @@ namespace DC_WFS200C_AP_PC
             *(int*)((byte*)array + 8) -= nCount;
         }
 
-        internal static unsafe void Serialize(fp* array, CArchive* ar)
+        internal static unsafe void Serialize(CArray_CRxTxFlags_p* array, CArchive* ar)
         {
             // Bit 0 of the int at +24 of the archive selects the direction. When it is clear, the
             // element count is written with hvd. When it is set, a length is read with hve and
