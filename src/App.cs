@@ -110,7 +110,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int DialogOnInitDialog(CAppForPo4851Dlg* dlg)
     {
-        hzi((CDialog*)dlg);
+        DialogExOnInitDialog((CDialog*)dlg);
         InitTemperatureGraph(dlg, (ZedGraphControl)enh((Microsoft.VisualC.MFC.CWinFormsControlSite*)*(int*)((byte*)dlg + 996)));
         eeg(dlg, (ZedGraphControl)enh((Microsoft.VisualC.MFC.CWinFormsControlSite*)*(int*)((byte*)dlg + 840)));
         eeo(dlg);

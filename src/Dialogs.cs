@@ -25,7 +25,7 @@ internal unsafe partial class Module1
     {
         fixed (char* chars = text)
         {
-            hww(control, chars);
+            SetWindowText(control, chars);
         }
     }
 
@@ -174,7 +174,7 @@ internal unsafe partial class Module1
         var dlg = (CDlgSetSensorLimit*)s_setSensorLimitClass.New();
         for (int offset = 188; offset <= 200; offset += 4)
         {
-            huu((ATL.CStringW*)((byte*)dlg + offset));
+            CStringConstruct((ATL.CStringW*)((byte*)dlg + offset));
         }
         return dlg;
     }
@@ -216,7 +216,7 @@ internal unsafe partial class Module1
     internal static CDlgSetSensorNameNoclose* NewDlgSetSensorNameNoclose()
     {
         var dlg = (CDlgSetSensorNameNoclose*)s_setSensorNameNocloseClass.New();
-        huu((ATL.CStringW*)((byte*)dlg + 188));
+        CStringConstruct((ATL.CStringW*)((byte*)dlg + 188));
         return dlg;
     }
 
@@ -244,8 +244,8 @@ internal unsafe partial class Module1
     internal static void fwl(CDlgShowMode* pThis)
     {
         int mode = fwn(pThis);
-        DC_WFS200C_AP_PC.Module1.SetCheck((CButton*)hwq((CWnd*)pThis, 1019), mode == 0 ? 1 : 0);
-        DC_WFS200C_AP_PC.Module1.SetCheck((CButton*)hwq((CWnd*)pThis, 1020), mode == 0 ? 0 : 1);
+        DC_WFS200C_AP_PC.Module1.SetCheck((CButton*)GetDlgItem((CWnd*)pThis, 1019), mode == 0 ? 1 : 0);
+        DC_WFS200C_AP_PC.Module1.SetCheck((CButton*)GetDlgItem((CWnd*)pThis, 1020), mode == 0 ? 0 : 1);
         for (int offset = 208; offset <= 440; offset += 116)
         {
             hxo((CWnd*)((byte*)pThis + offset), mode == 0 ? 0 : 5);
@@ -291,8 +291,8 @@ internal unsafe partial class Module1
     internal static CDlgShowZedGraphForTable* NewDlgShowZedGraphForTable()
     {
         var dlg = (CDlgShowZedGraphForTable*)s_showZedGraphForTableClass.New();
-        huu((ATL.CStringW*)((byte*)dlg + 208));
-        huu((ATL.CStringW*)((byte*)dlg + 212));
+        CStringConstruct((ATL.CStringW*)((byte*)dlg + 208));
+        CStringConstruct((ATL.CStringW*)((byte*)dlg + 212));
         CreateRootA((gcroot_PointPairList*)((byte*)dlg + 224));
         CreateRootB((gcroot_LineItem*)((byte*)dlg + 228));
         CreateRootA((gcroot_PointPairList*)((byte*)dlg + 232));
@@ -307,7 +307,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static int ShowZedGraphForTableOnInitDialog(CDlgShowZedGraphForTable* dlg)
     {
-        hzi((CDialog*)dlg);
+        DialogExOnInitDialog((CDialog*)dlg);
         var humidity = (ZedGraph.ZedGraphControl)enh((Microsoft.VisualC.MFC.CWinFormsControlSite*)*(int*)((byte*)dlg + 348));
         var temperature = (ZedGraph.ZedGraphControl)enh((Microsoft.VisualC.MFC.CWinFormsControlSite*)*(int*)((byte*)dlg + 464));
         ShowUpHumidityCurve(dlg, humidity);

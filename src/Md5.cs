@@ -106,16 +106,16 @@ internal unsafe partial class Module1
     }
 
     /// <summary>MD5::update from a FILE*: reads it to its end.</summary>
-    internal static void gcs(MD5* md5, _iobuf* file) => MD5Update(md5, StreamOf(file));
+    internal static void MD5Update(MD5* md5, _iobuf* file) => MD5Update(md5, StreamOf(file));
 
     /// <summary>MD5::update from a std::istream: reads it to its end.</summary>
-    internal static void gcs(MD5* md5, std.basic_istream_char* stream) => MD5Update(md5, StreamOf(stream));
+    internal static void MD5Update(MD5* md5, std.basic_istream_char* stream) => MD5Update(md5, StreamOf(stream));
 
     /// <summary>MD5::update from a std::ifstream: reads it to its end.</summary>
-    internal static void gcs(MD5* md5, std.basic_ifstream_char* stream) => MD5Update(md5, StreamOf(stream));
+    internal static void MD5Update(MD5* md5, std.basic_ifstream_char* stream) => MD5Update(md5, StreamOf(stream));
 
     /// <summary>MD5::final: pads to 56 bytes mod 64, appends the bit count and stores the digest at +88.</summary>
-    internal static void gct(MD5* md5)
+    internal static void MD5Final(MD5* md5)
     {
         if (*((byte*)md5 + 104) != 0)
         {
@@ -135,13 +135,13 @@ internal unsafe partial class Module1
     // Sockets
 
     /// <summary>~CZfSocketExt: frees the receive buffer at +60 and destroys the name at +12.</summary>
-    internal static void hcd(CZfSocketExt* socket)
+    internal static void SocketExtDestroy(CZfSocketExt* socket)
     {
         delete((void*)*(int*)((byte*)socket + 60));
         *(int*)((byte*)socket + 60) = 0;
-        dzh((std.basic_string_char*)((byte*)socket + 12), true, 0u);
+        StringTidy((std.basic_string_char*)((byte*)socket + 12), true, 0u);
     }
 
     /// <summary>~CUdpReceiveData: the first commit shows none of its members, so there is nothing to release.</summary>
-    internal static void hdg(CUdpReceiveData* data) { }
+    internal static void UdpReceiveDataDestroy(CUdpReceiveData* data) { }
 }

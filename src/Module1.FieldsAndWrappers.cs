@@ -89,13 +89,13 @@ internal partial class Module1
 	/// <summary>
 	/// Converts the string at strSrc to the ANSI code page (code page 0), writes it into pDst and
 	/// returns the byte count written, capped at nMaxSizeDstBuf - 1. The first WideCharToMultiByte call
-	/// passes a null buffer and only measures; the second call writes. hvr is called on strSrc with
+	/// passes a null buffer and only measures; the second call writes. CStringReleaseBuffer is called on strSrc with
 	/// -1 before returning.
 	/// </summary>
 	internal unsafe static int FunCStringToSrcChar(sbyte* pDst, int nMaxSizeDstBuf, ATL.CStringW* strSrc)
 	{
-		int nLength = hvq((ATL.CSimpleStringW*)strSrc);
-		int num = WideCharToMultiByte(0u, 0u, huh((ATL.CSimpleStringW*)strSrc), nLength, null, 0, null, null);
+		int nLength = CStringGetLength((ATL.CSimpleStringW*)strSrc);
+		int num = WideCharToMultiByte(0u, 0u, CStringGetBuffer((ATL.CSimpleStringW*)strSrc), nLength, null, 0, null, null);
 		int num2;
 		// The smaller of the needed size and the limit less the terminator's byte is used: a
 		// conversion needing 40 bytes with a 32-byte limit gives 31.
@@ -110,14 +110,14 @@ internal partial class Module1
 		num = num2;
 		// Passing the explicit length nLength means the output carries no terminator. A zero is
 		// therefore stored at index num, which stays inside the nMaxSizeDstBuf bytes of pDst.
-		WideCharToMultiByte(0u, 0u, huh((ATL.CSimpleStringW*)strSrc), nLength, pDst, num, null, null);
+		WideCharToMultiByte(0u, 0u, CStringGetBuffer((ATL.CSimpleStringW*)strSrc), nLength, pDst, num, null, null);
 		*(sbyte*)(num + (nint)pDst) = 0;
-		hvr((ATL.CSimpleStringW*)strSrc, -1);
+		CStringReleaseBuffer((ATL.CSimpleStringW*)strSrc, -1);
 		return num;
 	}
 
 	/// <summary>
-	/// Converts the zero-terminated ANSI string at pSrc to UTF-16, hands the result to hut together
+	/// Converts the zero-terminated ANSI string at pSrc to UTF-16, hands the result to CStringAssign together
 	/// with strDst, and returns the number of wide characters produced. The input length comes from
 	/// scanning for the zero byte, and that byte is left out of the conversion. An empty input
 	/// gives length 0 and returns 0. The buffer ptr2 is released with delete before the method
@@ -152,12 +152,12 @@ internal partial class Module1
 		{
 			num5 = -1;
 		}
-		char* ptr2 = (char*)hvf((uint)num5);
+		char* ptr2 = (char*)NewArray((uint)num5);
 		// The second call fills ptr2, and the next line writes a zero wide character right after
 		// the last converted one.
 		num = MultiByteToWideChar(0u, 0u, pSrc, num2, ptr2, num);
 		*(short*)((nint)ptr2 + (nint)num * 2) = 0;
-		hut(strDst, ptr2);
+		CStringAssign(strDst, ptr2);
 		delete((void*)ptr2);
 		return num;
 	}
@@ -483,7 +483,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Returns 0 when ici succeeds. On failure, the last Win32 error becomes a negative code: its
+	/// Returns 0 when InitializeCriticalSectionEx succeeds. On failure, the last Win32 error becomes a negative code: its
 	/// low 16 bits are kept and 0x80070000 is set, so error 5 becomes 0x80070005. A value that is
 	/// zero or negative as an int is returned unchanged, so a failure with last error 0 still
 	/// returns 0.
@@ -492,7 +492,7 @@ internal partial class Module1
 	{
 		uint num = 0u;
 		uint num2;
-		if (ici((_RTL_CRITICAL_SECTION*)_this, 0u, 0u) == 0)
+		if (InitializeCriticalSectionEx((_RTL_CRITICAL_SECTION*)_this, 0u, 0u) == 0)
 		{
 			num = GetLastError();
 			if ((int)num <= 0)
@@ -666,12 +666,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Only calls huu on the object at offset 20 of _this; arSrc is not read.
+	/// Only calls CStringConstruct on the object at offset 20 of _this; arSrc is not read.
 	/// </summary>
 	[SpecialName]
 	internal unsafe static CArchive* ArchiveAssign(CArchive* _this, CArchive* arSrc)
 	{
-		huu((ATL.CStringW*)((nint)_this + 20));
+		CStringConstruct((ATL.CStringW*)((nint)_this + 20));
 		return _this;
 	}
 
@@ -931,18 +931,18 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Both forwarders subtract 236 bytes from _this and pass that address on, to icy as a
-	/// CWinFormsControlSite or to icx as a COleControlSite. The sender and event arguments are not
+	/// Both forwarders subtract 236 bytes from _this and pass that address on, to WinFormsSiteHandleEvent as a
+	/// CWinFormsControlSite or to OleControlSiteHandleEvent as a COleControlSite. The sender and event arguments are not
 	/// used.
 	/// </summary>
 	internal unsafe static void WinFormsSiteForwardEvent(Microsoft.VisualC.MFC.CWinFormsControlSite* _this, object A_0, EventArgs A_1)
 	{
-		icy((Microsoft.VisualC.MFC.CWinFormsControlSite*)((nint)_this - 236));
+		WinFormsSiteHandleEvent((Microsoft.VisualC.MFC.CWinFormsControlSite*)((nint)_this - 236));
 	}
 
 	internal unsafe static void OleControlSiteForwardEvent(Microsoft.VisualC.MFC.CWinFormsControlSite* _this, object A_0, EventArgs A_1)
 	{
-		icx((COleControlSite*)((nint)_this - 236));
+		OleControlSiteHandleEvent((COleControlSite*)((nint)_this - 236));
 	}
 
 	/// <summary>
@@ -1201,7 +1201,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// Appends every element of pNewList to _this in order by passing each node's data, at offset
-	/// 8, to guc. A null pNewList calls AfxThrowInvalidArgException. An empty list, whose head at
+	/// 8, to ListAddTail. A null pNewList calls AfxThrowInvalidArgException. An empty list, whose head at
 	/// offset 4 is null, returns at once.
 	/// </summary>
 	internal unsafe static void ListAddTailList(CList_uint* _this, CList_uint* pNewList)
@@ -1219,15 +1219,15 @@ internal partial class Module1
 		{
 			CList_uint.CNode* cNode = (CList_uint.CNode*)position;
 			// Each node keeps its next pointer at offset 0, and the loop reads it before calling
-			// guc.
+			// ListAddTail.
 			position = (__POSITION*)*(int*)position;
-			guc(_this, (uint*)((nint)cNode + 8));
+			ListAddTail(_this, (uint*)((nint)cNode + 8));
 		}
 		while (position != null);
 	}
 
 	/// <summary>
-	/// Zeroes the slots at offsets 4, 8, 12 and 16, passes the pointer at offset 20 to icw and then
+	/// Zeroes the slots at offsets 4, 8, 12 and 16, passes the pointer at offset 20 to PlexFreeDataChain and then
 	/// clears that slot.
 	/// </summary>
 	internal unsafe static void ListRemoveAll(CList_uint* _this)
@@ -1245,20 +1245,20 @@ internal partial class Module1
 		*(int*)((nint)_this + 16) = 0;
 		*(int*)((nint)_this + 8) = 0;
 		*(int*)((nint)_this + 4) = 0;
-		icw((CPlex*)*(int*)((nint)_this + 20));
+		PlexFreeDataChain((CPlex*)*(int*)((nint)_this + 20));
 		*(int*)((nint)_this + 20) = 0;
 	}
 
 	internal unsafe static void RestoredTabInfoDestroy(CMFCRestoredTabInfo* _this)
 	{
-		hvs((ATL.CStringW*)_this);
+		CStringDestroy((ATL.CStringW*)_this);
 	}
 
 	/// <summary>
 	/// Moves nCount uints between the archive and pElements in chunks. A nonzero count with a null
 	/// array calls AfxThrowInvalidArgException, and a count of 0 returns without touching the
 	/// archive. Bit 0 of the int at offset 24 chooses the path: when clear, each chunk goes through
-	/// hvg; when set, through hvh.
+	/// ArchiveWrite; when set, through ArchiveRead.
 	/// </summary>
 	internal unsafe static void SerializeUIntElements(CArchive* ar, uint* pElements, int nCount)
 	{
@@ -1288,7 +1288,7 @@ internal partial class Module1
 					num2 = (int)num;
 				}
 				uint num3 = (uint)num2;
-				hvg(ar, (void*)ptr, num3 * 4);
+				ArchiveWrite(ar, (void*)ptr, num3 * 4);
 				num -= num3;
 				ptr = (uint*)((int)(num3 * 4) + (nint)ptr);
 			}
@@ -1315,9 +1315,9 @@ internal partial class Module1
 				}
 				uint num5 = (uint)num4;
 				uint num6 = num5 * 4;
-				// hvh must report exactly the requested byte count; any other count calls
+				// ArchiveRead must report exactly the requested byte count; any other count calls
 				// AfxThrowArchiveException with 3 and 0.
-				if (hvh(ar, (void*)ptr2, num6) != num6)
+				if (ArchiveRead(ar, (void*)ptr2, num6) != num6)
 				{
 					AfxThrowArchiveException(3, 0);
 					break;

@@ -121,7 +121,7 @@ internal partial class Module1
 
     internal static unsafe void* eeq(_StProgramUpdate* _st, uint openFlags)
     {
-        hyv((CStringArray*)((IntPtr)_st + 4));
+        CStringArrayDestroy((CStringArray*)((IntPtr)_st + 4));
         if ((openFlags & 1) != 0)
         {
             delete(_st);
@@ -131,7 +131,7 @@ internal partial class Module1
 
     internal static unsafe void eer(_StProgramUpdate* _st)
     {
-        hyv((CStringArray*)((IntPtr)_st + 4));
+        CStringArrayDestroy((CStringArray*)((IntPtr)_st + 4));
     }
 
     internal static unsafe GraphPane efa(CAppForPo4851Dlg* a)
@@ -158,12 +158,12 @@ internal partial class Module1
 
     internal static unsafe void efe(CAppForPo4851Dlg* a, uint nState, CWnd* pWndOther, int bMinimized)
     {
-        hyi((CDialogEx*)a, nState, pWndOther, bMinimized);
+        DialogExOnActivate((CDialogEx*)a, nState, pWndOther, bMinimized);
     }
 
     internal static unsafe int eff(CAppForPo4851Dlg* a, uint wParam, int lParam, int* pResult)
     {
-        return hzk((CWnd*)a, wParam, lParam, pResult);
+        return WndOnNotify((CWnd*)a, wParam, lParam, pResult);
     }
 
     internal static unsafe int efg(CAppForPo4851Dlg* a, CPoint point)
@@ -438,7 +438,7 @@ internal partial class Module1
             CAppForPo4851Dlg* cAppForPo4851Dlg = (CAppForPo4851Dlg*)((IntPtr)a + 432);
             do
             {
-                if (nData == (int)hxw((CTreeCtrl*)cAppForPo4851Dlg, ptr2))
+                if (nData == (int)TreeCtrlGetItemData((CTreeCtrl*)cAppForPo4851Dlg, ptr2))
                 {
                     return ptr2;
                 }
@@ -464,10 +464,10 @@ internal partial class Module1
             int num;
             do
             {
-                num = (int)hxw((CTreeCtrl*)((IntPtr)a + 432), ptr2);
+                num = (int)TreeCtrlGetItemData((CTreeCtrl*)((IntPtr)a + 432), ptr2);
                 if (num > nIndexDel)
                 {
-                    hyk((CTreeCtrl*)((IntPtr)a + 432), ptr2, 4u, 0, 0, 0, 0u, 0u, num - 1);
+                    TreeCtrlSetItem((CTreeCtrl*)((IntPtr)a + 432), ptr2, 4u, 0, 0, 0, 0u, 0u, num - 1);
                 }
                 ptr2 = (_TREEITEM*)SendMessageW((HWND__*)*(int*)((IntPtr)a + 464), 4362u, 1u, (int)ptr2);
             }
@@ -484,10 +484,10 @@ internal partial class Module1
             int num;
             do
             {
-                num = (int)hxw((CTreeCtrl*)((IntPtr)a + 432), ptr2);
+                num = (int)TreeCtrlGetItemData((CTreeCtrl*)((IntPtr)a + 432), ptr2);
                 if (num > nIndexAdd)
                 {
-                    hyk((CTreeCtrl*)((IntPtr)a + 432), ptr2, 4u, 0, 0, 0, 0u, 0u, num + 1);
+                    TreeCtrlSetItem((CTreeCtrl*)((IntPtr)a + 432), ptr2, 4u, 0, 0, 0, 0u, 0u, num + 1);
                 }
                 ptr2 = (_TREEITEM*)SendMessageW((HWND__*)*(int*)((IntPtr)a + 464), 4362u, 1u, (int)ptr2);
             }
@@ -505,7 +505,7 @@ internal partial class Module1
             CAppForPo4851Dlg* cAppForPo4851Dlg = (CAppForPo4851Dlg*)((IntPtr)a + 432);
             do
             {
-                if (nIndex <= (int)hxw((CTreeCtrl*)cAppForPo4851Dlg, ptr3))
+                if (nIndex <= (int)TreeCtrlGetItemData((CTreeCtrl*)cAppForPo4851Dlg, ptr3))
                 {
                     break;
                 }
@@ -519,7 +519,7 @@ internal partial class Module1
 
     internal static unsafe int egm(CAppForPo4851Dlg* a, uint message, uint wParam, int lParam)
     {
-        return hzl((CWnd*)a, message, wParam, lParam);
+        return WndWindowProc((CWnd*)a, message, wParam, lParam);
     }
 
     internal static unsafe void egq(CAppForPo4851Dlg* a)
@@ -568,7 +568,7 @@ internal partial class Module1
 
     internal static unsafe _StProgramUpdate* eiu(_StProgramUpdate* _st)
     {
-        hwz((CStringArray*)((IntPtr)_st + 4));
+        CStringArrayConstruct((CStringArray*)((IntPtr)_st + 4));
         return _st;
     }
 
@@ -612,7 +612,7 @@ internal partial class Module1
 
     internal static unsafe void ejx(CAppForPo4851Dlg* a, CWnd* pOldWnd)
     {
-        hwt((CWnd*)a, pOldWnd);
+        WndOnSetFocus((CWnd*)a, pOldWnd);
     }
 
     internal static unsafe int ejy(CAppForPo4851Dlg* a, int nIndex)
@@ -653,7 +653,7 @@ internal partial class Module1
 
     internal static unsafe HBRUSH__* eka(CAppForPo4851Dlg* a, CDC* pDC, CWnd* pWnd, uint nCtlColor)
     {
-        return hws((CDialogEx*)a, pDC, pWnd, nCtlColor);
+        return DialogExOnCtlColor((CDialogEx*)a, pDC, pWnd, nCtlColor);
     }
 
     internal static unsafe int ekd(CAppForPo4851Dlg* a)
@@ -664,14 +664,14 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ekf(ATL.CStringW* str1, ATL.CStringW* str2)
     {
-        return hvo(str1, hvp((ATL.CSimpleStringW*)str2)) != 0;
+        return CStringCompare(str1, CStringGetString((ATL.CSimpleStringW*)str2)) != 0;
     }
 
     internal static unsafe std.basic_string_char* ekg(std.basic_string_char* _this, std.basic_string_char* X)
     {
         if ((int)_this != (int)X)
         {
-            dzg(_this, X, 0u, uint.MaxValue);
+            StringAssign(_this, X, 0u, uint.MaxValue);
         }
         return _this;
     }
@@ -694,12 +694,12 @@ internal partial class Module1
             while (*ptr2 != 0);
             sz = (uint)(int)((long)ptr2 - (long)_Ptr);
         }
-        return dzg(_this, _Ptr, sz);
+        return StringAssign(_this, _Ptr, sz);
     }
 
     internal static unsafe std.basic_string_char* ekh(std.basic_string_char* _this, std.basic_string_char* X)
     {
-        return ekl(_this, X, 0u, uint.MaxValue);
+        return StringAppend(_this, X, 0u, uint.MaxValue);
     }
 
     internal static unsafe std.basic_string_char* ekh(std.basic_string_char* _this, sbyte* _Ptr)
@@ -720,7 +720,7 @@ internal partial class Module1
             while (*ptr2 != 0);
             sz = (uint)(int)((long)ptr2 - (long)_Ptr);
         }
-        return ekl(_this, _Ptr, sz);
+        return StringAppend(_this, _Ptr, sz);
     }
 
     internal static unsafe gcroot_PointPairList* ebf(gcroot_PointPairList* ptr, PointPairList t)
@@ -761,12 +761,12 @@ internal partial class Module1
         return (LineItem)gCHandle.Target;
     }
 
-    internal static unsafe std.basic_string_char* ekl(std.basic_string_char* _this, std.basic_string_char* X)
+    internal static unsafe std.basic_string_char* StringAppend(std.basic_string_char* _this, std.basic_string_char* X)
     {
-        return ekl(_this, X, 0u, uint.MaxValue);
+        return StringAppend(_this, X, 0u, uint.MaxValue);
     }
 
-    internal static unsafe std.basic_string_char* ekl(std.basic_string_char* _this, sbyte* _Ptr)
+    internal static unsafe std.basic_string_char* StringAppend(std.basic_string_char* _this, sbyte* _Ptr)
     {
         sbyte* ptr2;
         uint sz;
@@ -784,12 +784,12 @@ internal partial class Module1
             while (*ptr2 != 0);
             sz = (uint)(int)((long)ptr2 - (long)_Ptr);
         }
-        return ekl(_this, _Ptr, sz);
+        return StringAppend(_this, _Ptr, sz);
     }
 
-    internal static unsafe std.basic_string_char* dzg(std.basic_string_char* _this, std.basic_string_char* X)
+    internal static unsafe std.basic_string_char* StringAssign(std.basic_string_char* _this, std.basic_string_char* X)
     {
-        return dzg(_this, X, 0u, uint.MaxValue);
+        return StringAssign(_this, X, 0u, uint.MaxValue);
     }
 
     internal static unsafe void ekm(string_stdwstring_std* _this, wstring_val_std* A_0)
@@ -803,7 +803,7 @@ internal partial class Module1
 
     internal static unsafe void ekp(CArray_CRow_DB_WiFiSensor_p* _this)
     {
-        ecg(_this, 0, -1);
+        ArraySetSize(_this, 0, -1);
     }
 
     internal static unsafe CRow_DB_WiFiSensor** ekq(CArray_CRow_DB_WiFiSensor_p* _this, int nIndex)
@@ -877,7 +877,7 @@ internal partial class Module1
 
     internal static unsafe void ekx(CArray_int* _this)
     {
-        eax(_this, 0, -1);
+        ArraySetSize(_this, 0, -1);
     }
 
     internal static unsafe int* eky(CArray_int* _this, int nIndex)
@@ -930,7 +930,7 @@ internal partial class Module1
     internal static unsafe int elg(CArray_gcroot_PointPairList* _this, gcroot_PointPairList* newElement)
     {
         int num = *(int*)((IntPtr)_this + 8);
-        emj(_this, num, newElement);
+        ArraySetAtGrow(_this, num, newElement);
         return num;
     }
 }

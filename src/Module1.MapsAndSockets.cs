@@ -15,7 +15,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyMapEntry(agk* self)
 	{
-		dzh((basic_string_char*)self, true, 0u);
+		StringTidy((basic_string_char*)self, true, 0u);
 	}
 
 	internal unsafe static agj* ConstructStringMap(agj* self)
@@ -75,7 +75,7 @@ internal partial class Module1
 
 	internal unsafe static agm* FindInStringTree(agl* self, agm* result, basic_string_char* _Keyval)
 	{
-		*(int*)result = gxx(self, _Keyval);
+		*(int*)result = FindStringTreeNode(self, _Keyval);
 		return result;
 	}
 
@@ -89,7 +89,7 @@ internal partial class Module1
 				EraseStringSubtree(self, (ags*)*(int*)((byte*)ptr + 8));
 				ptr = (ags*)*(int*)ptr;
 				agn* ptr2 = (agn*)((byte*)_Rootnode + 16);
-				dzh((basic_string_char*)ptr2, true, 0u);
+				StringTidy((basic_string_char*)ptr2, true, 0u);
 				delete(_Rootnode);
 				_Rootnode = (ags*)ptr;
 			}
@@ -151,7 +151,7 @@ internal partial class Module1
 
 	internal unsafe static agm* IncrementStringTreeIterator(agm* self)
 	{
-		gyo((agv*)self);
+		IncrementStringTreeNodeIterator((agv*)self);
 		return self;
 	}
 
@@ -237,7 +237,7 @@ internal partial class Module1
 
 	internal unsafe static agi* IncrementStringMapIterator(agi* self)
 	{
-		gyo((agv*)self);
+		IncrementStringTreeNodeIterator((agv*)self);
 		return self;
 	}
 
@@ -307,7 +307,7 @@ internal partial class Module1
 			}
 			if (ptr == null)
 			{
-				hun();
+				_Xbad_alloc();
 				return null;
 			}
 		}
@@ -325,7 +325,7 @@ internal partial class Module1
 			}
 			if (ptr == null)
 			{
-				hun();
+				_Xbad_alloc();
 				return null;
 			}
 		}
@@ -334,8 +334,8 @@ internal partial class Module1
 
 	internal unsafe static agz* InsertStringMapEntry(agl* self, agz* result, agk* _Val)
 	{
-		ags* ptr = gzu((agp*)self, _Val);
-		gzv(self, result, false, (agn*)((byte*)ptr + 16), ptr);
+		ags* ptr = BuyStringTreeNode((agp*)self, _Val);
+		InsertStringTreeNoHint(self, result, false, (agn*)((byte*)ptr + 16), ptr);
 		return result;
 	}
 
@@ -346,7 +346,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyStringMapValue(agx* self, agn* _Ptr)
 	{
-		dzh((basic_string_char*)_Ptr, true, 0u);
+		StringTidy((basic_string_char*)_Ptr, true, 0u);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -363,7 +363,7 @@ internal partial class Module1
 			str = (sbyte*)_Right;
 		}
 		uint count2 = (uint)(*(int*)((byte*)_Left + 16));
-		int num = gzq(_Left, 0u, count2, str, count);
+		int num = StringCompare(_Left, 0u, count2, str, count);
 		sbyte flag = (sbyte)((num < 0) ? 1u : 0u);
 		return flag != 0;
 	}
@@ -413,7 +413,7 @@ internal partial class Module1
 			}
 			if (ptr == null)
 			{
-				hun();
+				_Xbad_alloc();
 				return null;
 			}
 		}
@@ -433,7 +433,7 @@ internal partial class Module1
 			str = (sbyte*)_Right;
 		}
 		uint count2 = (uint)(*(int*)((byte*)self + 16));
-		return gzq(self, 0u, count2, str, count);
+		return StringCompare(self, 0u, count2, str, count);
 	}
 
 	internal unsafe static basic_string_char* ForwardString(basic_string_char* _Arg)
@@ -468,7 +468,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyRawMapValue(agy* _Al, agn* _Ptr)
 	{
-		dzh((basic_string_char*)_Ptr, true, 0u);
+		StringTidy((basic_string_char*)_Ptr, true, 0u);
 	}
 
 	internal unsafe static void DestroyRawNodePointer(agy* _Al, ags** _Ptr)
@@ -503,7 +503,7 @@ internal partial class Module1
 	internal unsafe static void DestroyStringTreeNode(agl* self, ags* _Newnode)
 	{
 		agn* ptr = (agn*)((byte*)_Newnode + 16);
-		dzh((basic_string_char*)ptr, true, 0u);
+		StringTidy((basic_string_char*)ptr, true, 0u);
 		delete(_Newnode);
 	}
 
@@ -514,13 +514,13 @@ internal partial class Module1
 
 	internal unsafe static agm* DecrementStringTreeIterator(agm* self)
 	{
-		hai((agv*)self);
+		DecrementStringTreeNodeIterator((agv*)self);
 		return self;
 	}
 
 	internal unsafe static agi* DecrementStringMapIterator(agi* self)
 	{
-		hai((agv*)self);
+		DecrementStringTreeNodeIterator((agv*)self);
 		return self;
 	}
 
@@ -531,7 +531,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				hbd(_Ptr, source);
+				ConstructMapValue(_Ptr, source);
 			}
 			constructed = true;
 		}
@@ -551,7 +551,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyRawMapValueAlt(agy* self, agn* _Ptr)
 	{
-		dzh((basic_string_char*)_Ptr, true, 0u);
+		StringTidy((basic_string_char*)_Ptr, true, 0u);
 	}
 
 	internal unsafe static void DestroyRawNodePointerAlt(agy* self, ags** _Ptr)
@@ -580,7 +580,7 @@ internal partial class Module1
 
 	internal unsafe static void* MapValueScalarDelete(agn* self, uint flags)
 	{
-		dzh((basic_string_char*)self, true, 0u);
+		StringTidy((basic_string_char*)self, true, 0u);
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)self);
@@ -590,7 +590,7 @@ internal partial class Module1
 
 	internal unsafe static void MapValueDestructor(agn* self)
 	{
-		dzh((basic_string_char*)self, true, 0u);
+		StringTidy((basic_string_char*)self, true, 0u);
 	}
 
 	internal unsafe static uint GetStringTreeMaxSize(agl* self)
@@ -620,7 +620,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				hbd(_Ptr, source);
+				ConstructMapValue(_Ptr, source);
 			}
 			constructed = true;
 		}
@@ -660,7 +660,7 @@ internal partial class Module1
 		{
 			if (_Ptr != null)
 			{
-				hbd(_Ptr, source);
+				ConstructMapValue(_Ptr, source);
 			}
 			constructed = true;
 		}
@@ -680,7 +680,7 @@ internal partial class Module1
 
 	internal unsafe static void* SocketExtScalarDelete(CZfSocketExt* self, uint flags)
 	{
-		hcd(self);
+		SocketExtDestroy(self);
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)self);
@@ -690,7 +690,7 @@ internal partial class Module1
 
 	internal unsafe static void DestroyStringHolder(ahj* self)
 	{
-		dzh((basic_string_char*)self, true, 0u);
+		StringTidy((basic_string_char*)self, true, 0u);
 	}
 
 	internal unsafe static int IsLocalIP(CWiFiSensorNetOpt* self, byte* pBufIP)
@@ -721,7 +721,7 @@ internal partial class Module1
 
 	internal unsafe static void* UdpReceiveDataScalarDelete(CUdpReceiveData* self, uint flags)
 	{
-		hdg(self);
+		UdpReceiveDataDestroy(self);
 		if ((flags & 1u) != 0u)
 		{
 			delete((void*)self);
@@ -731,7 +731,7 @@ internal partial class Module1
 
 	internal unsafe static int AllocReceiveBuffer(CZfSocketExt* self, int nSize)
 	{
-		void* ptr = hvf((uint)nSize);
+		void* ptr = NewArray((uint)nSize);
 		*(int*)((byte*)self + 60) = (int)ptr;
 		if (ptr == null)
 		{
@@ -849,7 +849,7 @@ internal partial class Module1
 	internal unsafe static bool CStringEquals(CStringW* str1, char* psz2)
 	{
 		int num = 0;
-		if (hvo(str1, psz2) != 0)
+		if (CStringCompare(str1, psz2) != 0)
 		{
 			num = 1;
 		}
@@ -860,7 +860,7 @@ internal partial class Module1
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
-		*(int*)self = hhr((ahw*)self);
+		*(int*)self = BuyNameTreeHeadNode((ahw*)self);
 		return self;
 	}
 
@@ -880,7 +880,7 @@ internal partial class Module1
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
-		*(int*)self = hht((aic*)self);
+		*(int*)self = BuyIdTreeHeadNode((aic*)self);
 		return self;
 	}
 
@@ -954,7 +954,7 @@ internal partial class Module1
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
-		*(int*)self = hhr((ahw*)self);
+		*(int*)self = BuyNameTreeHeadNode((ahw*)self);
 		return self;
 	}
 
@@ -965,7 +965,7 @@ internal partial class Module1
 
 	internal unsafe static ahl* FindInNameTree(ahk* self, ahl* result, basic_string_char* _Keyval)
 	{
-		*(int*)result = hgr(self, _Keyval);
+		*(int*)result = FindNameTreeNode(self, _Keyval);
 		return result;
 	}
 
@@ -979,7 +979,7 @@ internal partial class Module1
 				EraseNameSubtree(self, (ahv*)*(int*)((byte*)ptr + 8));
 				ptr = (ahv*)*(int*)ptr;
 				aho* ptr2 = (aho*)((byte*)_Rootnode + 16);
-				dzh((basic_string_char*)ptr2, true, 0u);
+				StringTidy((basic_string_char*)ptr2, true, 0u);
 				delete(_Rootnode);
 				_Rootnode = (ahv*)ptr;
 			}
@@ -1066,13 +1066,13 @@ internal partial class Module1
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
-		*(int*)self = hht((aic*)self);
+		*(int*)self = BuyIdTreeHeadNode((aic*)self);
 		return self;
 	}
 
 	internal unsafe static ahn* FindInIdTree(ahm* self, ahn* result, uint* _Keyval)
 	{
-		*(int*)result = hgy(self, _Keyval);
+		*(int*)result = FindIdTreeNode(self, _Keyval);
 		return result;
 	}
 
@@ -1186,7 +1186,7 @@ internal partial class Module1
 
 	internal unsafe static ahl* IncrementNameTreeIterator(ahl* self)
 	{
-		hhg((aif*)self);
+		IncrementNameTreeNodeIterator((aif*)self);
 		return self;
 	}
 
@@ -1198,7 +1198,7 @@ internal partial class Module1
 
 	internal unsafe static ahd* IncrementNameMapIterator(ahd* self)
 	{
-		hhg((aif*)self);
+		IncrementNameTreeNodeIterator((aif*)self);
 		return self;
 	}
 
@@ -1226,7 +1226,7 @@ internal partial class Module1
 
 	internal unsafe static ahc* IncrementIdMapIterator(ahc* self)
 	{
-		hhj((aig*)self);
+		IncrementIdTreeNodeIterator((aig*)self);
 		return self;
 	}
 
@@ -1254,7 +1254,7 @@ internal partial class Module1
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
-		*(int*)self = hhr((ahw*)self);
+		*(int*)self = BuyNameTreeHeadNode((ahw*)self);
 		return self;
 	}
 
@@ -1282,7 +1282,7 @@ internal partial class Module1
 	{
 		*(int*)self = 0;
 		*(int*)((byte*)self + 4) = 0;
-		*(int*)self = hht((aic*)self);
+		*(int*)self = BuyIdTreeHeadNode((aic*)self);
 		return self;
 	}
 

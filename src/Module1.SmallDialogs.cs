@@ -26,7 +26,7 @@ internal unsafe partial class Module1
                         nMax = (int)nRemaining;
                     }
                     uint nChunk = (uint)nMax;
-                    global::Module1.hvg(ar, (void*)pData, nChunk * 4u);
+                    global::Module1.ArchiveWrite(ar, (void*)pData, nChunk * 4u);
                     nRemaining = nRemaining - nChunk;
                     pData = (global::CRxTxFlags**)((nint)(nChunk * 4u) + (nint)pData);
                 }
@@ -52,7 +52,7 @@ internal unsafe partial class Module1
                     }
                     uint nChunk = (uint)nMax;
                     uint nBytes = nChunk * 4u;
-                    if (global::Module1.hvh(ar, (void*)pCur, nBytes) != nBytes)
+                    if (global::Module1.ArchiveRead(ar, (void*)pCur, nBytes) != nBytes)
                     {
                         global::Module1.AfxThrowArchiveException(3, 0);
                         return;
@@ -119,7 +119,7 @@ internal unsafe partial class Module1
     }
     internal static int fmz(global::CDlgMD5Failed* pThis)
     {
-        global::Module1.hzi((global::CDialog*)pThis);
+        global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
         return 1;
     }
     internal static global::CRuntimeClass* fna()
@@ -141,7 +141,7 @@ internal unsafe partial class Module1
             *(int*)((nint)pThis + 196) = 0;
             *(int*)((nint)pThis + 192) = 0;
             global::Module1.SetTimer(*(int*)((nint)pThis + 32), 2u, 500u, null);
-            global::Module1.hzb((global::CWnd*)pThis, 0);
+            global::Module1.WndInvalidate((global::CWnd*)pThis, 0);
         }
     }
     internal static void fnl(global::CDlgNetLed* pThis, uint nIDEvent)
@@ -169,8 +169,8 @@ internal unsafe partial class Module1
         {
             nItem = nIndex;
         }
-        char* lpszItem = global::Module1.hvp((global::ATL.CSimpleStringW*)strIP);
-        global::Module1.enx((global::CListCtrl*)((nint)pThis + 200), 1u, nItem, lpszItem, 0u, 0u, 0, 0);
+        char* lpszItem = global::Module1.CStringGetString((global::ATL.CSimpleStringW*)strIP);
+        global::Module1.ListCtrlInsertItem((global::CListCtrl*)((nint)pThis + 200), 1u, nItem, lpszItem, 0u, 0u, 0, 0);
         return 0;
     }
     internal static void fnr(global::CDlgNetLed* pThis, int nIndex)
@@ -268,11 +268,11 @@ internal unsafe partial class Module1
     }
     internal static void fpc(global::CDlgProgram* pThis)
     {
-        global::Module1.ias((global::CWnd*)((nint)pThis + 1392));
+        global::Module1.SetFocus((global::CWnd*)((nint)pThis + 1392));
     }
     internal static void fpd(global::CDlgProgram* pThis)
     {
-        global::Module1.ias((global::CWnd*)((nint)pThis + 1392));
+        global::Module1.SetFocus((global::CWnd*)((nint)pThis + 1392));
     }
     internal static int fpe(global::CComboBox* pThis, int nStartAfter, char* lpszString)
     {
@@ -350,7 +350,7 @@ internal unsafe partial class Module1
     }
     internal static int fqj(global::CDlgProgress* pThis)
     {
-        global::Module1.hzi((global::CDialog*)pThis);
+        global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
         global::Module1.SendMessageW(*(int*)((nint)pThis + 220), 1025u, 0u, 393216);
         global::Module1.SetTimer(*(int*)((nint)pThis + 32), 201u, 1000u, null);
         return 1;
@@ -385,7 +385,7 @@ internal unsafe partial class Module1
     internal static int fra(global::CBrush* pThis, uint crColor)
     {
         global::HBRUSH__* h = global::Module1.CreateSolidBrush(crColor);
-        return global::Module1.hxt((global::CGdiObject*)pThis, h);
+        return global::Module1.GdiObjectAttach((global::CGdiObject*)pThis, h);
     }
     internal static global::CRuntimeClass* frc()
     {
@@ -503,10 +503,10 @@ internal unsafe partial class Module1
     }
     internal static void ftl(global::CDlgSetSensorLimit* pThis, global::ATL.CStringW* strHMax, global::ATL.CStringW* strHMin, global::ATL.CStringW* strTMax, global::ATL.CStringW* strTMin)
     {
-        global::Module1.hut((global::ATL.CStringW*)((nint)pThis + 188), strHMax);
-        global::Module1.hut((global::ATL.CStringW*)((nint)pThis + 192), strHMin);
-        global::Module1.hut((global::ATL.CStringW*)((nint)pThis + 196), strTMax);
-        global::Module1.hut((global::ATL.CStringW*)((nint)pThis + 200), strTMin);
+        global::Module1.CStringAssign((global::ATL.CStringW*)((nint)pThis + 188), strHMax);
+        global::Module1.CStringAssign((global::ATL.CStringW*)((nint)pThis + 192), strHMin);
+        global::Module1.CStringAssign((global::ATL.CStringW*)((nint)pThis + 196), strTMax);
+        global::Module1.CStringAssign((global::ATL.CStringW*)((nint)pThis + 200), strTMin);
     }
     internal static void ftm(global::CDlgSetSensorLimit* pThis, double* lfHMax, double* lfHMin, double* lfTMax, double* lfTMin)
     {
@@ -517,11 +517,11 @@ internal unsafe partial class Module1
     }
     internal static int ftn(global::CDlgSetSensorLimit* pThis)
     {
-        global::Module1.hzi((global::CDialog*)pThis);
-        global::Module1.hww((global::CWnd*)((nint)pThis + 240), global::Module1.hvp((global::ATL.CSimpleStringW*)((nint)pThis + 188)));
-        global::Module1.hww((global::CWnd*)((nint)pThis + 356), global::Module1.hvp((global::ATL.CSimpleStringW*)((nint)pThis + 192)));
-        global::Module1.hww((global::CWnd*)((nint)pThis + 472), global::Module1.hvp((global::ATL.CSimpleStringW*)((nint)pThis + 196)));
-        global::Module1.hww((global::CWnd*)((nint)pThis + 588), global::Module1.hvp((global::ATL.CSimpleStringW*)((nint)pThis + 200)));
+        global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
+        global::Module1.SetWindowText((global::CWnd*)((nint)pThis + 240), global::Module1.CStringGetString((global::ATL.CSimpleStringW*)((nint)pThis + 188)));
+        global::Module1.SetWindowText((global::CWnd*)((nint)pThis + 356), global::Module1.CStringGetString((global::ATL.CSimpleStringW*)((nint)pThis + 192)));
+        global::Module1.SetWindowText((global::CWnd*)((nint)pThis + 472), global::Module1.CStringGetString((global::ATL.CSimpleStringW*)((nint)pThis + 196)));
+        global::Module1.SetWindowText((global::CWnd*)((nint)pThis + 588), global::Module1.CStringGetString((global::ATL.CSimpleStringW*)((nint)pThis + 200)));
         return 1;
     }
     internal static int fto(global::CDlgSetSensorLimit* pThis, global::tagMSG* pMsg)
@@ -605,7 +605,7 @@ internal unsafe partial class Module1
     }
     internal static int fup(global::CDlgSetSensorName* pThis, global::tagCREATESTRUCTW* cs)
     {
-        return global::Module1.iba((global::CWnd*)pThis, cs);
+        return global::Module1.WndPreCreateWindow((global::CWnd*)pThis, cs);
     }
     internal static int fuq(global::CDlgSetSensorName* pThis, global::tagCREATESTRUCTW* lpCreateStruct)
     {
@@ -655,7 +655,7 @@ internal unsafe partial class Module1
     }
     internal static int fvk(global::CDlgSetSensorNameNoclose* pThis)
     {
-        global::Module1.hzi((global::CDialog*)pThis);
+        global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
         return 1;
     }
     internal static double fvp(global::CDlgSetSensorNameNoclose* pThis)
@@ -691,7 +691,7 @@ internal unsafe partial class Module1
     }
     internal static int fvx(global::CDlgSetSensorNameNoclose* pThis, global::tagCREATESTRUCTW* cs)
     {
-        return global::Module1.iba((global::CWnd*)pThis, cs);
+        return global::Module1.WndPreCreateWindow((global::CWnd*)pThis, cs);
     }
     internal static int fvy(global::CDlgSetSensorNameNoclose* pThis, global::tagCREATESTRUCTW* lpCreateStruct)
     {
@@ -722,7 +722,7 @@ internal unsafe partial class Module1
     }
     internal static int fwk(global::CDlgShowMode* pThis)
     {
-        global::Module1.hzi((global::CDialog*)pThis);
+        global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
         global::Module1.fwl(pThis);
         return 1;
     }
@@ -766,7 +766,7 @@ internal unsafe partial class Module1
     }
     internal static void fwu(global::CDlgShowMode* pThis)
     {
-        if (1u == global::Module1.iaz((global::CWnd*)pThis, 1019))
+        if (1u == global::Module1.IsDlgButtonChecked((global::CWnd*)pThis, 1019))
         {
             global::Module1.hxo((global::CWnd*)((nint)pThis + 208), 0);
             global::Module1.hxo((global::CWnd*)((nint)pThis + 324), 0);
@@ -774,7 +774,7 @@ internal unsafe partial class Module1
             *(int*)((nint)pThis + 192) = 0;
             return;
         }
-        if (1u == global::Module1.iaz((global::CWnd*)pThis, 1020))
+        if (1u == global::Module1.IsDlgButtonChecked((global::CWnd*)pThis, 1020))
         {
             global::Module1.hxo((global::CWnd*)((nint)pThis + 208), 5);
             global::Module1.hxo((global::CWnd*)((nint)pThis + 324), 5);
@@ -785,7 +785,7 @@ internal unsafe partial class Module1
     }
     internal static void fwv(global::CDlgShowMode* pThis)
     {
-        if (1u == global::Module1.iaz((global::CWnd*)pThis, 1019))
+        if (1u == global::Module1.IsDlgButtonChecked((global::CWnd*)pThis, 1019))
         {
             global::Module1.hxo((global::CWnd*)((nint)pThis + 208), 0);
             global::Module1.hxo((global::CWnd*)((nint)pThis + 324), 0);
@@ -793,7 +793,7 @@ internal unsafe partial class Module1
             *(int*)((nint)pThis + 192) = 0;
             return;
         }
-        if (1u == global::Module1.iaz((global::CWnd*)pThis, 1020))
+        if (1u == global::Module1.IsDlgButtonChecked((global::CWnd*)pThis, 1020))
         {
             global::Module1.hxo((global::CWnd*)((nint)pThis + 208), 5);
             global::Module1.hxo((global::CWnd*)((nint)pThis + 324), 5);
@@ -825,7 +825,7 @@ internal unsafe partial class Module1
     }
     internal static int fxa(global::ATL.COleDateTime* pThis, global::_SYSTEMTIME* systimeSrc)
     {
-        return global::Module1.fwz(systimeSrc, (double*)pThis);
+        return global::Module1.AtlConvertSystemTimeToVariantTime(systimeSrc, (double*)pThis);
     }
     internal static global::ATL.COleDateTime.DateTimeStatus fxi(global::ATL.COleDateTime* pThis)
     {
@@ -864,7 +864,7 @@ internal unsafe partial class Module1
     }
     internal static int fxy(global::CDlgShowSdz* pThis)
     {
-        global::Module1.hzi((global::CDialog*)pThis);
+        global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
         return 1;
     }
     internal static void fxz(global::CDlgShowSdz* pThis)
@@ -880,7 +880,7 @@ internal unsafe partial class Module1
             hWnd = *(int*)((nint)pWnd + 32);
         }
         global::Module1.SendMessageW(hWnd, 1224u, 0u, 0);
-        global::Module1.hzb((global::CWnd*)pThis, 0);
+        global::Module1.WndInvalidate((global::CWnd*)pThis, 0);
     }
     internal static void fya(global::CDlgShowSdz* pThis)
     {

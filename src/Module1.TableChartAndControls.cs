@@ -9,10 +9,10 @@ internal partial class Module1
         Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl* ptr = (Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((nint)A_0 + 240);
         if (*(int*)((nint)ptr + 32) == 0)
         {
-            CWnd* ptr2 = hwr((CWnd*)ptr);
+            CWnd* ptr2 = GetControlUnknown((CWnd*)ptr);
             if (ptr2 == null)
             {
-                if (emi(ptr, 0u, 1055, *(int*)((nint)pDX + 4)) == 0)
+                if (CreateManagedControl(ptr, 0u, 1055, *(int*)((nint)pDX + 4)) == 0)
                 {
                     AfxThrowNotSupportedException();
                 }
@@ -21,10 +21,10 @@ internal partial class Module1
         Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl* ptr3 = (Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((nint)ptr + 116);
         if (*(int*)((nint)ptr3 + 32) == 0)
         {
-            CWnd* ptr4 = hwr((CWnd*)ptr3);
+            CWnd* ptr4 = GetControlUnknown((CWnd*)ptr3);
             if (ptr4 == null)
             {
-                if (emi(ptr3, 0u, 1056, *(int*)((nint)pDX + 4)) == 0)
+                if (CreateManagedControl(ptr3, 0u, 1056, *(int*)((nint)pDX + 4)) == 0)
                 {
                     AfxThrowNotSupportedException();
                 }
@@ -161,8 +161,8 @@ internal partial class Module1
 
     internal static unsafe void SetCurveInfo(CDlgShowZedGraphForTable* A_0, int nIndex, ATL.CStringW* strName, ATL.CStringW* strPath, uint dwColor, uint ulYear, uint ulMonth, uint ulDay, uint ulHour, uint ulMinute)
     {
-        hut((ATL.CStringW*)((nint)A_0 + 212), strName);
-        hut((ATL.CStringW*)((nint)A_0 + 208), strPath);
+        CStringAssign((ATL.CStringW*)((nint)A_0 + 212), strName);
+        CStringAssign((ATL.CStringW*)((nint)A_0 + 208), strPath);
         *(int*)((nint)A_0 + 188) = (int)ulYear;
         *(int*)((nint)A_0 + 192) = (int)ulMonth;
         *(int*)((nint)A_0 + 196) = (int)ulDay;
@@ -271,7 +271,7 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* DoNotInputEditGetBaseClass()
     {
-        return ibe();
+        return EditGetThisClass();
     }
 
     internal static unsafe AFX_MSGMAP* DoNotInputEditGetMessageMap(CDoNotInputEdit* A_0)
@@ -285,7 +285,7 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* ListCtrlExGetBaseClass()
     {
-        return ibn();
+        return ListCtrlGetThisClass();
     }
 
     internal static unsafe AFX_MSGMAP* ListCtrlExGetMessageMap(CListCtrlEx* A_0)
@@ -314,13 +314,13 @@ internal partial class Module1
 
     internal static unsafe int ListCtrlExPreTranslateMessage(CListCtrlEx* A_0, tagMSG* pMsg)
     {
-        return ibm((CWnd*)A_0, pMsg);
+        return WndPreTranslateMessage((CWnd*)A_0, pMsg);
     }
 
     internal static unsafe void ListCtrlExOnNcCalcSize(CListCtrlEx* A_0, int bCalcValidRects, tagNCCALCSIZE_PARAMS* lpncsp)
     {
         CWnd* pThis = (CWnd*)A_0;
-        hxr(pThis, 3145728u, 0u, 0u);
+        ModifyStyle(pThis, 3145728u, 0u, 0u);
         hzf(pThis);
     }
 
@@ -331,7 +331,7 @@ internal partial class Module1
 
     internal static unsafe void ButtonArrayRemoveAll(CArray_CButtonEx_p* A_0)
     {
-        gbp(A_0, 0, -1);
+        ArraySetSize(A_0, 0, -1);
     }
 
     internal static unsafe CButtonEx** ButtonArrayElementAt(CArray_CButtonEx_p* A_0, int nIndex)
@@ -378,12 +378,12 @@ internal partial class Module1
     {
         if ((*(int*)((nint)A_1 + 24) & 1) == 0)
         {
-            hvd(A_1, (uint)(*(int*)((nint)A_0 + 8)));
+            ArchiveWriteCount(A_1, (uint)(*(int*)((nint)A_0 + 8)));
         }
         else
         {
-            uint num = hve(A_1);
-            gbp(A_0, (int)num, -1);
+            uint num = ArchiveReadCount(A_1);
+            ArraySetSize(A_0, (int)num, -1);
         }
         SerializeButtonElements(A_1, (CButtonEx**)(*(int*)((nint)A_0 + 4)), *(int*)((nint)A_0 + 8));
     }
@@ -403,7 +403,7 @@ internal partial class Module1
                 do
                 {
                     uint num2 = ((num < 536870911) ? num : 536870911);
-                    hvg(ar, (void*)ptr, num2 * 4);
+                    ArchiveWrite(ar, (void*)ptr, num2 * 4);
                     num -= num2;
                     ptr = (CButtonEx**)((int)(num2 * 4) + (nint)ptr);
                 }
@@ -422,7 +422,7 @@ internal partial class Module1
             {
                 uint num4 = ((num3 < 536870911) ? num3 : 536870911);
                 uint num5 = num4 * 4;
-                if (hvh(ar, (void*)ptr2, num5) != num5)
+                if (ArchiveRead(ar, (void*)ptr2, num5) != num5)
                 {
                     AfxThrowArchiveException(3, null);
                     break;
@@ -473,7 +473,7 @@ internal partial class Module1
 
     internal static unsafe void* SendMailInfoDelete(CSendMailInfo* A_0, uint A_1)
     {
-        hvs((ATL.CStringW*)A_0);
+        CStringDestroy((ATL.CStringW*)A_0);
         if ((A_1 & 1) != 0)
         {
             delete((void*)A_0);
@@ -483,12 +483,12 @@ internal partial class Module1
 
     internal static unsafe void SendMailInfoDestroy(CSendMailInfo* A_0)
     {
-        hvs((ATL.CStringW*)A_0);
+        CStringDestroy((ATL.CStringW*)A_0);
     }
 
     internal static unsafe CSendMailInfo* SendMailInfoConstruct(CSendMailInfo* A_0)
     {
-        huu((ATL.CStringW*)A_0);
+        CStringConstruct((ATL.CStringW*)A_0);
         return A_0;
     }
 
@@ -506,24 +506,24 @@ internal partial class Module1
     internal static unsafe MD5* MD5Construct(MD5* A_0, _iobuf* file)
     {
         MD5Init(A_0);
-        gcs(A_0, file);
-        gct(A_0);
+        MD5Update(A_0, file);
+        MD5Final(A_0);
         return A_0;
     }
 
     internal static unsafe MD5* MD5Construct(MD5* A_0, std.basic_istream_char* stream)
     {
         MD5Init(A_0);
-        gcs(A_0, stream);
-        gct(A_0);
+        MD5Update(A_0, stream);
+        MD5Final(A_0);
         return A_0;
     }
 
     internal static unsafe MD5* MD5Construct(MD5* A_0, std.basic_ifstream_char* stream)
     {
         MD5Init(A_0);
-        gcs(A_0, stream);
-        gct(A_0);
+        MD5Update(A_0, stream);
+        MD5Final(A_0);
         return A_0;
     }
 
@@ -660,7 +660,7 @@ internal partial class Module1
 
     internal static unsafe CRuntimeClass* MyStatusBarCtrlGetBaseClass()
     {
-        return ich();
+        return StatusBarCtrlGetThisClass();
     }
 
     internal static unsafe AFX_MSGMAP* MyStatusBarCtrlGetMessageMap(CMyStatusBarCtrl* A_0)
@@ -687,7 +687,7 @@ internal partial class Module1
 
     internal static unsafe void* DevInfoPciCtrlDelete(CDev_Info_PciCtrl* A_0, uint A_1)
     {
-        dzh((std.basic_string_char*)A_0, true, 0u);
+        StringTidy((std.basic_string_char*)A_0, true, 0u);
         if ((A_1 & 1) != 0)
         {
             delete((void*)A_0);
@@ -698,10 +698,10 @@ internal partial class Module1
     internal static unsafe void WiFiSensorPicCtrlRelease(CPicCtrl_WiFiSensor* A_0)
     {
         ATL.CSimpleStringW* ptr = (ATL.CSimpleStringW*)((nint)A_0 + 48);
-        if (!hzg(ptr))
+        if (!CStringIsEmpty(ptr))
         {
             CGdiObject* ptr2 = (CGdiObject*)((nint)A_0 + 116);
-            icj(ptr2);
+            GdiObjectDeleteObject(ptr2);
             uint num = (uint)(*(int*)((nint)A_0 + 100));
             if (num != 0)
             {
@@ -722,6 +722,6 @@ internal partial class Module1
 
     internal static unsafe void DevInfoPciCtrlDestroy(CDev_Info_PciCtrl* A_0)
     {
-        dzh((std.basic_string_char*)A_0, true, 0u);
+        StringTidy((std.basic_string_char*)A_0, true, 0u);
     }
 }

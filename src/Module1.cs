@@ -33,7 +33,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int ThreadUdpAccept_Callback_SCmd(CZfSocketExt* pServerSocketExt, byte* pRemoteIP, ushort usRemotePort, sbyte* pBufRev, int nCountRev) => 1;
 
-    internal unsafe static void DestroyWinFormsControl(CWinFormsControl_ZedGraphControl* control) => huy((CWnd*)control);
+    internal unsafe static void DestroyWinFormsControl(CWinFormsControl_ZedGraphControl* control) => DestroyWindow((CWnd*)control);
 
     /// <summary>
     /// Returns 0 and leaves the app untouched when dyg reports 0. Otherwise it clears the int at
@@ -45,11 +45,11 @@ internal partial class Module1
         *(int*)((IntPtr)app + 204) = 0;
         return 1;
     }
-    internal unsafe static int CallAppBase(CAppForPo4851App* app) => hus((CWinApp*)app);
+    internal unsafe static int CallAppBase(CAppForPo4851App* app) => WinAppInitInstance((CWinApp*)app);
 
     /// <summary>
     /// Copies another string into raw storage. The size word at offset 16 and the capacity word at
-    /// offset 20 are zeroed first so dzh and dzg start from an empty state. dzg is then called with
+    /// offset 20 are zeroed first so StringTidy and StringAssign start from an empty state. StringAssign is then called with
     /// position 0 and uint.MaxValue as the count.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
@@ -57,32 +57,32 @@ internal partial class Module1
     {
         *(int*)((IntPtr)str + 16) = 0;
         *(int*)((IntPtr)str + 20) = 0;
-        dzh(str, false, 0U);
-        dzg(str, _Right, 0U, uint.MaxValue);
+        StringTidy(str, false, 0U);
+        StringAssign(str, _Right, 0U, uint.MaxValue);
         return str;
     }
     /// <summary>
-    /// Builds an empty string by zeroing the size and capacity words and handing it to dzh with
+    /// Builds an empty string by zeroing the size and capacity words and handing it to StringTidy with
     /// false and 0; the same three steps open every constructor here.
     /// </summary>
     internal unsafe static std.basic_string_char* ConstructString(std.basic_string_char* str)
     {
         *(int*)((IntPtr)str + 16) = 0;
         *(int*)((IntPtr)str + 20) = 0;
-        dzh(str, false, 0U);
+        StringTidy(str, false, 0U);
         return str;
     }
 
     /// <summary>
     /// Measures the NUL-terminated input by scanning to its terminator, then copies that many bytes
-    /// with dzg. For "abc" the scan stops at offset 3, so the length is 3, and an empty input skips
+    /// with StringAssign. For "abc" the scan stops at offset 3, so the length is 3, and an empty input skips
     /// the scan and passes 0. _Ptr must be non-null because its first byte is read unconditionally.
     /// </summary>
     internal unsafe static std.basic_string_char* ConstructString(std.basic_string_char* str, sbyte* _Ptr)
     {
         *(int*)((IntPtr)str + 16) = 0;
         *(int*)((IntPtr)str + 20) = 0;
-        dzh(str, false, 0U);
+        StringTidy(str, false, 0U);
         uint length = 0U;
         if (*_Ptr != 0)
         {
@@ -94,16 +94,16 @@ internal partial class Module1
             while (*end != 0);
             length = (uint)(end - _Ptr);
         }
-        dzg(str, _Ptr, length);
+        StringAssign(str, _Ptr, length);
         return str;
     }
     /// <summary>
-    /// Calls dzh with true, unlike the constructors, which pass false.
+    /// Calls StringTidy with true, unlike the constructors, which pass false.
     /// </summary>
-    internal unsafe static void DestroyString(std.basic_string_char* str) => dzh(str, true, 0U);
+    internal unsafe static void DestroyString(std.basic_string_char* str) => StringTidy(str, true, 0U);
     /// <summary>
     /// Same length scan as the pointer constructor, but on an already built string, so the size and
-    /// capacity words are not reset before dzg.
+    /// capacity words are not reset before StringAssign.
     /// </summary>
     internal unsafe static std.basic_string_char* AssignString(std.basic_string_char* str, sbyte* _Ptr)
     {
@@ -118,7 +118,7 @@ internal partial class Module1
             while (*end != 0);
             length = (uint)(end - _Ptr);
         }
-        return dzg(str, _Ptr, length);
+        return StringAssign(str, _Ptr, length);
     }
     internal unsafe static std.ct* ConstructAllocator(std.ct* allocator) => allocator;
     /// <summary>
@@ -211,7 +211,7 @@ internal partial class Module1
             block = @new(_Count);
             if (block == null)
             {
-                hun();
+                _Xbad_alloc();
                 return null;
             }
         }
@@ -226,7 +226,7 @@ internal partial class Module1
             block = @new(_Count);
             if (block == null)
             {
-                hun();
+                _Xbad_alloc();
                 return null;
             }
         }
@@ -235,8 +235,8 @@ internal partial class Module1
     internal unsafe static uint AllocatorMaxSize(std.ct* _Al) => uint.MaxValue;
     internal unsafe static uint CharsMaxSize(std.ct* allocator) => uint.MaxValue;
     /// <summary>
-    /// Serializes a counted int array. When storing, the count at offset 8 is written with hvd.
-    /// When loading, hve reads the count and eax applies it to the array with -1 before anything
+    /// Serializes a counted int array. When storing, the count at offset 8 is written with ArchiveWriteCount.
+    /// When loading, ArchiveReadCount reads the count and ArraySetSize applies it to the array with -1 before anything
     /// else. The element pointer at offset 4 and the count at offset 8 are read only after that
     /// step, so on load they reflect the resized array rather than the old one.
     /// </summary>
@@ -244,45 +244,45 @@ internal partial class Module1
     {
         if ((*(int*)((IntPtr)ar + 24) & 1) == 0)
         {
-            hvd(ar, (uint)(*(int*)((IntPtr)array + 8)));
+            ArchiveWriteCount(ar, (uint)(*(int*)((IntPtr)array + 8)));
         }
         else
         {
-            uint count = hve(ar);
-            eax(array, (int)count, -1);
+            uint count = ArchiveReadCount(ar);
+            ArraySetSize(array, (int)count, -1);
         }
         SerializeIntElements(ar, (int*)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
     }
     /// <summary>
-    /// Same store-count or load-and-resize sequence as SerializeIntArray, using eay for the resize
+    /// Same store-count or load-and-resize sequence as SerializeIntArray, using ArraySetSize for the resize
     /// and SerializeRootElementsA for the 4-byte elements.
     /// </summary>
     internal unsafe static void SerializeRootArrayA(CArray_gcroot_PointPairList* array, CArchive* ar)
     {
         if ((*(int*)((IntPtr)ar + 24) & 1) == 0)
         {
-            hvd(ar, (uint)(*(int*)((IntPtr)array + 8)));
+            ArchiveWriteCount(ar, (uint)(*(int*)((IntPtr)array + 8)));
         }
         else
         {
-            uint count = hve(ar);
-            eay(array, (int)count, -1);
+            uint count = ArchiveReadCount(ar);
+            ArraySetSize(array, (int)count, -1);
         }
         SerializeRootElementsA(ar, (gcroot_PointPairList*)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
     }
     /// <summary>
-    /// Mirror of SerializeRootArrayA for the B element type, resizing with eba.
+    /// Mirror of SerializeRootArrayA for the B element type, resizing with ArraySetSize.
     /// </summary>
     internal unsafe static void SerializeRootArrayB(CArray_gcroot_LineItem* array, CArchive* ar)
     {
         if ((*(int*)((IntPtr)ar + 24) & 1) == 0)
         {
-            hvd(ar, (uint)(*(int*)((IntPtr)array + 8)));
+            ArchiveWriteCount(ar, (uint)(*(int*)((IntPtr)array + 8)));
         }
         else
         {
-            uint count = hve(ar);
-            eba(array, (int)count, -1);
+            uint count = ArchiveReadCount(ar);
+            ArraySetSize(array, (int)count, -1);
         }
         SerializeRootElementsB(ar, (gcroot_LineItem*)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
     }
@@ -327,7 +327,7 @@ internal partial class Module1
             block = @new(_Count);
             if (block == null)
             {
-                hun();
+                _Xbad_alloc();
                 return null;
             }
         }
@@ -399,14 +399,14 @@ internal partial class Module1
         }
         uint remaining = (uint)nCount;
         gcroot_PointPairList* current = pElements;
-        // A clear bit 0 in the archive flag word selects writing with hvg; a set bit selects
-        // reading with hvh.
+        // A clear bit 0 in the archive flag word selects writing with ArchiveWrite; a set bit selects
+        // reading with ArchiveRead.
         if ((*(int*)((IntPtr)ar + 24) & 1) == 0)
         {
             while (remaining > 0U)
             {
                 uint chunk = remaining >= 536870911U ? 536870911U : remaining;
-                hvg(ar, (void*)current, chunk * 4U);
+                ArchiveWrite(ar, (void*)current, chunk * 4U);
                 remaining -= chunk;
                 current = (gcroot_PointPairList*)((byte*)current + chunk * 4U);
             }
@@ -419,7 +419,7 @@ internal partial class Module1
                 uint bytes = chunk * 4U;
                 // A read returning fewer bytes than requested raises an archive exception with
                 // code 3 and stops the loop, leaving the rest of the buffer unfilled.
-                if (hvh(ar, (void*)current, bytes) != bytes)
+                if (ArchiveRead(ar, (void*)current, bytes) != bytes)
                 {
                     AfxThrowArchiveException(3, null);
                     return;
@@ -445,7 +445,7 @@ internal partial class Module1
             while (remaining > 0U)
             {
                 uint chunk = remaining >= 536870911U ? 536870911U : remaining;
-                hvg(ar, (void*)current, chunk * 4U);
+                ArchiveWrite(ar, (void*)current, chunk * 4U);
                 remaining -= chunk;
                 current = (gcroot_LineItem*)((byte*)current + chunk * 4U);
             }
@@ -456,7 +456,7 @@ internal partial class Module1
             {
                 uint chunk = remaining >= 536870911U ? 536870911U : remaining;
                 uint bytes = chunk * 4U;
-                if (hvh(ar, (void*)current, bytes) != bytes)
+                if (ArchiveRead(ar, (void*)current, bytes) != bytes)
                 {
                     AfxThrowArchiveException(3, null);
                     return;
@@ -596,7 +596,7 @@ internal partial class Module1
             while (remaining > 0U)
             {
                 uint chunk = remaining >= 536870911U ? 536870911U : remaining;
-                hvg(ar, (void*)current, chunk * 4U);
+                ArchiveWrite(ar, (void*)current, chunk * 4U);
                 remaining -= chunk;
                 current = (int*)((byte*)current + chunk * 4U);
             }
@@ -607,7 +607,7 @@ internal partial class Module1
             {
                 uint chunk = remaining >= 536870911U ? 536870911U : remaining;
                 uint bytes = chunk * 4U;
-                if (hvh(ar, (void*)current, bytes) != bytes)
+                if (ArchiveRead(ar, (void*)current, bytes) != bytes)
                 {
                     AfxThrowArchiveException(3, null);
                     return;
@@ -749,12 +749,12 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int ArchiveIsStoring(CArchive* ar) => ~*(int*)((IntPtr)ar + 24) & 1;
     /// <summary>
-    /// Throws an archive exception with code 3 when hvh returns fewer bytes than nCount; a full
+    /// Throws an archive exception with code 3 when ArchiveRead returns fewer bytes than nCount; a full
     /// read returns silently.
     /// </summary>
     internal unsafe static void ArchiveEnsureRead(CArchive* ar, void* lpBuf, uint nCount)
     {
-        if (hvh(ar, lpBuf, nCount) != nCount)
+        if (ArchiveRead(ar, lpBuf, nCount) != nCount)
         {
             AfxThrowArchiveException(3, null);
         }
@@ -777,7 +777,7 @@ internal partial class Module1
             while (remaining > 0U)
             {
                 uint chunk = remaining >= 536870911U ? 536870911U : remaining;
-                hvg(ar, (void*)current, chunk * 4U);
+                ArchiveWrite(ar, (void*)current, chunk * 4U);
                 remaining -= chunk;
                 current = (CRow_DB_WiFiSensor**)((byte*)current + chunk * 4U);
             }
@@ -788,7 +788,7 @@ internal partial class Module1
             {
                 uint chunk = remaining >= 536870911U ? 536870911U : remaining;
                 uint bytes = chunk * 4U;
-                if (hvh(ar, (void*)current, bytes) != bytes)
+                if (ArchiveRead(ar, (void*)current, bytes) != bytes)
                 {
                     AfxThrowArchiveException(3, null);
                     return;
@@ -799,7 +799,7 @@ internal partial class Module1
         }
     }
     /// <summary>
-    /// Count-then-elements sequence for the sensor row array. On load, ecg resizes the array to the
+    /// Count-then-elements sequence for the sensor row array. On load, ArraySetSize resizes the array to the
     /// read count before the buffer at offset 4 and the count at offset 8 are read for
     /// SerializeSensorRows.
     /// </summary>
@@ -807,12 +807,12 @@ internal partial class Module1
     {
         if ((*(int*)((IntPtr)ar + 24) & 1) == 0)
         {
-            hvd(ar, (uint)(*(int*)((IntPtr)array + 8)));
+            ArchiveWriteCount(ar, (uint)(*(int*)((IntPtr)array + 8)));
         }
         else
         {
-            uint count = hve(ar);
-            ecg(array, (int)count, -1);
+            uint count = ArchiveReadCount(ar);
+            ArraySetSize(array, (int)count, -1);
         }
         SerializeSensorRows(ar, (CRow_DB_WiFiSensor**)*(int*)((IntPtr)array + 4), *(int*)((IntPtr)array + 8));
     }
@@ -822,10 +822,10 @@ internal partial class Module1
     internal unsafe static void* AllocateBlock(uint nSize) => @new(nSize);
     internal unsafe static HWND__* GetNextWindow(HWND__* hWnd, uint nDirection) => GetWindow(hWnd, nDirection);
     /// <summary>
-    /// Returns true when hvo, applied to str1 and to the value hvp derives from str2, returns 0.
+    /// Returns true when CStringCompare, applied to str1 and to the value CStringGetString derives from str2, returns 0.
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool StringsEqual(CStringW* str1, CStringW* str2) => hvo(str1, hvp((CSimpleStringW*)str2)) == 0;
+    internal unsafe static bool StringsEqual(CStringW* str1, CStringW* str2) => CStringCompare(str1, CStringGetString((CSimpleStringW*)str2)) == 0;
     internal unsafe static sbyte* PassChars(sbyte* _Val) => _Val;
     /// <summary>
     /// Null-tolerant handle lookup: a null window yields a null handle, otherwise the int at offset
@@ -878,25 +878,25 @@ internal partial class Module1
         ehh((CAppForPo4851Dlg*)lParam);
         return 0U;
     }
-    internal unsafe static void DestroyAboutDlg(CAboutDlg* dlg) => dyc((CDialogEx*)dlg);
+    internal unsafe static void DestroyAboutDlg(CAboutDlg* dlg) => DialogExDestroy((CDialogEx*)dlg);
     internal unsafe static void AboutDlgDoDataExchange(CAboutDlg* dlg, CDataExchange* pDX) { }
     /// <summary>
     /// Binds the dialog's controls in a fixed order. The two graph members at offsets 732 and 888
-    /// go through emi with control IDs 1017 and 1018 only when they have no window yet and hwr
-    /// returns null. If emi then returns 0, a not-supported exception is raised. Afterwards
+    /// go through CreateManagedControl with control IDs 1017 and 1018 only when they have no window yet and GetControlUnknown
+    /// returns null. If CreateManagedControl then returns 0, a not-supported exception is raised. Afterwards
     /// DDX_Control attaches IDs 1041 and 1042 to the members at offsets 432 and 548.
     /// </summary>
     internal unsafe static void DialogDoDataExchange(CAppForPo4851Dlg* dlg, CDataExchange* pDX)
     {
         CWinFormsControl_ZedGraphControl* firstGraph = (CWinFormsControl_ZedGraphControl*)((IntPtr)dlg + 732);
-        // The test short-circuits: an existing window handle or a non-null hwr result skips emi,
-        // so emi is called only when both checks find nothing.
-        if (*(int*)((IntPtr)firstGraph + 32) == 0 && hwr((CWnd*)firstGraph) == null && emi(firstGraph, 0U, 1017, *(int*)((IntPtr)pDX + 4)) == 0)
+        // The test short-circuits: an existing window handle or a non-null GetControlUnknown result skips CreateManagedControl,
+        // so CreateManagedControl is called only when both checks find nothing.
+        if (*(int*)((IntPtr)firstGraph + 32) == 0 && GetControlUnknown((CWnd*)firstGraph) == null && CreateManagedControl(firstGraph, 0U, 1017, *(int*)((IntPtr)pDX + 4)) == 0)
         {
             AfxThrowNotSupportedException();
         }
         CWinFormsControl_ZedGraphControl* secondGraph = (CWinFormsControl_ZedGraphControl*)((IntPtr)dlg + 888);
-        if (*(int*)((IntPtr)secondGraph + 32) == 0 && hwr((CWnd*)secondGraph) == null && emi(secondGraph, 0U, 1018, *(int*)((IntPtr)pDX + 4)) == 0)
+        if (*(int*)((IntPtr)secondGraph + 32) == 0 && GetControlUnknown((CWnd*)secondGraph) == null && CreateManagedControl(secondGraph, 0U, 1018, *(int*)((IntPtr)pDX + 4)) == 0)
         {
             AfxThrowNotSupportedException();
         }

@@ -28,7 +28,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CStringW::CStringW(): empty.</summary>
-    internal static ATL.CStringW* huu(ATL.CStringW* pThis)
+    internal static ATL.CStringW* CStringConstruct(ATL.CStringW* pThis)
     {
         *(int*)pThis = 0;
         CStringAssign(pThis, "");
@@ -36,7 +36,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CStringW::~CStringW.</summary>
-    internal static void hvs(ATL.CStringW* pThis)
+    internal static void CStringDestroy(ATL.CStringW* pThis)
     {
         if (*(int*)pThis != 0)
         {
@@ -46,7 +46,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CStringW::operator=.</summary>
-    internal static ATL.CStringW* hut(ATL.CStringW* pThis, ATL.CStringW* strSrc)
+    internal static ATL.CStringW* CStringAssign(ATL.CStringW* pThis, ATL.CStringW* strSrc)
     {
         if (pThis != strSrc)
         {
@@ -55,25 +55,25 @@ internal unsafe partial class Module1
         return pThis;
     }
 
-    internal static ATL.CStringW* hut(ATL.CStringW* pThis, char* pszSrc)
+    internal static ATL.CStringW* CStringAssign(ATL.CStringW* pThis, char* pszSrc)
     {
         CStringAssign(pThis, pszSrc == null ? "" : new string(pszSrc));
         return pThis;
     }
 
     /// <summary>CSimpleStringW::GetString.</summary>
-    internal static char* hvp(ATL.CSimpleStringW* pThis) => (char*)*(int*)pThis;
+    internal static char* CStringGetString(ATL.CSimpleStringW* pThis) => (char*)*(int*)pThis;
 
     /// <summary>CStringW::Compare: ordinal, below zero when this string sorts first.</summary>
-    internal static int hvo(ATL.CStringW* pThis, char* psz) => Math.Sign(string.CompareOrdinal(CStringText(pThis), new string(psz)));
+    internal static int CStringCompare(ATL.CStringW* pThis, char* psz) => Math.Sign(string.CompareOrdinal(CStringText(pThis), new string(psz)));
 
-    internal static int hvq(ATL.CSimpleStringW* pThis) => *(int*)(*(int*)pThis - 8);
+    internal static int CStringGetLength(ATL.CSimpleStringW* pThis) => *(int*)(*(int*)pThis - 8);
 
     /// <summary>CSimpleStringW::GetBuffer(): the characters, to be written in place.</summary>
-    internal static char* huh(ATL.CSimpleStringW* pThis) => (char*)*(int*)pThis;
+    internal static char* CStringGetBuffer(ATL.CSimpleStringW* pThis) => (char*)*(int*)pThis;
 
     /// <summary>CSimpleStringW::ReleaseBuffer: -1 takes the length up to the terminator.</summary>
-    internal static void hvr(ATL.CSimpleStringW* pThis, int nNewLength)
+    internal static void CStringReleaseBuffer(ATL.CSimpleStringW* pThis, int nNewLength)
     {
         char* chars = (char*)*(int*)pThis;
         int room = *(int*)((byte*)chars - 4);
@@ -90,14 +90,14 @@ internal unsafe partial class Module1
         chars[nNewLength] = '\0';
     }
 
-    internal static bool hzg(ATL.CSimpleStringW* pThis) => hvq(pThis) == 0;
+    internal static bool CStringIsEmpty(ATL.CSimpleStringW* pThis) => CStringGetLength(pThis) == 0;
 
     /// <summary>
     /// AtlConvertSystemTimeToVariantTime: the OLE date (days since 30 December 1899) of the
     /// SYSTEMTIME (year, month, day of week, day, hour, minute, second, milliseconds); 0 for a
     /// date out of range.
     /// </summary>
-    internal static int fwz(_SYSTEMTIME* systime, double* pVarDtTm)
+    internal static int AtlConvertSystemTimeToVariantTime(_SYSTEMTIME* systime, double* pVarDtTm)
     {
         ushort* t = (ushort*)systime;
         if (t[0] < 100 || t[0] > 9999 || t[1] < 1 || t[1] > 12 || t[3] < 1 || t[3] > DateTime.DaysInMonth(t[0], t[1]) || t[4] > 23 || t[5] > 59 || t[6] > 59)

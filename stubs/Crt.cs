@@ -109,7 +109,7 @@ internal unsafe partial class Module1
     internal static void* @new(uint size) => ArenaAlloc(size);
 
     /// <summary>operator new[].</summary>
-    internal static void* hvf(uint size) => ArenaAlloc(size);
+    internal static void* NewArray(uint size) => ArenaAlloc(size);
 
     /// <summary>operator delete.</summary>
     internal static void delete(void* memory) => ArenaFree(memory);
@@ -117,7 +117,7 @@ internal unsafe partial class Module1
     internal static void free(void* memory) => ArenaFree(memory);
 
     /// <summary>std::_Xbad_alloc: throws the allocation failure.</summary>
-    internal static void hun() => throw new OutOfMemoryException("bad allocation");
+    internal static void _Xbad_alloc() => throw new OutOfMemoryException("bad allocation");
 
     internal static void* HeapAlloc(void* hHeap, uint dwFlags, uint dwBytes) => ArenaAlloc(dwBytes);
 

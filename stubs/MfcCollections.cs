@@ -66,14 +66,14 @@ internal unsafe partial class Module1
 
     internal static CRuntimeClass* iac() => RuntimeClass(ref s_dialogEx, "CDialogEx", 188);
 
-    internal static CRuntimeClass* ibe() => RuntimeClass(ref s_edit, "CEdit", 116);
+    internal static CRuntimeClass* EditGetThisClass() => RuntimeClass(ref s_edit, "CEdit", 116);
 
-    internal static CRuntimeClass* ibn() => RuntimeClass(ref s_listCtrl, "CListCtrl", 116);
+    internal static CRuntimeClass* ListCtrlGetThisClass() => RuntimeClass(ref s_listCtrl, "CListCtrl", 116);
 
-    internal static CRuntimeClass* ich() => RuntimeClass(ref s_statusBarCtrl, "CStatusBarCtrl", 116);
+    internal static CRuntimeClass* StatusBarCtrlGetThisClass() => RuntimeClass(ref s_statusBarCtrl, "CStatusBarCtrl", 116);
 
     /// <summary>CWinApp::InitInstance.</summary>
-    internal static int hus(CWinApp* pThis) => 1;
+    internal static int WinAppInitInstance(CWinApp* pThis) => 1;
 
     // CArray::SetSize
 
@@ -146,23 +146,23 @@ internal unsafe partial class Module1
 
     private static void DestructRootB(int* slot) => FreeRootB((gcroot_LineItem*)slot);
 
-    internal static void eax(CArray_int* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
+    internal static void ArraySetSize(CArray_int* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
 
-    internal static void eay(CArray_gcroot_PointPairList* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, &ConstructRootA, &DestructRootA);
+    internal static void ArraySetSize(CArray_gcroot_PointPairList* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, &ConstructRootA, &DestructRootA);
 
-    internal static void eba(CArray_gcroot_LineItem* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, &ConstructRootB, &DestructRootB);
+    internal static void ArraySetSize(CArray_gcroot_LineItem* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, &ConstructRootB, &DestructRootB);
 
-    internal static void ecg(CArray_CRow_DB_WiFiSensor_p* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
+    internal static void ArraySetSize(CArray_CRow_DB_WiFiSensor_p* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
 
-    internal static void flk(CArray_CRxTxFlags_p* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
+    internal static void ArraySetSize(CArray_CRxTxFlags_p* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
 
-    internal static void gbp(CArray_CButtonEx_p* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
+    internal static void ArraySetSize(CArray_CButtonEx_p* array, int nNewSize, int nGrowBy) => ArraySetSize(array, nNewSize, nGrowBy, null, null);
 
     /// <summary>
     /// CArray&lt;gcroot&gt;::SetAtGrow: grows the array to hold nIndex, then points the slot's
     /// handle at the element's object.
     /// </summary>
-    internal static void emj(CArray_gcroot_PointPairList* array, int nIndex, gcroot_PointPairList* newElement)
+    internal static void ArraySetAtGrow(CArray_gcroot_PointPairList* array, int nIndex, gcroot_PointPairList* newElement)
     {
         if (nIndex < 0)
         {
@@ -170,7 +170,7 @@ internal unsafe partial class Module1
         }
         if (nIndex >= *(int*)((byte*)array + 8))
         {
-            eay(array, nIndex + 1, -1);
+            ArraySetSize(array, nIndex + 1, -1);
         }
         DC_WFS200C_AP_PC.Module1.AssignPointList((gcroot_PointPairList*)(nIndex * 4 + *(int*)((byte*)array + 4)), eki(newElement));
     }
@@ -178,7 +178,7 @@ internal unsafe partial class Module1
     // CList<UINT>
 
     /// <summary>CList::AddTail: a node from the free list (a new CPlex block when it is empty).</summary>
-    internal static __POSITION* guc(CList_uint* list, uint* newElement)
+    internal static __POSITION* ListAddTail(CList_uint* list, uint* newElement)
     {
         byte* l = (byte*)list;
         if (*(int*)(l + 16) == 0)
@@ -213,7 +213,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CPlex::FreeDataChain: frees each block of the chain.</summary>
-    internal static void icw(CPlex* pThis)
+    internal static void PlexFreeDataChain(CPlex* pThis)
     {
         while (pThis != null)
         {
@@ -225,18 +225,18 @@ internal unsafe partial class Module1
 
     // CStringArray
 
-    internal static CStringArray* hwz(CStringArray* pThis)
+    internal static CStringArray* CStringArrayConstruct(CStringArray* pThis)
     {
         *(int*)((byte*)pThis + 4) = *(int*)((byte*)pThis + 8) = *(int*)((byte*)pThis + 12) = *(int*)((byte*)pThis + 16) = 0;
         return pThis;
     }
 
-    internal static void hyv(CStringArray* pThis)
+    internal static void CStringArrayDestroy(CStringArray* pThis)
     {
         int* data = (int*)*(int*)((byte*)pThis + 4);
         for (int i = 0; i < *(int*)((byte*)pThis + 8); i++)
         {
-            hvs((ATL.CStringW*)(data + i));
+            CStringDestroy((ATL.CStringW*)(data + i));
         }
         delete(data);
         *(int*)((byte*)pThis + 4) = *(int*)((byte*)pThis + 8) = *(int*)((byte*)pThis + 12) = 0;
@@ -246,7 +246,7 @@ internal unsafe partial class Module1
 
     private static Stream ArchiveStream(CArchive* ar) => (Stream)GCHandle.FromIntPtr(new IntPtr(*(int*)((byte*)ar + 32))).Target;
 
-    internal static void hvg(CArchive* ar, void* lpBuf, uint nMax)
+    internal static void ArchiveWrite(CArchive* ar, void* lpBuf, uint nMax)
     {
         var bytes = new byte[nMax];
         Marshal.Copy((IntPtr)lpBuf, bytes, 0, (int)nMax);
@@ -254,7 +254,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CArchive::Read: the number of bytes read, fewer at the end of the stream.</summary>
-    internal static uint hvh(CArchive* ar, void* lpBuf, uint nMax)
+    internal static uint ArchiveRead(CArchive* ar, void* lpBuf, uint nMax)
     {
         var bytes = new byte[nMax];
         Stream stream = ArchiveStream(ar);
@@ -268,22 +268,22 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CArchive::WriteCount: a WORD below 0xFFFF, else 0xFFFF and a DWORD.</summary>
-    internal static void hvd(CArchive* ar, uint dwCount)
+    internal static void ArchiveWriteCount(CArchive* ar, uint dwCount)
     {
         ushort word = dwCount < 0xFFFFu ? (ushort)dwCount : (ushort)0xFFFF;
-        hvg(ar, &word, 2u);
+        ArchiveWrite(ar, &word, 2u);
         if (word == 0xFFFF)
         {
-            hvg(ar, &dwCount, 4u);
+            ArchiveWrite(ar, &dwCount, 4u);
         }
     }
 
     /// <summary>CArchive::ReadCount; a short read raises the end-of-file archive exception (3).</summary>
-    internal static uint hve(CArchive* ar)
+    internal static uint ArchiveReadCount(CArchive* ar)
     {
         ushort word = 0;
         uint count = 0;
-        if (hvh(ar, &word, 2u) != 2u)
+        if (ArchiveRead(ar, &word, 2u) != 2u)
         {
             AfxThrowArchiveException(3, null);
         }
@@ -291,7 +291,7 @@ internal unsafe partial class Module1
         {
             return word;
         }
-        if (hvh(ar, &count, 4u) != 4u)
+        if (ArchiveRead(ar, &count, 4u) != 4u)
         {
             AfxThrowArchiveException(3, null);
         }

@@ -254,7 +254,7 @@ internal unsafe partial class Module1
 
     /// <summary>
     /// Delivers a message: through the owner's WindowProc when its class has one, else through
-    /// its message map (hzl), else the default procedure.
+    /// its message map (WndWindowProc), else the default procedure.
     /// </summary>
     internal static int SendMessageW(int hWnd, uint Msg, uint wParam, int lParam)
     {
@@ -272,7 +272,7 @@ internal unsafe partial class Module1
             {
                 return cls.WindowProc(wnd.Object, Msg, wParam, lParam);
             }
-            return wnd.Object != IntPtr.Zero ? hzl((CWnd*)wnd.Object, Msg, wParam, lParam) : DefWindowProc(wnd, Msg, wParam, lParam);
+            return wnd.Object != IntPtr.Zero ? WndWindowProc((CWnd*)wnd.Object, Msg, wParam, lParam) : DefWindowProc(wnd, Msg, wParam, lParam);
         }
         finally
         {
@@ -284,14 +284,14 @@ internal unsafe partial class Module1
     /// CWnd::WindowProc: WM_NOTIFY goes to OnNotify, WM_COMMAND to the entry for its control ID,
     /// any other message to the entry for it; what no entry takes goes to the default procedure.
     /// </summary>
-    internal static int hzl(CWnd* pThis, uint message, uint wParam, int lParam)
+    internal static int WndWindowProc(CWnd* pThis, uint message, uint wParam, int lParam)
     {
         HostWnd wnd = WindowOf(pThis);
         if (message == 78u)
         {
             AfxClass cls = AfxClass.Of(pThis);
             int result = 0;
-            int handled = cls?.OnNotify != null ? cls.OnNotify((IntPtr)pThis, wParam, lParam, (IntPtr)(&result)) : hzk(pThis, wParam, lParam, &result);
+            int handled = cls?.OnNotify != null ? cls.OnNotify((IntPtr)pThis, wParam, lParam, (IntPtr)(&result)) : WndOnNotify(pThis, wParam, lParam, &result);
             return handled != 0 ? result : DefWindowProc(wnd, message, wParam, lParam);
         }
         AfxMsgEntry entry = FindEntry(pThis, message, message == 273u ? (int)(wParam & 0xFFFF) : 0);
@@ -303,7 +303,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CWnd::OnNotify: the map entry for WM_NOTIFY from the control ID of the NMHDR.</summary>
-    internal static int hzk(CWnd* pThis, uint wParam, int lParam, int* pResult)
+    internal static int WndOnNotify(CWnd* pThis, uint wParam, int lParam, int* pResult)
     {
         AfxMsgEntry entry = FindEntry(pThis, 78u, *(int*)(lParam + 4));
         if (entry == null)
@@ -504,7 +504,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CWnd::PreTranslateMessage: nothing to translate.</summary>
-    internal static int ibm(CWnd* pThis, tagMSG* pMsg) => 0;
+    internal static int WndPreTranslateMessage(CWnd* pThis, tagMSG* pMsg) => 0;
 
     // Dialogs
 
@@ -528,7 +528,7 @@ internal unsafe partial class Module1
         }
         else
         {
-            hzi((CDialog*)dlg);
+            DialogExOnInitDialog((CDialog*)dlg);
         }
         return wnd.Handle;
     }
@@ -563,7 +563,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CDialog::OnInitDialog: UpdateData(FALSE), which runs the class's DoDataExchange.</summary>
-    internal static int hzi(CDialog* pThis)
+    internal static int DialogExOnInitDialog(CDialog* pThis)
     {
         var dx = (CDataExchange*)@new(8);
         *(int*)((byte*)dx + 4) = (int)pThis;
@@ -588,10 +588,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CDialogEx::~CDialogEx: destroys the window if it still has one.</summary>
-    internal static void dyc(CDialogEx* pThis) => huy((CWnd*)pThis);
+    internal static void DialogExDestroy(CDialogEx* pThis) => DestroyWindow((CWnd*)pThis);
 
     /// <summary>CWnd::DestroyWindow: drops the window and its children from the table.</summary>
-    internal static int huy(CWnd* pThis)
+    internal static int DestroyWindow(CWnd* pThis)
     {
         HostWnd wnd = WindowOf(pThis);
         if (wnd == null)
@@ -620,7 +620,7 @@ internal unsafe partial class Module1
     /// rectangle of the placeholder nID in the parent's template when it gives one, its site
     /// (an arena word holding the control's GC handle) at +108 and its HWND at +32.
     /// </summary>
-    internal static int emi(Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl* pThis, uint dwStyle, int nID, int pParentWnd)
+    internal static int CreateManagedControl(Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl* pThis, uint dwStyle, int nID, int pParentWnd)
     {
         HostWnd parent = WindowOf((void*)pParentWnd);
         var control = new ZedGraphControl();
@@ -642,18 +642,18 @@ internal unsafe partial class Module1
     internal static Control enh(Microsoft.VisualC.MFC.CWinFormsControlSite* site) => (Control)GCHandle.FromIntPtr(new IntPtr(*(int*)site)).Target;
 
     /// <summary>CWnd::GetControlUnknown: no ActiveX controls here.</summary>
-    internal static CWnd* hwr(CWnd* pThis) => null;
+    internal static CWnd* GetControlUnknown(CWnd* pThis) => null;
 
     /// <summary>Site event sinks: this host raises no site events to forward.</summary>
-    internal static void icx(COleControlSite* site) { }
+    internal static void OleControlSiteHandleEvent(COleControlSite* site) { }
 
-    internal static void icy(Microsoft.VisualC.MFC.CWinFormsControlSite* site) { }
+    internal static void WinFormsSiteHandleEvent(Microsoft.VisualC.MFC.CWinFormsControlSite* site) { }
 
     // CWnd members
 
-    internal static CWnd* hwq(CWnd* pThis, int nID) => FromHandle(ChildOf(*(int*)((byte*)pThis + 32), nID));
+    internal static CWnd* GetDlgItem(CWnd* pThis, int nID) => FromHandle(ChildOf(*(int*)((byte*)pThis + 32), nID));
 
-    internal static int iap(CWnd* pThis) => WindowOf(pThis)?.Id ?? 0;
+    internal static int GetDlgCtrlID(CWnd* pThis) => WindowOf(pThis)?.Id ?? 0;
 
     /// <summary>ShowWindow: 0 hides, any other command shows; returns whether it was visible.</summary>
     internal static int hxo(CWnd* pThis, int nCmdShow)
@@ -672,17 +672,17 @@ internal unsafe partial class Module1
         return was;
     }
 
-    internal static uint iaz(CWnd* pThis, int nIDButton) => (uint)(ChildOf(*(int*)((byte*)pThis + 32), nIDButton)?.Check ?? 0);
+    internal static uint IsDlgButtonChecked(CWnd* pThis, int nIDButton) => (uint)(ChildOf(*(int*)((byte*)pThis + 32), nIDButton)?.Check ?? 0);
 
     /// <summary>SetFocus: returns the window that had the focus.</summary>
-    internal static CWnd* ias(CWnd* pThis)
+    internal static CWnd* SetFocus(CWnd* pThis)
     {
         CWnd* previous = FromHandle(HostWindow(s_focus));
         s_focus = *(int*)((byte*)pThis + 32);
         return previous;
     }
 
-    internal static void hww(CWnd* pThis, char* lpszString)
+    internal static void SetWindowText(CWnd* pThis, char* lpszString)
     {
         HostWnd wnd = WindowOf(pThis);
         if (wnd == null)
@@ -711,7 +711,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CWnd::ModifyStyle: returns 1 when the style changed.</summary>
-    internal static int hxr(CWnd* pThis, uint dwRemove, uint dwAdd, uint nFlags)
+    internal static int ModifyStyle(CWnd* pThis, uint dwRemove, uint dwAdd, uint nFlags)
     {
         HostWnd wnd = WindowOf(pThis);
         uint style = wnd.Style;
@@ -720,7 +720,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CWnd::Invalidate.</summary>
-    internal static void hzb(CWnd* pThis, int bErase) => InvalidateRect(*(int*)((byte*)pThis + 32), null, bErase);
+    internal static void WndInvalidate(CWnd* pThis, int bErase) => InvalidateRect(*(int*)((byte*)pThis + 32), null, bErase);
 
     internal static int InvalidateRect(HWND__* hWnd, tagRECT* lpRect, int bErase) => InvalidateRect((int)hWnd, lpRect, bErase);
 
@@ -774,14 +774,14 @@ internal unsafe partial class Module1
     internal static int ClipCursor(tagRECT* lpRect) => 1;
 
     /// <summary>CWnd::PreCreateWindow: the window may be created as asked.</summary>
-    internal static int iba(CWnd* pThis, tagCREATESTRUCTW* cs) => 1;
+    internal static int WndPreCreateWindow(CWnd* pThis, tagCREATESTRUCTW* cs) => 1;
 
     /// <summary>The base handlers of WM_ACTIVATE, WM_SETFOCUS and WM_CTLCOLOR: the default procedure.</summary>
-    internal static void hyi(CDialogEx* pThis, uint nState, CWnd* pWndOther, int bMinimized) => hzf((CWnd*)pThis);
+    internal static void DialogExOnActivate(CDialogEx* pThis, uint nState, CWnd* pWndOther, int bMinimized) => hzf((CWnd*)pThis);
 
-    internal static void hwt(CWnd* pThis, CWnd* pOldWnd) => hzf(pThis);
+    internal static void WndOnSetFocus(CWnd* pThis, CWnd* pOldWnd) => hzf(pThis);
 
-    internal static HBRUSH__* hws(CDialogEx* pThis, CDC* pDC, CWnd* pWnd, uint nCtlColor) => (HBRUSH__*)hzf((CWnd*)pThis);
+    internal static HBRUSH__* DialogExOnCtlColor(CDialogEx* pThis, CDC* pDC, CWnd* pWnd, uint nCtlColor) => (HBRUSH__*)hzf((CWnd*)pThis);
 
     // Timers
 
@@ -821,7 +821,7 @@ internal unsafe partial class Module1
     /// CListCtrl::InsertItem: a new item at nItem (at the end when past it) with the text
     /// (LVIF_TEXT 1), lParam (LVIF_PARAM 4) and state (LVIF_STATE 8) the mask names.
     /// </summary>
-    internal static int enx(CListCtrl* pThis, uint nMask, int nItem, char* lpszItem, uint nState, uint nStateMask, int nImage, int lParam)
+    internal static int ListCtrlInsertItem(CListCtrl* pThis, uint nMask, int nItem, char* lpszItem, uint nState, uint nStateMask, int nImage, int lParam)
     {
         HostWnd wnd = WindowOf(pThis);
         if (wnd == null)
@@ -840,7 +840,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CListCtrl::SetItem: changes what the mask names of an existing item; 0 for no such item.</summary>
-    internal static int ian(CListCtrl* pThis, int nItem, int nSubItem, uint nMask, int lpszItem, int nImage, uint nState, uint nStateMask, int lParam)
+    internal static int ListCtrlSetItem(CListCtrl* pThis, int nItem, int nSubItem, uint nMask, int lpszItem, int nImage, uint nState, uint nStateMask, int lParam)
     {
         HostWnd wnd = WindowOf(pThis);
         if (wnd == null || nItem < 0 || nItem >= wnd.Items.Count)
@@ -868,10 +868,10 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CTreeCtrl::GetItemData.</summary>
-    internal static uint hxw(CTreeCtrl* pThis, _TREEITEM* hItem) => (uint)(WindowOf(pThis)?.Items.Find(t => t.Handle == (int)hItem)?.Data ?? 0);
+    internal static uint TreeCtrlGetItemData(CTreeCtrl* pThis, _TREEITEM* hItem) => (uint)(WindowOf(pThis)?.Items.Find(t => t.Handle == (int)hItem)?.Data ?? 0);
 
     /// <summary>CTreeCtrl::SetItem: as CListCtrl::SetItem (TVIF_TEXT 1, TVIF_STATE 8, TVIF_PARAM 4).</summary>
-    internal static int hyk(CTreeCtrl* pThis, _TREEITEM* hItem, uint nMask, int lpszItem, int nImage, int nSelectedImage, uint nState, uint nStateMask, int lParam)
+    internal static int TreeCtrlSetItem(CTreeCtrl* pThis, _TREEITEM* hItem, uint nMask, int lpszItem, int nImage, int nSelectedImage, uint nState, uint nStateMask, int lParam)
     {
         HostItem item = WindowOf(pThis)?.Items.Find(t => t.Handle == (int)hItem);
         if (item == null)

@@ -18,7 +18,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>_Tidy: when built and on the heap, the first newSize characters move inline and the block is freed.</summary>
-    internal static void dzh(std.basic_string_char* str, bool built, uint newSize)
+    internal static void StringTidy(std.basic_string_char* str, bool built, uint newSize)
     {
         uint capacity = *(uint*)((byte*)str + 20);
         if (built && capacity >= 16u)
@@ -59,7 +59,7 @@ internal unsafe partial class Module1
             {
                 MoveChars(chars, StringChars(str), size);
             }
-            dzh(str, true, 0);
+            StringTidy(str, true, 0);
             *(int*)str = (int)chars;
             *(uint*)((byte*)str + 20) = newCapacity;
             StringEnd(str, size);
@@ -82,7 +82,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>assign(const string&amp; right, pos, count).</summary>
-    internal static std.basic_string_char* dzg(std.basic_string_char* str, std.basic_string_char* right, uint pos, uint count)
+    internal static std.basic_string_char* StringAssign(std.basic_string_char* str, std.basic_string_char* right, uint pos, uint count)
     {
         uint num = Math.Min(StringCheckPosition(right, pos), count);
         if (str == right)
@@ -100,11 +100,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>assign(const char* ptr, count).</summary>
-    internal static std.basic_string_char* dzg(std.basic_string_char* str, sbyte* ptr, uint count)
+    internal static std.basic_string_char* StringAssign(std.basic_string_char* str, sbyte* ptr, uint count)
     {
         if (StringContainsPointer(str, ptr))
         {
-            return dzg(str, str, (uint)(ptr - StringChars(str)), count);
+            return StringAssign(str, str, (uint)(ptr - StringChars(str)), count);
         }
         if (StringGrow(str, count))
         {
@@ -115,7 +115,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>append(const string&amp; right, pos, count).</summary>
-    internal static std.basic_string_char* ekl(std.basic_string_char* str, std.basic_string_char* right, uint pos, uint count)
+    internal static std.basic_string_char* StringAppend(std.basic_string_char* str, std.basic_string_char* right, uint pos, uint count)
     {
         count = Math.Min(StringCheckPosition(right, pos), count);
         uint size = *(uint*)((byte*)str + 16);
@@ -132,11 +132,11 @@ internal unsafe partial class Module1
     }
 
     /// <summary>append(const char* ptr, count).</summary>
-    internal static std.basic_string_char* ekl(std.basic_string_char* str, sbyte* ptr, uint count)
+    internal static std.basic_string_char* StringAppend(std.basic_string_char* str, sbyte* ptr, uint count)
     {
         if (StringContainsPointer(str, ptr))
         {
-            return ekl(str, str, (uint)(ptr - StringChars(str)), count);
+            return StringAppend(str, str, (uint)(ptr - StringChars(str)), count);
         }
         uint size = *(uint*)((byte*)str + 16);
         if (uint.MaxValue - size <= count)
@@ -152,7 +152,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>compare(pos, n1, const char* ptr, count): below, at or above zero.</summary>
-    internal static int gzq(std.basic_string_char* str, uint pos, uint n1, sbyte* ptr, uint count)
+    internal static int StringCompare(std.basic_string_char* str, uint pos, uint n1, sbyte* ptr, uint count)
     {
         n1 = Math.Min(StringCheckPosition(str, pos), n1);
         int answer = CompareChars(StringChars(str) + pos, ptr, Math.Min(n1, count));

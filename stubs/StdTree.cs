@@ -26,9 +26,9 @@ internal unsafe partial class Module1
 
     internal static int gyw(std.agt* map) => NewHeadNode();
 
-    internal static int hhr(std.ahw* map) => NewHeadNode();
+    internal static int BuyNameTreeHeadNode(std.ahw* map) => NewHeadNode();
 
-    internal static int hht(std.aic* map) => NewHeadNode();
+    internal static int BuyIdTreeHeadNode(std.aic* map) => NewHeadNode();
 
     private static bool StringKeyLess(IntPtr left, IntPtr right) => StringLessThan((std.basic_string_char*)left, (std.basic_string_char*)right);
 
@@ -54,11 +54,11 @@ internal unsafe partial class Module1
         return found == head || less((IntPtr)key, (IntPtr)(found + 16)) ? (int)head : (int)found;
     }
 
-    internal static int gxx(std.agl* map, std.basic_string_char* key) => TreeFind(map, key, StringKeyLess);
+    internal static int FindStringTreeNode(std.agl* map, std.basic_string_char* key) => TreeFind(map, key, StringKeyLess);
 
-    internal static int hgr(std.ahk* map, std.basic_string_char* key) => TreeFind(map, key, StringKeyLess);
+    internal static int FindNameTreeNode(std.ahk* map, std.basic_string_char* key) => TreeFind(map, key, StringKeyLess);
 
-    internal static int hgy(std.ahm* map, uint* key) => TreeFind(map, key, IdKeyLess);
+    internal static int FindIdTreeNode(std.ahm* map, uint* key) => TreeFind(map, key, IdKeyLess);
 
     /// <summary>iterator++: the next node in key order; the head after the last.</summary>
     private static void TreeNext(void* iterator)
@@ -88,14 +88,14 @@ internal unsafe partial class Module1
         *(int*)iterator = (int)node;
     }
 
-    internal static void gyo(std.agv* iterator) => TreeNext(iterator);
+    internal static void IncrementStringTreeNodeIterator(std.agv* iterator) => TreeNext(iterator);
 
-    internal static void hhg(std.aif* iterator) => TreeNext(iterator);
+    internal static void IncrementNameTreeNodeIterator(std.aif* iterator) => TreeNext(iterator);
 
-    internal static void hhj(std.aig* iterator) => TreeNext(iterator);
+    internal static void IncrementIdTreeNodeIterator(std.aig* iterator) => TreeNext(iterator);
 
     /// <summary>iterator--: the previous node in key order; from the head, the last node.</summary>
-    internal static void hai(std.agv* iterator)
+    internal static void DecrementStringTreeNodeIterator(std.agv* iterator)
     {
         byte* node = (byte*)*(int*)iterator;
         if (IsNil(node))
@@ -126,14 +126,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>pair&lt;const std::string, CValueBase_WiFiSensor*&gt; copy constructor.</summary>
-    internal static void hbd(std.agn* pThis, std.agk* other)
+    internal static void ConstructMapValue(std.agn* pThis, std.agk* other)
     {
         ConstructString((std.basic_string_char*)pThis, (std.basic_string_char*)other);
         *(int*)((byte*)pThis + 24) = *(int*)((byte*)other + 24);
     }
 
     /// <summary>_Buynode: a new node of the string map holding a copy of the value.</summary>
-    internal static std.ags* gzu(std.agp* map, std.agk* value)
+    internal static std.ags* BuyStringTreeNode(std.agp* map, std.agk* value)
     {
         byte* node = (byte*)AllocateStringTreeNodes(null, 1u);
         int head = *(int*)map;
@@ -146,7 +146,7 @@ internal unsafe partial class Module1
     /// _Insert_nohint: links the new node in key order and returns (it, true), or, when the key is
     /// already there, destroys the new node and returns (the existing node, false).
     /// </summary>
-    internal static std.agz* gzv(std.agl* map, std.agz* result, bool leftish, std.agn* value, std.ags* newNode)
+    internal static std.agz* InsertStringTreeNoHint(std.agl* map, std.agz* result, bool leftish, std.agn* value, std.ags* newNode)
     {
         byte* existing = TreeInsert(map, (byte*)newNode, leftish, StringKeyLess);
         if (existing != null)
@@ -181,7 +181,7 @@ internal unsafe partial class Module1
             else
             {
                 int iterator = (int)where;
-                hai((std.agv*)&iterator);
+                DecrementStringTreeNodeIterator((std.agv*)&iterator);
                 before = (byte*)iterator;
             }
         }

@@ -131,7 +131,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>InitializeCriticalSectionEx: unowned (lock count -1) with the spin count.</summary>
-    internal static int ici(_RTL_CRITICAL_SECTION* lpCriticalSection, uint dwSpinCount, uint Flags)
+    internal static int InitializeCriticalSectionEx(_RTL_CRITICAL_SECTION* lpCriticalSection, uint dwSpinCount, uint Flags)
     {
         int* section = (int*)lpCriticalSection;
         section[0] = section[2] = section[3] = section[4] = 0;
@@ -191,7 +191,7 @@ internal unsafe partial class Module1
     internal static uint GetTextColor(int hdc) => Gdi<HostDC>(hdc)?.TextColor ?? 0xFFFFFFFF;
 
     /// <summary>CGdiObject::Attach.</summary>
-    internal static int hxt(CGdiObject* pThis, void* hObject)
+    internal static int GdiObjectAttach(CGdiObject* pThis, void* hObject)
     {
         if (hObject == null)
         {
@@ -202,7 +202,7 @@ internal unsafe partial class Module1
     }
 
     /// <summary>CGdiObject::DeleteObject: frees the attached object.</summary>
-    internal static int icj(CGdiObject* pThis)
+    internal static int GdiObjectDeleteObject(CGdiObject* pThis)
     {
         int handle = *(int*)((byte*)pThis + 4);
         if (handle == 0)

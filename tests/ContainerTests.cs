@@ -81,19 +81,19 @@ public unsafe class ContainerTests
         var list = new PointPairList();
         var line = new LineItem("t");
         var ints = T.New<CArray_int>(20);
-        Module1.eax(ints, 3, -1);
+        Module1.ArraySetSize(ints, 3, -1);
         var roots = T.New<CArray_gcroot_PointPairList>(20);
-        Module1.eay(roots, 2, -1);
+        Module1.ArraySetSize(roots, 2, -1);
         DC.AssignPointList((gcroot_PointPairList*)Data(roots), list);
         var lines = T.New<CArray_gcroot_LineItem>(20);
-        Module1.eba(lines, 1, -1);
+        Module1.ArraySetSize(lines, 1, -1);
         DC.AssignLineItem((gcroot_LineItem*)Data(lines), line);
         var rows = T.New<CArray_CRow_DB_WiFiSensor_p>(20);
-        Module1.ecg(rows, 2, -1);
+        Module1.ArraySetSize(rows, 2, -1);
         var flags = T.New<CArray_CRxTxFlags_p>(20);
-        Module1.flk(flags, 1, -1);
+        Module1.ArraySetSize(flags, 1, -1);
         var buttons = T.New<CArray_CButtonEx_p>(20);
-        Module1.gbp(buttons, 2, -1);
+        Module1.ArraySetSize(buttons, 2, -1);
         IntPtr[] arrays = { (IntPtr)ints, (IntPtr)roots, (IntPtr)lines, (IntPtr)rows, (IntPtr)flags, (IntPtr)buttons };
         for (int a = 3; a < 6; a++)
         {
@@ -151,7 +151,7 @@ public unsafe class ContainerTests
 
         // A count of 0 empties the array and reads nothing more; a count with no buffer is refused.
         var ints = T.New<CArray_int>(20);
-        Module1.eax(ints, 3, -1);
+        Module1.ArraySetSize(ints, 3, -1);
         var stream = new MemoryStream(new byte[] { 0, 0, 9 });
         Module1.SerializeIntArray(ints, T.Archive(stream, true));
         Assert.Equal(0, Module1.ekw(ints));
@@ -178,8 +178,8 @@ public unsafe class ContainerTests
         Assert.Equal((uint)longName.Length, Module1.StringSize(c));
         Module1.ekh(b, T.Ansi("-"));
         Module1.ekh(b, a);
-        Module1.ekl(b, T.Ansi(":"));
-        Module1.ekl(b, c);
+        Module1.StringAppend(b, T.Ansi(":"));
+        Module1.StringAppend(b, c);
         Assert.Equal("temp-temp:" + longName, Text(b));
         Module1.ekg(a, c);
         Assert.Equal(longName, Text(a));
@@ -206,7 +206,7 @@ public unsafe class ContainerTests
     public void StringsAliasThemselvesCompareBytesUnsignedAndPrefixesFirst()
     {
         std.basic_string_char* s = Str("0123456789");
-        Module1.ekl(s, (sbyte*)s, 10u);
+        Module1.StringAppend(s, (sbyte*)s, 10u);
         Assert.Equal("01234567890123456789", Text(s));
         Module1.AssignString(s, (sbyte*)*(int*)s + 15);
         Assert.Equal("56789", Text(s));
@@ -344,7 +344,7 @@ public unsafe class ContainerTests
     private static void AddRow(CTable_WiFiSensorDB* table, CRow_DB_WiFiSensor* row)
     {
         int count = Module1.eko(Rows(table));
-        Module1.ecg(Rows(table), count + 1, -1);
+        Module1.ArraySetSize(Rows(table), count + 1, -1);
         *(int*)Module1.ekq(Rows(table), count) = (int)row;
     }
 
@@ -428,12 +428,12 @@ public unsafe class ContainerTests
     /// <summary>The pointer and int arrays: set size, count, element, remove a range, remove all.</summary>
     private static readonly (Action<IntPtr, int> SetSize, Func<IntPtr, int> Count, Func<IntPtr, int, IntPtr> At, Action<IntPtr, int, int> RemoveAt, Action<IntPtr> RemoveAll)[] Arrays =
     {
-        ((a, n) => Module1.flk((CArray_CRxTxFlags_p*)a, n, -1), a => DC.GetCount((CArray_CRxTxFlags_p*)a), (a, i) => (IntPtr)DC.ElementAt((CArray_CRxTxFlags_p*)a, i), (a, i, n) => DC.RemoveAt((CArray_CRxTxFlags_p*)a, i, n), null),
-        ((a, n) => Module1.gbp((CArray_CButtonEx_p*)a, n, -1), a => Module1.ButtonArrayGetSize((CArray_CButtonEx_p*)a), (a, i) => (IntPtr)Module1.ButtonArrayElementAt((CArray_CButtonEx_p*)a, i),
+        ((a, n) => Module1.ArraySetSize((CArray_CRxTxFlags_p*)a, n, -1), a => DC.GetCount((CArray_CRxTxFlags_p*)a), (a, i) => (IntPtr)DC.ElementAt((CArray_CRxTxFlags_p*)a, i), (a, i, n) => DC.RemoveAt((CArray_CRxTxFlags_p*)a, i, n), null),
+        ((a, n) => Module1.ArraySetSize((CArray_CButtonEx_p*)a, n, -1), a => Module1.ButtonArrayGetSize((CArray_CButtonEx_p*)a), (a, i) => (IntPtr)Module1.ButtonArrayElementAt((CArray_CButtonEx_p*)a, i),
             (a, i, n) => Module1.ButtonArrayRemoveAt((CArray_CButtonEx_p*)a, i, n), a => Module1.ButtonArrayRemoveAll((CArray_CButtonEx_p*)a)),
-        ((a, n) => Module1.ecg((CArray_CRow_DB_WiFiSensor_p*)a, n, -1), a => Module1.eko((CArray_CRow_DB_WiFiSensor_p*)a), (a, i) => (IntPtr)Module1.ekq((CArray_CRow_DB_WiFiSensor_p*)a, i), (a, i, n) => Module1.eks((CArray_CRow_DB_WiFiSensor_p*)a, i, n), a => Module1.ekp((CArray_CRow_DB_WiFiSensor_p*)a)),
-        ((a, n) => Module1.eax((CArray_int*)a, n, -1), a => Module1.ekw((CArray_int*)a), (a, i) => (IntPtr)Module1.eky((CArray_int*)a, i), null, a => Module1.ekx((CArray_int*)a)),
-        ((a, n) => Module1.eax((CArray_int*)a, n, -1), a => Module1.ekt((CArray_char_p*)a), (a, i) => (IntPtr)Module1.eku((CArray_char_p*)a, i), null, null),
+        ((a, n) => Module1.ArraySetSize((CArray_CRow_DB_WiFiSensor_p*)a, n, -1), a => Module1.eko((CArray_CRow_DB_WiFiSensor_p*)a), (a, i) => (IntPtr)Module1.ekq((CArray_CRow_DB_WiFiSensor_p*)a, i), (a, i, n) => Module1.eks((CArray_CRow_DB_WiFiSensor_p*)a, i, n), a => Module1.ekp((CArray_CRow_DB_WiFiSensor_p*)a)),
+        ((a, n) => Module1.ArraySetSize((CArray_int*)a, n, -1), a => Module1.ekw((CArray_int*)a), (a, i) => (IntPtr)Module1.eky((CArray_int*)a, i), null, a => Module1.ekx((CArray_int*)a)),
+        ((a, n) => Module1.ArraySetSize((CArray_int*)a, n, -1), a => Module1.ekt((CArray_char_p*)a), (a, i) => (IntPtr)Module1.eku((CArray_char_p*)a, i), null, null),
     };
 
     private static int[] Walk(CList_uint* list)
@@ -492,7 +492,7 @@ public unsafe class ContainerTests
         CList_uint* head = T.New<CList_uint>(28), tail = T.New<CList_uint>(28);
         for (uint i = 1; i <= 5; i++)
         {
-            Module1.guc(i <= 2 ? head : tail, &i);
+            Module1.ListAddTail(i <= 2 ? head : tail, &i);
         }
         Module1.ListAddTailList(head, tail);
         Assert.Equal(new[] { 1, 2, 3, 4, 5 }, Walk(head));
@@ -530,7 +530,7 @@ public unsafe class ContainerTests
 
         CList_uint* list = T.New<CList_uint>(28);
         uint one = 1;
-        Module1.guc(list, &one);
+        Module1.ListAddTail(list, &one);
         Module1.ListAddTailList(list, T.New<CList_uint>(28));
         Assert.Equal(new[] { 1 }, Walk(list));
         Assert.Throws<CInvalidArgException>(() => Module1.ListAddTailList(list, null));

@@ -266,7 +266,7 @@ public unsafe class DialogTests
     public void FindWiFiSensorListsEachResultAndWalksTheSelectedOnes()
     {
         CArray_int* results = T.New<CArray_int>(20);
-        Module1.eax(results, 3, -1);
+        Module1.ArraySetSize(results, 3, -1);
         for (int i = 0; i < 3; i++)
         {
             *Module1.eky(results, i) = 100 + i;
@@ -378,8 +378,8 @@ public unsafe class DialogTests
 
     private static void Radio(CDlgShowMode* dlg, int id)
     {
-        DC.SetCheck((CButton*)Module1.hwq((CWnd*)dlg, 1019), id == 1019 ? 1 : 0);
-        DC.SetCheck((CButton*)Module1.hwq((CWnd*)dlg, 1020), id == 1020 ? 1 : 0);
+        DC.SetCheck((CButton*)Module1.GetDlgItem((CWnd*)dlg, 1019), id == 1019 ? 1 : 0);
+        DC.SetCheck((CButton*)Module1.GetDlgItem((CWnd*)dlg, 1020), id == 1020 ? 1 : 0);
         Click(dlg, id);
     }
 
@@ -391,7 +391,7 @@ public unsafe class DialogTests
         CDlgShowMode* dlg = Module1.NewDlgShowMode();
         Module1.fwm(dlg, 0, 2024, 5, 1, 10, 20, 30);
         Open(dlg);
-        Assert.Equal((1u, 0u, 0), (Module1.iaz((CWnd*)dlg, 1019), Module1.iaz((CWnd*)dlg, 1020), CombosShown(dlg)));
+        Assert.Equal((1u, 0u, 0), (Module1.IsDlgButtonChecked((CWnd*)dlg, 1019), Module1.IsDlgButtonChecked((CWnd*)dlg, 1020), CombosShown(dlg)));
         Assert.Equal("2024 5 1 10 20 30", string.Join(" ", Module1.fwo(dlg), Module1.fwp(dlg), Module1.fwq(dlg), Module1.fwr(dlg), Module1.fws(dlg), Module1.fwt(dlg)));
         var combo = (CComboBox*)((byte*)dlg + 208);
         Module1.fpi(combo, T.Wide("1 hour"));
@@ -409,7 +409,7 @@ public unsafe class DialogTests
         CDlgShowMode* dlg = Module1.NewDlgShowMode();
         Module1.fwm(dlg, 2, 2024, 5, 1, 10, 20, 30);
         Open(dlg);
-        Assert.Equal((0u, 1u, 3), (Module1.iaz((CWnd*)dlg, 1019), Module1.iaz((CWnd*)dlg, 1020), CombosShown(dlg)));
+        Assert.Equal((0u, 1u, 3), (Module1.IsDlgButtonChecked((CWnd*)dlg, 1019), Module1.IsDlgButtonChecked((CWnd*)dlg, 1020), CombosShown(dlg)));
         Radio(dlg, 0);
         Click(dlg, 1019);
         Assert.Equal((2, 3), (Module1.fwn(dlg), CombosShown(dlg)));

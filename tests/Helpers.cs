@@ -36,7 +36,7 @@ internal static unsafe class T
     internal static ATL.CStringW* CString(string text)
     {
         var str = New<ATL.CStringW>(4);
-        Module1.huu(str);
+        Module1.CStringConstruct(str);
         Module1.CStringAssign(str, text);
         return str;
     }

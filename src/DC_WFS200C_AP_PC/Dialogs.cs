@@ -85,7 +85,7 @@ namespace DC_WFS200C_AP_PC
         internal static CDlgErrorDataZedGraph* NewDlgErrorDataZedGraph()
         {
             var dialog = (CDlgErrorDataZedGraph*)s_errorDataZedGraphClass.New();
-            huu((ATL.CStringW*)((byte*)dialog + 208));
+            CStringConstruct((ATL.CStringW*)((byte*)dialog + 208));
             return dialog;
         }
 
@@ -110,7 +110,7 @@ namespace DC_WFS200C_AP_PC
             DeleteAllItems((CListCtrl*)((byte*)dialog + 192));
             for (int i = 0; results != null && i < ekw(results); i++)
             {
-                enx((CListCtrl*)((byte*)dialog + 192), 0u, i, null, 0u, 0u, 0, 0);
+                ListCtrlInsertItem((CListCtrl*)((byte*)dialog + 192), 0u, i, null, 0u, 0u, 0, 0);
             }
         }
 

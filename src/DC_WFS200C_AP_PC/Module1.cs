@@ -218,9 +218,9 @@ namespace DC_WFS200C_AP_PC
 
         internal static unsafe int OnInitDialog(CDlgEditOneOfSensor* dialog)
         {
-            // Base initialization through hzi runs before fhs. Returning 1 lets the framework give
+            // Base initialization through DialogExOnInitDialog runs before fhs. Returning 1 lets the framework give
             // focus to the first control.
-            hzi((CDialog*)dialog);
+            DialogExOnInitDialog((CDialog*)dialog);
             fhs(dialog);
             return 1;
         }
@@ -366,17 +366,17 @@ namespace DC_WFS200C_AP_PC
         internal static unsafe void DoDataExchange(CDlgErrorDataZedGraph* dialog, CDataExchange* pDX)
         {
             // The humidity host is at +232 and the temperature host at +348. A host is created
-            // only when it has no window handle yet and hwr also returns null. emi then gets the
+            // only when it has no window handle yet and GetControlUnknown also returns null. CreateManagedControl then gets the
             // item ID and the int at +4 of pDX, and a zero result raises
             // AfxThrowNotSupportedException.
             Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl* humidityCtl = (Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dialog + 232);
-            if ((HWND__*)*(int*)((byte*)humidityCtl + 32) == null && hwr((CWnd*)humidityCtl) == null && emi(humidityCtl, 0u, 1053, *(int*)((byte*)pDX + 4)) == 0)
+            if ((HWND__*)*(int*)((byte*)humidityCtl + 32) == null && GetControlUnknown((CWnd*)humidityCtl) == null && CreateManagedControl(humidityCtl, 0u, 1053, *(int*)((byte*)pDX + 4)) == 0)
             {
                 AfxThrowNotSupportedException();
             }
 
             Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl* temperatureCtl = (Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dialog + 348);
-            if ((HWND__*)*(int*)((byte*)temperatureCtl + 32) == null && hwr((CWnd*)temperatureCtl) == null && emi(temperatureCtl, 0u, 1054, *(int*)((byte*)pDX + 4)) == 0)
+            if ((HWND__*)*(int*)((byte*)temperatureCtl + 32) == null && GetControlUnknown((CWnd*)temperatureCtl) == null && CreateManagedControl(temperatureCtl, 0u, 1054, *(int*)((byte*)pDX + 4)) == 0)
             {
                 AfxThrowNotSupportedException();
             }
@@ -401,7 +401,7 @@ namespace DC_WFS200C_AP_PC
         {
             // Base initialization runs first. The graphs are then styled, the time axes are set
             // from the stored hour and minute, and fjd runs, all before any redraw.
-            hzi((CDialog*)dialog);
+            DialogExOnInitDialog((CDialog*)dialog);
 
             InitHumidityGraph(dialog, GetGraphControl(dialog, 340));
             InitTemperatureGraph(dialog, GetGraphControl(dialog, 456));
@@ -417,8 +417,8 @@ namespace DC_WFS200C_AP_PC
             GetGraphControl(dialog, 456).AxisChange();
             GetGraphControl(dialog, 456).Invalidate();
 
-            hzb((CWnd*)((byte*)dialog + 232), 0);
-            hzb((CWnd*)((byte*)dialog + 348), 0);
+            WndInvalidate((CWnd*)((byte*)dialog + 232), 0);
+            WndInvalidate((CWnd*)((byte*)dialog + 348), 0);
             return 1;
         }
 
@@ -564,10 +564,10 @@ namespace DC_WFS200C_AP_PC
 
         internal static unsafe void SetDataToGraphPaneHumidity(CDlgErrorDataZedGraph* dialog, ATL.CStringW* strPath, uint dwColor, uint ulYear, uint ulMonth, uint ulDay, uint ulHour, uint ulMinute)
         {
-            // hut copies strPath into the member at +208. The year, month, day, hour and minute go
+            // CStringAssign copies strPath into the member at +208. The year, month, day, hour and minute go
             // to +188 through +204, and the colour goes to +212. In this file only the hour and
             // minute are read back, by SetTimeAxes.
-            hut((ATL.CStringW*)((byte*)dialog + 208), strPath);
+            CStringAssign((ATL.CStringW*)((byte*)dialog + 208), strPath);
             *(uint*)((byte*)dialog + 188) = ulYear;
             *(uint*)((byte*)dialog + 192) = ulMonth;
             *(uint*)((byte*)dialog + 196) = ulDay;
@@ -645,7 +645,7 @@ namespace DC_WFS200C_AP_PC
         internal static unsafe int OnInitDialog(CDlgFindWiFiSensor* dialog)
         {
             // Base initialization comes first, then fjo and fjr in that order.
-            hzi((CDialog*)dialog);
+            DialogExOnInitDialog((CDialog*)dialog);
             fjo(dialog);
             fjr(dialog);
             return 1;
@@ -662,12 +662,12 @@ namespace DC_WFS200C_AP_PC
 
         /// <summary>
         /// Inserts an item at nItem with mask 4 (LVIF_PARAM), so only dwData is set, as the item's
-        /// lParam, and no text. The value ian returns is passed back.
+        /// lParam, and no text. The value ListCtrlSetItem returns is passed back.
         /// </summary>
         internal static unsafe int AddListItem(CListCtrl* pList, int nItem, uint dwData)
         {
             // LVIF_PARAM
-            return ian(pList, nItem, 0, 4u, 0, 0, 0u, 0u, (int)dwData);
+            return ListCtrlSetItem(pList, nItem, 0, 4u, 0, 0, 0u, 0u, (int)dwData);
         }
 
         internal static unsafe int GetNextSelectedItem(CListCtrl* pList, __POSITION** pos)
@@ -788,7 +788,7 @@ namespace DC_WFS200C_AP_PC
         internal static unsafe void SetReadOnlyCheckItemState(CDlgGetIpAndConnect* dialog, int bFlags)
         {
             // +324 is the control bound to ID 1163 in DoDataExchange.
-            hxo(hwq((CWnd*)dialog, iap((CWnd*)((byte*)dialog + 324))), bFlags);
+            hxo(GetDlgItem((CWnd*)dialog, GetDlgCtrlID((CWnd*)((byte*)dialog + 324))), bFlags);
         }
 
         // Array of CRxTxFlags pointers
@@ -854,19 +854,19 @@ namespace DC_WFS200C_AP_PC
         internal static unsafe void Serialize(CArray_CRxTxFlags_p* array, CArchive* ar)
         {
             // Bit 0 of the int at +24 of the archive selects the direction. When it is clear, the
-            // element count is written with hvd. When it is set, a length is read with hve and
-            // passed to flk with -1.
+            // element count is written with ArchiveWriteCount. When it is set, a length is read with ArchiveReadCount and
+            // passed to ArraySetSize with -1.
             if ((*(int*)((byte*)ar + 24) & 1) == 0)
             {
-                hvd(ar, *(uint*)((byte*)array + 8));
+                ArchiveWriteCount(ar, *(uint*)((byte*)array + 8));
             }
             else
             {
-                uint nLen = hve(ar);
-                flk(array, (int)nLen, -1);
+                uint nLen = ArchiveReadCount(ar);
+                ArraySetSize(array, (int)nLen, -1);
             }
 
-            // The buffer pointer and count are read after the branch, so flm sees any change flk
+            // The buffer pointer and count are read after the branch, so flm sees any change ArraySetSize
             // made to them.
             flm(ar, (CRxTxFlags**)*(int*)((byte*)array + 4), *(int*)((byte*)array + 8));
         }
