@@ -30,8 +30,8 @@ internal unsafe partial class Module1
         OnInitDialog = o => DialogOnInitDialog((CAppForPo4851Dlg*)o),
         PreTranslateMessage = (o, m) => DialogPreTranslateMessage((CAppForPo4851Dlg*)o, (tagMSG*)m),
         GetMessageMap = o => (IntPtr)GetDialogMessageMap((CAppForPo4851Dlg*)o),
-        OnNotify = (o, w, l, r) => eff((CAppForPo4851Dlg*)o, w, l, (int*)r),
-        WindowProc = (o, m, w, l) => egm((CAppForPo4851Dlg*)o, m, w, l),
+        OnNotify = (o, w, l, r) => DialogOnNotify((CAppForPo4851Dlg*)o, w, l, (int*)r),
+        WindowProc = (o, m, w, l) => DialogWindowProc((CAppForPo4851Dlg*)o, m, w, l),
     };
 
     [STAThread]
@@ -44,35 +44,35 @@ internal unsafe partial class Module1
     }
 
     /// <summary>Managed MFC initialisation of the module.</summary>
-    internal static void gqt() => _AfxInitManaged();
+    internal static void InitManagedModule() => _AfxInitManaged();
 
     /// <summary>Registers the release of the managed class factories at exit.</summary>
-    internal static void gji() => RegisterReleaseAtExit();
+    internal static void RegisterClassFactoriesRelease() => RegisterReleaseAtExit();
 
     /// <summary>Constructs the one app object (theApp) and registers its destruction at exit.</summary>
-    internal static void ghv()
+    internal static void ConstructTheApp()
     {
         s_theApp = (CAppForPo4851App*)s_appClass.New();
         RegisterExitHandler();
     }
 
     /// <summary>Releases the managed class factories: this module registers none.</summary>
-    internal static void gql() { }
+    internal static void ReleaseClassFactories() { }
 
     /// <summary>Destroys theApp.</summary>
-    internal static void ecy()
+    internal static void DestroyTheApp()
     {
         delete(s_theApp);
         s_theApp = null;
     }
 
-    internal static AFX_MSGMAP* dxs() => MessageMap(ref s_appMessageMap);
+    internal static AFX_MSGMAP* GetAppThisMessageMap() => MessageMap(ref s_appMessageMap);
 
     /// <summary>
-    /// CAppForPo4851App::InitInstance: the base initialisation, then the main dialog runs modal.
-    /// Returns 0 so the app ends when the dialog closes.
+    /// The app's start, run by InitAppInstance: the base initialisation, then the main dialog runs
+    /// modal. Returns 0 so the app ends when the dialog closes.
     /// </summary>
-    internal static int dyg(CAppForPo4851App* app)
+    internal static int RunMainDialog(CAppForPo4851App* app)
     {
         CallAppBase(app);
         g_pDlgMain = NewAppDialog();
@@ -83,22 +83,22 @@ internal unsafe partial class Module1
     /// <summary>CAppForPo4851Dlg::CAppForPo4851Dlg.</summary>
     internal static CAppForPo4851Dlg* NewAppDialog() => (CAppForPo4851Dlg*)s_dialogClass.New();
 
-    internal static AFX_MSGMAP* edm() => MessageMap(ref s_dialogMessageMap,
-        On(5u, (o, w, l) => { eem((CAppForPo4851Dlg*)o, w, l & 0xFFFF, l >> 16); return 0; }),
-        On(532u, (o, w, l) => { een((CAppForPo4851Dlg*)o, w, (tagRECT*)l); return 1; }),
-        On(6u, (o, w, l) => { efe((CAppForPo4851Dlg*)o, w & 0xFFFF, (CWnd*)l, (int)(w >> 16)); return 0; }),
-        On(7u, (o, w, l) => { ejx((CAppForPo4851Dlg*)o, (CWnd*)(int)w); return 0; }),
+    internal static AFX_MSGMAP* GetDialogThisMessageMap() => MessageMap(ref s_dialogMessageMap,
+        On(5u, (o, w, l) => { DialogOnSize((CAppForPo4851Dlg*)o, w, l & 0xFFFF, l >> 16); return 0; }),
+        On(532u, (o, w, l) => { DialogOnSizing((CAppForPo4851Dlg*)o, w, (tagRECT*)l); return 1; }),
+        On(6u, (o, w, l) => { DialogOnActivate((CAppForPo4851Dlg*)o, w & 0xFFFF, (CWnd*)l, (int)(w >> 16)); return 0; }),
+        On(7u, (o, w, l) => { DialogOnSetFocus((CAppForPo4851Dlg*)o, (CWnd*)(int)w); return 0; }),
         On(8u, (o, w, l) => { DialogOnKillFocus((CAppForPo4851Dlg*)o, (CWnd*)(int)w); return 0; }),
-        On(132u, (o, w, l) => efg((CAppForPo4851Dlg*)o, new CPoint { x = (short)(l & 0xFFFF), y = (short)(l >> 16) })),
-        On(310u, (o, w, l) => DialogOnCtlColor((CAppForPo4851Dlg*)o, (int)w, l, 4u)),
+        On(132u, (o, w, l) => DialogOnNcHitTest((CAppForPo4851Dlg*)o, new CPoint { x = (short)(l & 0xFFFF), y = (short)(l >> 16) })),
+        On(310u, (o, w, l) => DialogOnCtlColorMessage((CAppForPo4851Dlg*)o, (int)w, l, 4u)),
         On(512u, (o, w, l) => { DialogOnMouseMove((CAppForPo4851Dlg*)o, w, new CPoint { x = (short)(l & 0xFFFF), y = (short)(l >> 16) }); return 0; }));
 
-    /// <summary>WM_CTLCOLORDLG: eka with a CDC for the device context.</summary>
-    private static int DialogOnCtlColor(CAppForPo4851Dlg* dlg, int hdc, int hWnd, uint nCtlColor)
+    /// <summary>WM_CTLCOLORDLG: DialogOnCtlColor with a CDC for the device context.</summary>
+    private static int DialogOnCtlColorMessage(CAppForPo4851Dlg* dlg, int hdc, int hWnd, uint nCtlColor)
     {
         var dc = (CDC*)@new(12);
         *(int*)((byte*)dc + 4) = *(int*)((byte*)dc + 8) = hdc;
-        int brush = (int)eka(dlg, dc, (CWnd*)(*(int*)((byte*)dlg + 32) == hWnd ? (int)dlg : 0), nCtlColor);
+        int brush = (int)DialogOnCtlColor(dlg, dc, (CWnd*)(*(int*)((byte*)dlg + 32) == hWnd ? (int)dlg : 0), nCtlColor);
         delete(dc);
         return brush;
     }
@@ -112,9 +112,9 @@ internal unsafe partial class Module1
     {
         DialogExOnInitDialog((CDialog*)dlg);
         InitTemperatureGraph(dlg, (ZedGraphControl)enh((Microsoft.VisualC.MFC.CWinFormsControlSite*)*(int*)((byte*)dlg + 996)));
-        eeg(dlg, (ZedGraphControl)enh((Microsoft.VisualC.MFC.CWinFormsControlSite*)*(int*)((byte*)dlg + 840)));
-        eeo(dlg);
-        efw(dlg);
+        InitHumidityGraph(dlg, (ZedGraphControl)enh((Microsoft.VisualC.MFC.CWinFormsControlSite*)*(int*)((byte*)dlg + 840)));
+        StartTimers(dlg);
+        RedrawGraphs(dlg);
         return 1;
     }
 
@@ -123,7 +123,7 @@ internal unsafe partial class Module1
     /// the humidity chart over the lower half. Called on WM_SIZE and, with widthChanged set, on
     /// WM_SIZING when the width changes; both lay out the same way.
     /// </summary>
-    internal static void ejw(CAppForPo4851Dlg* a, int widthChanged)
+    internal static void LayoutGraphs(CAppForPo4851Dlg* a, int widthChanged)
     {
         var rect = stackalloc int[4];
         GetClientRect(*(int*)((byte*)a + 32), (tagRECT*)rect);
@@ -140,10 +140,10 @@ internal unsafe partial class Module1
     /// <summary>
     /// Copies the points of sensor nIndex from the main dialog's humidity lists (+848) into
     /// humList and from its temperature lists (+1004) into tempList, those at or after the given
-    /// time (an XDate on the X axis). The first commit does not show what bFlags selects; it is
+    /// time (an XDate on the X axis). Nothing shows what bFlags selects; it is
     /// not read.
     /// </summary>
-    internal static void ehn(CAppForPo4851Dlg* a, int nIndex, PointPairList humList, PointPairList tempList, ushort wYear, ushort wMonth, ushort wDay, ushort wHour, ushort wMinute, int bFlags)
+    internal static void CopySensorPoints(CAppForPo4851Dlg* a, int nIndex, PointPairList humList, PointPairList tempList, ushort wYear, ushort wMonth, ushort wDay, ushort wHour, ushort wMinute, int bFlags)
     {
         double from = new XDate(wYear, wMonth, wDay, wHour, wMinute, 0).XLDate;
         CopyPointsFrom((CArray_gcroot_PointPairList*)((byte*)a + 848), nIndex, humList, from);
@@ -152,11 +152,11 @@ internal unsafe partial class Module1
 
     private static void CopyPointsFrom(CArray_gcroot_PointPairList* lists, int nIndex, PointPairList target, double from)
     {
-        if (nIndex < 0 || nIndex >= ele(lists))
+        if (nIndex < 0 || nIndex >= PointListArrayGetSize(lists))
         {
             return;
         }
-        foreach (PointPair point in ekj(elf(lists, nIndex)))
+        foreach (PointPair point in RootAOperatorArrow(PointListArrayElementAt(lists, nIndex)))
         {
             if (point.X >= from)
             {
@@ -165,20 +165,20 @@ internal unsafe partial class Module1
         }
     }
 
-    // Members the main dialog calls whose work the first commit nowhere shows: each does nothing.
+    // Members the main dialog calls whose work nothing shows: each does nothing.
 
-    /// <summary>ThreadCheckReceiveData's check: the first commit does not show what it reads.</summary>
-    internal static void ehh(CAppForPo4851Dlg* a) { }
+    /// <summary>ThreadCheckReceiveData's check: nothing shows what it reads.</summary>
+    internal static void CheckReceiveData(CAppForPo4851Dlg* a) { }
 
-    /// <summary>DelayedThreadA's work: not shown in the first commit.</summary>
+    /// <summary>DelayedThreadA's work: not shown.</summary>
     internal static void ekc(CAppForPo4851Dlg* a) { }
 
-    /// <summary>DelayedThreadB's work: not shown in the first commit.</summary>
+    /// <summary>DelayedThreadB's work: not shown.</summary>
     internal static void ejn(CAppForPo4851Dlg* a) { }
 
-    /// <summary>Called by ejh when +384 is set: not shown in the first commit.</summary>
+    /// <summary>Called by ejh when +384 is set: not shown.</summary>
     internal static void ejg(CAppForPo4851Dlg* a) { }
 
-    /// <summary>Called by ejk: not shown in the first commit.</summary>
+    /// <summary>Called by ejk: not shown.</summary>
     internal static void ejj(CAppForPo4851Dlg* a) { }
 }

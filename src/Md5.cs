@@ -1,7 +1,7 @@
 /*
  * The MD5 update and final steps over a file or stream, and the destructors of the socket
- * classes, which the first commit calls and does not hold. MD5 keeps its state at 0..15, the bit
- * count at 16..23, the input buffer at 24..87, the digest at 88..103 and the finished flag at +104.
+ * classes. MD5 keeps its state at 0..15, the bit count at 16..23, the input buffer at 24..87, the
+ * digest at 88..103 and the finished flag at +104.
  */
 using System;
 using System.IO;
@@ -142,6 +142,6 @@ internal unsafe partial class Module1
         StringTidy((std.basic_string_char*)((byte*)socket + 12), true, 0u);
     }
 
-    /// <summary>~CUdpReceiveData: the first commit shows none of its members, so there is nothing to release.</summary>
+    /// <summary>~CUdpReceiveData: none of its members is shown, so there is nothing to release.</summary>
     internal static void UdpReceiveDataDestroy(CUdpReceiveData* data) { }
 }

@@ -717,11 +717,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Registers gql with _atexit_m so that it runs at process exit.
+	/// Registers ReleaseClassFactories with _atexit_m so that it runs at process exit.
 	/// </summary>
 	internal unsafe static void RegisterReleaseAtExit()
 	{
-		_atexit_m((delegate*<void>)(&gql));
+		_atexit_m((delegate*<void>)(&ReleaseClassFactories));
 	}
 
 	/// <summary>
@@ -793,19 +793,19 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// RunInitialization and RunInitializationAndFlag both call gqt; only the second records
+	/// RunInitialization and RunInitializationAndFlag both call InitManagedModule; only the second records
 	/// completion in Module1.ddq.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool RunInitialization()
 	{
-		gqt();
+		InitManagedModule();
 		return true;
 	}
 
 	internal unsafe static void RunInitializationAndFlag()
 	{
-		gqt();
+		InitManagedModule();
 		Module1.ddq = true;
 	}
 
@@ -893,13 +893,13 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Calls gji and then ghv, in that order, and always returns true.
+	/// Calls RegisterClassFactoriesRelease and then ConstructTheApp, in that order, and always returns true.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool RunStartupHandlers()
 	{
-		gji();
-		ghv();
+		RegisterClassFactoriesRelease();
+		ConstructTheApp();
 		return true;
 	}
 
@@ -1408,7 +1408,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// When nIndex is at least 0 and below the count at offset 16, eks removes one entry at nIndex
+	/// When nIndex is at least 0 and below the count at offset 16, RowArrayRemoveAt removes one entry at nIndex
 	/// from the array at offset 8 and the method returns 1. Otherwise it returns 0 and changes
 	/// nothing.
 	/// </summary>
@@ -1416,7 +1416,7 @@ internal partial class Module1
 	{
 		if (nIndex >= 0 && nIndex < *(int*)((nint)_this + 16))
 		{
-			eks((CArray_CRow_DB_WiFiSensor_p*)((nint)_this + 8), nIndex, 1);
+			RowArrayRemoveAt((CArray_CRow_DB_WiFiSensor_p*)((nint)_this + 8), nIndex, 1);
 			return 1;
 		}
 		return 0;

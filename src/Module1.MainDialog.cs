@@ -8,11 +8,11 @@ using ZedGraph;
 
 internal partial class Module1
 {
-    internal static unsafe void eeg(CAppForPo4851Dlg* a, ZedGraphControl pUpHumidityCtl)
+    internal static unsafe void InitHumidityGraph(CAppForPo4851Dlg* a, ZedGraphControl pUpHumidityCtl)
     {
         GraphPane myPane = pUpHumidityCtl.GraphPane;
-        eeh(a, myPane);
-        eej(a, myPane);
+        SetCommonPaneStyle(a, myPane);
+        SetHumidityScale(a, myPane);
         CWinFormsControlSite* cWinFormsControlSite6 = (CWinFormsControlSite*)*(int*)((IntPtr)a + 840);
         Control control = null;
         if (cWinFormsControlSite6 != null)
@@ -50,7 +50,7 @@ internal partial class Module1
         ((ZedGraphControl)control5).ZoomButtons2 = MouseButtons.None;
     }
 
-    internal static unsafe void eeh(CAppForPo4851Dlg* a, GraphPane myPane)
+    internal static unsafe void SetCommonPaneStyle(CAppForPo4851Dlg* a, GraphPane myPane)
     {
         ((Axis)myPane.Y2Axis).IsVisible = false;
         ((Axis)myPane.X2Axis).IsVisible = false;
@@ -74,7 +74,7 @@ internal partial class Module1
         ((LineBase)myPane.Chart.Border).IsVisible = false;
     }
 
-    internal static unsafe void eei(CAppForPo4851Dlg* a, GraphPane myPane)
+    internal static unsafe void SetTemperatureScale(CAppForPo4851Dlg* a, GraphPane myPane)
     {
         myPane.Title.Text = "Temperature";
         ((ZedGraph.Label)((Axis)myPane.YAxis).Title).Text = "Temperature(unit：℃)";
@@ -84,7 +84,7 @@ internal partial class Module1
         ((Axis)myPane.YAxis).Scale.MinorStep = 5;
     }
 
-    internal static unsafe void eej(CAppForPo4851Dlg* a, GraphPane myPane)
+    internal static unsafe void SetHumidityScale(CAppForPo4851Dlg* a, GraphPane myPane)
     {
         myPane.Title.Text = "Humidity";
         ((ZedGraph.Label)((Axis)myPane.YAxis).Title).Text = "Humidity(unit：%)";
@@ -94,32 +94,32 @@ internal partial class Module1
         ((Axis)myPane.YAxis).Scale.MinorStep = 5;
     }
 
-    internal static unsafe void eem(CAppForPo4851Dlg* a, uint nType, int cx, int cy)
+    internal static unsafe void DialogOnSize(CAppForPo4851Dlg* a, uint nType, int cx, int cy)
     {
         hzf((CWnd*)a);
-        ejw(a, 0);
+        LayoutGraphs(a, 0);
         InvalidateRect((HWND__*)*(int*)((IntPtr)a + 32), null, 1);
         UpdateWindow((HWND__*)*(int*)((IntPtr)a + 32));
     }
 
-    internal static unsafe void een(CAppForPo4851Dlg* a, uint fwSide, tagRECT* pRect)
+    internal static unsafe void DialogOnSizing(CAppForPo4851Dlg* a, uint fwSide, tagRECT* pRect)
     {
         hzf((CWnd*)a);
         if (*(int*)((IntPtr)a + 196) != *(int*)((IntPtr)pRect + 8) - *(int*)pRect)
         {
-            ejw(a, 1);
+            LayoutGraphs(a, 1);
             *(int*)((IntPtr)a + 196) = *(int*)((IntPtr)pRect + 8) - *(int*)pRect;
         }
     }
 
-    internal static unsafe void eeo(CAppForPo4851Dlg* a)
+    internal static unsafe void StartTimers(CAppForPo4851Dlg* a)
     {
         *(int*)((IntPtr)a + 428) = 1;
         SetTimer((HWND__*)*(int*)((IntPtr)a + 32), 1u, 1000u, null);
         SetTimer((HWND__*)*(int*)((IntPtr)a + 32), 200u, 200u, null);
     }
 
-    internal static unsafe void* eeq(_StProgramUpdate* _st, uint openFlags)
+    internal static unsafe void* ProgramUpdateDelete(_StProgramUpdate* _st, uint openFlags)
     {
         CStringArrayDestroy((CStringArray*)((IntPtr)_st + 4));
         if ((openFlags & 1) != 0)
@@ -129,12 +129,12 @@ internal partial class Module1
         return (void*)_st;
     }
 
-    internal static unsafe void eer(_StProgramUpdate* _st)
+    internal static unsafe void ProgramUpdateDestroy(_StProgramUpdate* _st)
     {
         CStringArrayDestroy((CStringArray*)((IntPtr)_st + 4));
     }
 
-    internal static unsafe GraphPane efa(CAppForPo4851Dlg* a)
+    internal static unsafe GraphPane GetHumidityPane(CAppForPo4851Dlg* a)
     {
         CWinFormsControlSite* cWinFormsControlSite = (CWinFormsControlSite*)*(int*)((IntPtr)a + 840);
         Control control = null;
@@ -145,7 +145,7 @@ internal partial class Module1
         return ((ZedGraphControl)control).GraphPane;
     }
 
-    internal static unsafe GraphPane efb(CAppForPo4851Dlg* a)
+    internal static unsafe GraphPane GetTemperaturePane(CAppForPo4851Dlg* a)
     {
         CWinFormsControlSite* cWinFormsControlSite = (CWinFormsControlSite*)*(int*)((IntPtr)a + 996);
         Control control = null;
@@ -156,17 +156,17 @@ internal partial class Module1
         return ((ZedGraphControl)control).GraphPane;
     }
 
-    internal static unsafe void efe(CAppForPo4851Dlg* a, uint nState, CWnd* pWndOther, int bMinimized)
+    internal static unsafe void DialogOnActivate(CAppForPo4851Dlg* a, uint nState, CWnd* pWndOther, int bMinimized)
     {
         DialogExOnActivate((CDialogEx*)a, nState, pWndOther, bMinimized);
     }
 
-    internal static unsafe int eff(CAppForPo4851Dlg* a, uint wParam, int lParam, int* pResult)
+    internal static unsafe int DialogOnNotify(CAppForPo4851Dlg* a, uint wParam, int lParam, int* pResult)
     {
         return WndOnNotify((CWnd*)a, wParam, lParam, pResult);
     }
 
-    internal static unsafe int efg(CAppForPo4851Dlg* a, CPoint point)
+    internal static unsafe int DialogOnNcHitTest(CAppForPo4851Dlg* a, CPoint point)
     {
         uint num = (uint)hzf((CWnd*)a);
         if (1 == num)
@@ -198,7 +198,7 @@ internal partial class Module1
         *(int*)((IntPtr)a + 700) = nValue;
     }
 
-    internal static unsafe void efw(CAppForPo4851Dlg* a)
+    internal static unsafe void RedrawGraphs(CAppForPo4851Dlg* a)
     {
         CWinFormsControlSite* cWinFormsControlSite = (CWinFormsControlSite*)*(int*)((IntPtr)a + 840);
         Control control = null;
@@ -230,12 +230,12 @@ internal partial class Module1
         control4.Invalidate();
     }
 
-    internal static unsafe void ega(CAppForPo4851Dlg* a)
+    internal static unsafe void ReleaseCursorClip(CAppForPo4851Dlg* a)
     {
         ClipCursor(null);
     }
 
-    internal static unsafe int egc(CAppForPo4851Dlg* a, sbyte* pBuf, int bFlagsWiFiSensor)
+    internal static unsafe int CheckReadingFormat(CAppForPo4851Dlg* a, sbyte* pBuf, int bFlagsWiFiSensor)
     {
         if (0 != bFlagsWiFiSensor)
         {
@@ -429,7 +429,7 @@ internal partial class Module1
         return 1;
     }
 
-    internal static unsafe _TREEITEM* ege(CAppForPo4851Dlg* a, int nData)
+    internal static unsafe _TREEITEM* FindTreeItemByData(CAppForPo4851Dlg* a, int nData)
     {
         _TREEITEM* ptr = (_TREEITEM*)SendMessageW((HWND__*)*(int*)((IntPtr)a + 464), 4362u, 0u, 0);
         _TREEITEM* ptr2 = (_TREEITEM*)SendMessageW((HWND__*)*(int*)((IntPtr)a + 464), 4362u, 4u, (int)ptr);
@@ -449,13 +449,13 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe void egf(CAppForPo4851Dlg* a)
+    internal static unsafe void RepaintDialog(CAppForPo4851Dlg* a)
     {
         InvalidateRect((HWND__*)*(int*)((IntPtr)a + 32), null, 1);
         UpdateWindow((HWND__*)*(int*)((IntPtr)a + 32));
     }
 
-    internal static unsafe void egj(CAppForPo4851Dlg* a, int nIndexDel)
+    internal static unsafe void RenumberTreeItemsAfterDelete(CAppForPo4851Dlg* a, int nIndexDel)
     {
         _TREEITEM* ptr = (_TREEITEM*)SendMessageW((HWND__*)*(int*)((IntPtr)a + 464), 4362u, 0u, 0);
         _TREEITEM* ptr2 = (_TREEITEM*)SendMessageW((HWND__*)*(int*)((IntPtr)a + 464), 4362u, 4u, (int)ptr);
@@ -475,7 +475,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe void egk(CAppForPo4851Dlg* a, int nIndexAdd)
+    internal static unsafe void RenumberTreeItemsAfterAdd(CAppForPo4851Dlg* a, int nIndexAdd)
     {
         _TREEITEM* ptr = (_TREEITEM*)SendMessageW((HWND__*)*(int*)((IntPtr)a + 464), 4362u, 0u, 0);
         _TREEITEM* ptr2 = (_TREEITEM*)SendMessageW((HWND__*)*(int*)((IntPtr)a + 464), 4362u, 4u, (int)ptr);
@@ -495,7 +495,7 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe _TREEITEM* egl(CAppForPo4851Dlg* a, int nIndex)
+    internal static unsafe _TREEITEM* FindTreeItemBefore(CAppForPo4851Dlg* a, int nIndex)
     {
         _TREEITEM* ptr = (_TREEITEM*)SendMessageW((HWND__*)*(int*)((IntPtr)a + 464), 4362u, 0u, 0);
         _TREEITEM* ptr2 = null;
@@ -517,7 +517,7 @@ internal partial class Module1
         return ptr2;
     }
 
-    internal static unsafe int egm(CAppForPo4851Dlg* a, uint message, uint wParam, int lParam)
+    internal static unsafe int DialogWindowProc(CAppForPo4851Dlg* a, uint message, uint wParam, int lParam)
     {
         return WndWindowProc((CWnd*)a, message, wParam, lParam);
     }
@@ -526,7 +526,7 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe void ehu(CAppForPo4851Dlg* a, int nIndex)
+    internal static unsafe void ClearSensorPoints(CAppForPo4851Dlg* a, int nIndex)
     {
         if (*(int*)((IntPtr)a + 856) > nIndex && nIndex >= 0)
         {
@@ -534,7 +534,7 @@ internal partial class Module1
             {
                 AfxThrowInvalidArgException();
             }
-            ekj((gcroot_PointPairList*)(nIndex * 4 + *(int*)((IntPtr)a + 848 + 4))).Clear();
+            RootAOperatorArrow((gcroot_PointPairList*)(nIndex * 4 + *(int*)((IntPtr)a + 848 + 4))).Clear();
         }
         if (*(int*)((IntPtr)a + 1012) > nIndex && nIndex >= 0)
         {
@@ -542,7 +542,7 @@ internal partial class Module1
             {
                 AfxThrowInvalidArgException();
             }
-            ekj((gcroot_PointPairList*)(nIndex * 4 + *(int*)((IntPtr)a + 1004 + 4))).Clear();
+            RootAOperatorArrow((gcroot_PointPairList*)(nIndex * 4 + *(int*)((IntPtr)a + 1004 + 4))).Clear();
         }
     }
 
@@ -566,7 +566,7 @@ internal partial class Module1
         *pResult = 0;
     }
 
-    internal static unsafe _StProgramUpdate* eiu(_StProgramUpdate* _st)
+    internal static unsafe _StProgramUpdate* ProgramUpdateConstruct(_StProgramUpdate* _st)
     {
         CStringArrayConstruct((CStringArray*)((IntPtr)_st + 4));
         return _st;
@@ -610,7 +610,7 @@ internal partial class Module1
         hzf((CWnd*)a);
     }
 
-    internal static unsafe void ejx(CAppForPo4851Dlg* a, CWnd* pOldWnd)
+    internal static unsafe void DialogOnSetFocus(CAppForPo4851Dlg* a, CWnd* pOldWnd)
     {
         WndOnSetFocus((CWnd*)a, pOldWnd);
     }
@@ -651,7 +651,7 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe HBRUSH__* eka(CAppForPo4851Dlg* a, CDC* pDC, CWnd* pWnd, uint nCtlColor)
+    internal static unsafe HBRUSH__* DialogOnCtlColor(CAppForPo4851Dlg* a, CDC* pDC, CWnd* pWnd, uint nCtlColor)
     {
         return DialogExOnCtlColor((CDialogEx*)a, pDC, pWnd, nCtlColor);
     }
@@ -662,12 +662,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ekf(ATL.CStringW* str1, ATL.CStringW* str2)
+    internal static unsafe bool StringsNotEqual(ATL.CStringW* str1, ATL.CStringW* str2)
     {
         return CStringCompare(str1, CStringGetString((ATL.CSimpleStringW*)str2)) != 0;
     }
 
-    internal static unsafe std.basic_string_char* ekg(std.basic_string_char* _this, std.basic_string_char* X)
+    internal static unsafe std.basic_string_char* StringOperatorAssign(std.basic_string_char* _this, std.basic_string_char* X)
     {
         if ((int)_this != (int)X)
         {
@@ -676,7 +676,7 @@ internal partial class Module1
         return _this;
     }
 
-    internal static unsafe std.basic_string_char* ekg(std.basic_string_char* _this, sbyte* _Ptr)
+    internal static unsafe std.basic_string_char* StringOperatorAssign(std.basic_string_char* _this, sbyte* _Ptr)
     {
         sbyte* ptr2;
         uint sz;
@@ -697,12 +697,12 @@ internal partial class Module1
         return StringAssign(_this, _Ptr, sz);
     }
 
-    internal static unsafe std.basic_string_char* ekh(std.basic_string_char* _this, std.basic_string_char* X)
+    internal static unsafe std.basic_string_char* StringOperatorAppend(std.basic_string_char* _this, std.basic_string_char* X)
     {
         return StringAppend(_this, X, 0u, uint.MaxValue);
     }
 
-    internal static unsafe std.basic_string_char* ekh(std.basic_string_char* _this, sbyte* _Ptr)
+    internal static unsafe std.basic_string_char* StringOperatorAppend(std.basic_string_char* _this, sbyte* _Ptr)
     {
         sbyte* ptr2;
         uint sz;
@@ -723,7 +723,7 @@ internal partial class Module1
         return StringAppend(_this, _Ptr, sz);
     }
 
-    internal static unsafe gcroot_PointPairList* ebf(gcroot_PointPairList* ptr, PointPairList t)
+    internal static unsafe gcroot_PointPairList* CreateRootA(gcroot_PointPairList* ptr, PointPairList t)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(t);
         *(int*)ptr = (int)handle.ToPointer();
@@ -731,7 +731,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe PointPairList eki(gcroot_PointPairList* ptr)
+    internal static unsafe PointPairList RootAToPointList(gcroot_PointPairList* ptr)
     {
         IntPtr ptr2 = new IntPtr(*(int*)ptr);
         GCHandle gCHandle = (GCHandle)ptr2;
@@ -739,14 +739,14 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe PointPairList ekj(gcroot_PointPairList* ptr)
+    internal static unsafe PointPairList RootAOperatorArrow(gcroot_PointPairList* ptr)
     {
         IntPtr ptr2 = new IntPtr(*(int*)ptr);
         GCHandle gCHandle = (GCHandle)ptr2;
         return (PointPairList)gCHandle.Target;
     }
 
-    internal static unsafe gcroot_LineItem* ebg(gcroot_LineItem* ptr, LineItem t)
+    internal static unsafe gcroot_LineItem* CreateRootB(gcroot_LineItem* ptr, LineItem t)
     {
         IntPtr handle = (IntPtr)GCHandle.Alloc(t);
         *(int*)ptr = (int)handle.ToPointer();
@@ -754,7 +754,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal static unsafe LineItem ekk(gcroot_LineItem* ptr)
+    internal static unsafe LineItem RootBToLineItem(gcroot_LineItem* ptr)
     {
         IntPtr ptr2 = new IntPtr(*(int*)ptr);
         GCHandle gCHandle = (GCHandle)ptr2;
@@ -796,17 +796,17 @@ internal partial class Module1
     {
     }
 
-    internal static unsafe int eko(CArray_CRow_DB_WiFiSensor_p* _this)
+    internal static unsafe int RowArrayGetSize(CArray_CRow_DB_WiFiSensor_p* _this)
     {
         return *(int*)((IntPtr)_this + 8);
     }
 
-    internal static unsafe void ekp(CArray_CRow_DB_WiFiSensor_p* _this)
+    internal static unsafe void RowArrayRemoveAll(CArray_CRow_DB_WiFiSensor_p* _this)
     {
         ArraySetSize(_this, 0, -1);
     }
 
-    internal static unsafe CRow_DB_WiFiSensor** ekq(CArray_CRow_DB_WiFiSensor_p* _this, int nIndex)
+    internal static unsafe CRow_DB_WiFiSensor** RowArrayElementAt(CArray_CRow_DB_WiFiSensor_p* _this, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((IntPtr)_this + 8))
         {
@@ -816,7 +816,7 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe void eks(CArray_CRow_DB_WiFiSensor_p* _this, int nIndex, int nCount)
+    internal static unsafe void RowArrayRemoveAt(CArray_CRow_DB_WiFiSensor_p* _this, int nIndex, int nCount)
     {
         int num = nIndex + nCount;
         if (nIndex >= 0 && nCount >= 0)
@@ -855,12 +855,12 @@ internal partial class Module1
         AfxThrowInvalidArgException();
     }
 
-    internal static unsafe int ekt(CArray_char_p* _this)
+    internal static unsafe int CharPtrArrayGetSize(CArray_char_p* _this)
     {
         return *(int*)((IntPtr)_this + 8);
     }
 
-    internal static unsafe sbyte** eku(CArray_char_p* _this, int nIndex)
+    internal static unsafe sbyte** CharPtrArrayElementAt(CArray_char_p* _this, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((IntPtr)_this + 8))
         {
@@ -870,17 +870,17 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe int ekw(CArray_int* _this)
+    internal static unsafe int IntArrayGetSize(CArray_int* _this)
     {
         return *(int*)((IntPtr)_this + 8);
     }
 
-    internal static unsafe void ekx(CArray_int* _this)
+    internal static unsafe void IntArrayRemoveAll(CArray_int* _this)
     {
         ArraySetSize(_this, 0, -1);
     }
 
-    internal static unsafe int* eky(CArray_int* _this, int nIndex)
+    internal static unsafe int* IntArrayElementAt(CArray_int* _this, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((IntPtr)_this + 8))
         {
@@ -890,7 +890,7 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe ZedGraphControl elb(CWinFormsControl_ZedGraphControl* a)
+    internal static unsafe ZedGraphControl WinFormsControlGetControl(CWinFormsControl_ZedGraphControl* a)
     {
         CWinFormsControlSite* cWinFormsControlSite = (CWinFormsControlSite*)*(int*)((IntPtr)a + 108);
         Control control = null;
@@ -912,12 +912,12 @@ internal partial class Module1
         return (ZedGraphControl)control;
     }
 
-    internal static unsafe int ele(CArray_gcroot_PointPairList* _this)
+    internal static unsafe int PointListArrayGetSize(CArray_gcroot_PointPairList* _this)
     {
         return *(int*)((IntPtr)_this + 8);
     }
 
-    internal static unsafe gcroot_PointPairList* elf(CArray_gcroot_PointPairList* _this, int nIndex)
+    internal static unsafe gcroot_PointPairList* PointListArrayElementAt(CArray_gcroot_PointPairList* _this, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((IntPtr)_this + 8))
         {
@@ -927,7 +927,7 @@ internal partial class Module1
         return null;
     }
 
-    internal static unsafe int elg(CArray_gcroot_PointPairList* _this, gcroot_PointPairList* newElement)
+    internal static unsafe int PointListArrayAdd(CArray_gcroot_PointPairList* _this, gcroot_PointPairList* newElement)
     {
         int num = *(int*)((IntPtr)_this + 8);
         ArraySetAtGrow(_this, num, newElement);

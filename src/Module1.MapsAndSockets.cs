@@ -842,11 +842,11 @@ internal partial class Module1
 
 	internal unsafe static void SetName(CZfSocketExt* self, basic_string_char* srcName)
 	{
-		ekg((basic_string_char*)((byte*)self + 12), srcName);
+		StringOperatorAssign((basic_string_char*)((byte*)self + 12), srcName);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool CStringEquals(CStringW* str1, char* psz2)
+	internal unsafe static bool StringsNotEqual(CStringW* str1, char* psz2)
 	{
 		int num = 0;
 		if (CStringCompare(str1, psz2) != 0)

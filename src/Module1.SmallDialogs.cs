@@ -1,6 +1,6 @@
 internal unsafe partial class Module1
 {
-    internal static void flm(global::CArchive* ar, global::CRxTxFlags** pElements, int nCount)
+    internal static void SerializeRxTxFlagsElements(global::CArchive* ar, global::CRxTxFlags** pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -64,77 +64,77 @@ internal unsafe partial class Module1
             }
         }
     }
-    internal static int fln(global::CListCtrl* pThis, int nItem)
+    internal static int ListCtrlDeleteItem(global::CListCtrl* pThis, int nItem)
     {
         return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 4104u, (uint)nItem, 0);
     }
-    internal static uint flo(void* lParam)
+    internal static uint MailTestLogThreadProc(void* lParam)
     {
-        global::Module1.fma((global::CDlgMailTestLog*)lParam);
+        global::Module1.MailTestLogThreadWork((global::CDlgMailTestLog*)lParam);
         return 0u;
     }
-    internal static global::CRuntimeClass* flp()
+    internal static global::CRuntimeClass* MailTestLogGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void flv(global::CDlgMailTestLog* pThis, global::CDataExchange* pDX)
+    internal static void MailTestLogDoDataExchange(global::CDlgMailTestLog* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1137, (global::CWnd*)((nint)pThis + 200));
     }
-    internal static global::AFX_MSGMAP* flw(global::CDlgMailTestLog* pThis)
+    internal static global::AFX_MSGMAP* MailTestLogGetMessageMap(global::CDlgMailTestLog* pThis)
     {
-        return global::Module1.flx();
+        return global::Module1.MailTestLogGetThisMessageMap();
     }
     internal static void fly(global::CDlgMailTestLog* pThis)
     {
     }
-    internal static void fmj(global::CRichEditCtrl* pThis, char* lpszNewText, int bCanUndo)
+    internal static void RichEditCtrlReplaceSel(global::CRichEditCtrl* pThis, char* lpszNewText, int bCanUndo)
     {
         global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 194u, (uint)bCanUndo, (int)lpszNewText);
     }
-    internal static global::CRuntimeClass* fmm()
+    internal static global::CRuntimeClass* MD5FailedGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fms(global::CDlgMD5Failed* pThis, global::CDataExchange* pDX)
+    internal static void MD5FailedDoDataExchange(global::CDlgMD5Failed* pThis, global::CDataExchange* pDX)
     {
     }
-    internal static void fmv(global::CDlgMD5Failed* pThis)
+    internal static void MD5FailedCloseWithChoice1(global::CDlgMD5Failed* pThis)
     {
         *(int*)((nint)pThis + 188) = 1;
         global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 16u, 0u, 0);
     }
-    internal static void fmw(global::CDlgMD5Failed* pThis)
+    internal static void MD5FailedCloseWithChoice2(global::CDlgMD5Failed* pThis)
     {
         *(int*)((nint)pThis + 188) = 2;
         global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 16u, 0u, 0);
     }
-    internal static int fmx(global::CDlgMD5Failed* pThis)
+    internal static int MD5FailedGetChoice(global::CDlgMD5Failed* pThis)
     {
         return *(int*)((nint)pThis + 188);
     }
-    internal static int fmy(global::CDlgMD5Failed* pThis, global::tagMSG* pMsg)
+    internal static int MD5FailedPreTranslateMessage(global::CDlgMD5Failed* pThis, global::tagMSG* pMsg)
     {
         return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
     }
-    internal static int fmz(global::CDlgMD5Failed* pThis)
+    internal static int MD5FailedOnInitDialog(global::CDlgMD5Failed* pThis)
     {
         global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
         return 1;
     }
-    internal static global::CRuntimeClass* fna()
+    internal static global::CRuntimeClass* NetLedGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fng(global::CDlgNetLed* pThis, global::CDataExchange* pDX)
+    internal static void NetLedDoDataExchange(global::CDlgNetLed* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1111, (global::CWnd*)((nint)pThis + 200));
     }
-    internal static global::AFX_MSGMAP* fnh(global::CDlgNetLed* pThis)
+    internal static global::AFX_MSGMAP* NetLedGetMessageMap(global::CDlgNetLed* pThis)
     {
-        return global::Module1.fni();
+        return global::Module1.NetLedGetThisMessageMap();
     }
-    internal static void fnk(global::CDlgNetLed* pThis)
+    internal static void NetLedStartTimer2(global::CDlgNetLed* pThis)
     {
         if (*(int*)((nint)pThis + 188) != 0)
         {
@@ -144,7 +144,7 @@ internal unsafe partial class Module1
             global::Module1.WndInvalidate((global::CWnd*)pThis, 0);
         }
     }
-    internal static void fnl(global::CDlgNetLed* pThis, uint nIDEvent)
+    internal static void NetLedOnTimer(global::CDlgNetLed* pThis, uint nIDEvent)
     {
         if (1u == nIDEvent)
         {
@@ -158,7 +158,7 @@ internal unsafe partial class Module1
         }
         global::Module1.hzf((global::CWnd*)pThis);
     }
-    internal static int fnq(global::CDlgNetLed* pThis, int nIndex, global::ATL.CStringW* strIP)
+    internal static int NetLedInsertIp(global::CDlgNetLed* pThis, int nIndex, global::ATL.CStringW* strIP)
     {
         int nItem;
         if (nIndex == -1)
@@ -173,22 +173,22 @@ internal unsafe partial class Module1
         global::Module1.ListCtrlInsertItem((global::CListCtrl*)((nint)pThis + 200), 1u, nItem, lpszItem, 0u, 0u, 0, 0);
         return 0;
     }
-    internal static void fnr(global::CDlgNetLed* pThis, int nIndex)
+    internal static void NetLedDeleteIp(global::CDlgNetLed* pThis, int nIndex)
     {
         global::Module1.SendMessageW(*(int*)((nint)pThis + 232), 4104u, (uint)nIndex, 0);
     }
-    internal static global::CRuntimeClass* fns()
+    internal static global::CRuntimeClass* NetworkSettingsGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fny(global::CDlgNetworkSettings* pThis, global::CDataExchange* pDX)
+    internal static void NetworkSettingsDoDataExchange(global::CDlgNetworkSettings* pThis, global::CDataExchange* pDX)
     {
     }
-    internal static global::CRuntimeClass* foc()
+    internal static global::CRuntimeClass* ProgramGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void foi(global::CDlgProgram* pThis, global::CDataExchange* pDX)
+    internal static void ProgramDoDataExchange(global::CDlgProgram* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1145, (global::CWnd*)((nint)pThis + 232));
         global::Module1.DDX_Control(pDX, 1146, (global::CWnd*)((nint)pThis + 348));
@@ -202,11 +202,11 @@ internal unsafe partial class Module1
         global::Module1.DDX_Control(pDX, 1161, (global::CWnd*)((nint)pThis + 1276));
         global::Module1.DDX_Control(pDX, 1008, (global::CWnd*)((nint)pThis + 1392));
     }
-    internal static global::AFX_MSGMAP* foj(global::CDlgProgram* pThis)
+    internal static global::AFX_MSGMAP* ProgramGetMessageMap(global::CDlgProgram* pThis)
     {
-        return global::Module1.fok();
+        return global::Module1.ProgramGetThisMessageMap();
     }
-    internal static void fom(global::CDlgProgram* pThis, int nIndex)
+    internal static void ProgramSetIndex(global::CDlgProgram* pThis, int nIndex)
     {
         *(int*)((nint)pThis + 188) = nIndex;
     }
@@ -242,7 +242,7 @@ internal unsafe partial class Module1
     {
         return *(int*)((nint)pThis + 228);
     }
-    internal static int fpb(global::CDlgProgram* pThis, global::tagMSG* pMsg)
+    internal static int ProgramPreTranslateMessage(global::CDlgProgram* pThis, global::tagMSG* pMsg)
     {
         uint message = (uint)*(int*)((nint)pMsg + 4);
         if (message == 256u)
@@ -274,40 +274,40 @@ internal unsafe partial class Module1
     {
         global::Module1.SetFocus((global::CWnd*)((nint)pThis + 1392));
     }
-    internal static int fpe(global::CComboBox* pThis, int nStartAfter, char* lpszString)
+    internal static int ComboBoxFindString(global::CComboBox* pThis, int nStartAfter, char* lpszString)
     {
         return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 332u, (uint)nStartAfter, (int)lpszString);
     }
-    internal static int fpf(global::CComboBox* pThis, int nSelect)
+    internal static int ComboBoxSetCurSel(global::CComboBox* pThis, int nSelect)
     {
         return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 334u, (uint)nSelect, 0);
     }
-    internal static void fpg(global::CIPAddressCtrl* pThis, byte nField0, byte nField1, byte nField2, byte nField3)
+    internal static void IPAddressCtrlSetAddress(global::CIPAddressCtrl* pThis, byte nField0, byte nField1, byte nField2, byte nField3)
     {
         global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 1125u, 0u, (((nField0 * 256 + nField1) * 256 + nField2) * 256 + nField3));
     }
-    internal static int fph(global::CComboBox* pThis, int nIndex, uint dwItemData)
+    internal static int ComboBoxSetItemData(global::CComboBox* pThis, int nIndex, uint dwItemData)
     {
         return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 337u, (uint)nIndex, (int)dwItemData);
     }
-    internal static int fpi(global::CComboBox* pThis, char* lpszString)
+    internal static int ComboBoxAddString(global::CComboBox* pThis, char* lpszString)
     {
         return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 323u, 0u, (int)lpszString);
     }
-    internal static global::CRuntimeClass* fpl()
+    internal static global::CRuntimeClass* ProgramSleepGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fpr(global::CDlgProgramSleep* pThis, global::CDataExchange* pDX)
+    internal static void ProgramSleepDoDataExchange(global::CDlgProgramSleep* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1104, (global::CWnd*)((nint)pThis + 196));
         global::Module1.DDX_Control(pDX, 1005, (global::CWnd*)((nint)pThis + 312));
     }
-    internal static global::AFX_MSGMAP* fps(global::CDlgProgramSleep* pThis)
+    internal static global::AFX_MSGMAP* ProgramSleepGetMessageMap(global::CDlgProgramSleep* pThis)
     {
-        return global::Module1.fpt();
+        return global::Module1.ProgramSleepGetThisMessageMap();
     }
-    internal static int fpw(global::CDlgProgramSleep* pThis, global::tagMSG* pMsg)
+    internal static int ProgramSleepPreTranslateMessage(global::CDlgProgramSleep* pThis, global::tagMSG* pMsg)
     {
         uint message = (uint)*(int*)((nint)pMsg + 4);
         if (message == 256u)
@@ -332,106 +332,106 @@ internal unsafe partial class Module1
     {
         return *(int*)((nint)pThis + 188);
     }
-    internal static int fpz(global::CComboBox* pThis)
+    internal static int ComboBoxGetCurSel(global::CComboBox* pThis)
     {
         return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 327u, 0u, 0);
     }
-    internal static global::CRuntimeClass* fqa()
+    internal static global::CRuntimeClass* ProgressGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fqg(global::CDlgProgress* pThis, global::CDataExchange* pDX)
+    internal static void ProgressDoDataExchange(global::CDlgProgress* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1109, (global::CWnd*)((nint)pThis + 188));
     }
-    internal static global::AFX_MSGMAP* fqh(global::CDlgProgress* pThis)
+    internal static global::AFX_MSGMAP* ProgressGetMessageMap(global::CDlgProgress* pThis)
     {
-        return global::Module1.fqi();
+        return global::Module1.ProgressGetThisMessageMap();
     }
-    internal static int fqj(global::CDlgProgress* pThis)
+    internal static int ProgressOnInitDialog(global::CDlgProgress* pThis)
     {
         global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
         global::Module1.SendMessageW(*(int*)((nint)pThis + 220), 1025u, 0u, 393216);
         global::Module1.SetTimer(*(int*)((nint)pThis + 32), 201u, 1000u, null);
         return 1;
     }
-    internal static int fql(global::CProgressCtrl* pThis, int nPos)
+    internal static int ProgressCtrlSetPos(global::CProgressCtrl* pThis, int nPos)
     {
         return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 1026u, (uint)nPos, 0);
     }
-    internal static int fqm(global::CProgressCtrl* pThis)
+    internal static int ProgressCtrlGetPos(global::CProgressCtrl* pThis)
     {
         return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 1032u, 0u, 0);
     }
-    internal static void fqn(global::CProgressCtrl* pThis, short nLower, short nUpper)
+    internal static void ProgressCtrlSetRange(global::CProgressCtrl* pThis, short nLower, short nUpper)
     {
         global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 1025u, 0u, (ushort)nUpper << 16 | (ushort)nLower);
     }
-    internal static global::CRuntimeClass* fqq()
+    internal static global::CRuntimeClass* RemainPowerGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fqw(global::CDlgRemainPower* pThis, global::CDataExchange* pDX)
+    internal static void RemainPowerDoDataExchange(global::CDlgRemainPower* pThis, global::CDataExchange* pDX)
     {
     }
-    internal static global::AFX_MSGMAP* fqx(global::CDlgRemainPower* pThis)
+    internal static global::AFX_MSGMAP* RemainPowerGetMessageMap(global::CDlgRemainPower* pThis)
     {
-        return global::Module1.fqy();
+        return global::Module1.RemainPowerGetThisMessageMap();
     }
-    internal static int fev(global::CDC* pThis, global::tagRECT* lpRect)
+    internal static int DrawRectangle(global::CDC* pThis, global::tagRECT* lpRect)
     {
         return global::Module1.Rectangle(*(int*)((nint)pThis + 4), *(int*)lpRect, *(int*)((nint)lpRect + 4), *(int*)((nint)lpRect + 8), *(int*)((nint)lpRect + 12));
     }
-    internal static int fra(global::CBrush* pThis, uint crColor)
+    internal static int BrushCreateSolidBrush(global::CBrush* pThis, uint crColor)
     {
         global::HBRUSH__* h = global::Module1.CreateSolidBrush(crColor);
         return global::Module1.GdiObjectAttach((global::CGdiObject*)pThis, h);
     }
-    internal static global::CRuntimeClass* frc()
+    internal static global::CRuntimeClass* SaveJpgPathGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fri(global::CDlgSaveJpgPath* pThis, global::CDataExchange* pDX)
+    internal static void SaveJpgPathDoDataExchange(global::CDlgSaveJpgPath* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1006, (global::CWnd*)((nint)pThis + 192));
     }
-    internal static global::AFX_MSGMAP* frj(global::CDlgSaveJpgPath* pThis)
+    internal static global::AFX_MSGMAP* SaveJpgPathGetMessageMap(global::CDlgSaveJpgPath* pThis)
     {
-        return global::Module1.frk();
+        return global::Module1.SaveJpgPathGetThisMessageMap();
     }
-    internal static global::CRuntimeClass* frn()
+    internal static global::CRuntimeClass* SelectDeviceGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void frt(global::CDlgSelectDevice* pThis, global::CDataExchange* pDX)
+    internal static void SelectDeviceDoDataExchange(global::CDlgSelectDevice* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1104, (global::CWnd*)((nint)pThis + 192));
     }
-    internal static global::AFX_MSGMAP* fru(global::CDlgSelectDevice* pThis)
+    internal static global::AFX_MSGMAP* SelectDeviceGetMessageMap(global::CDlgSelectDevice* pThis)
     {
-        return global::Module1.frv();
+        return global::Module1.SelectDeviceGetThisMessageMap();
     }
     internal static int fry(global::CDlgSelectDevice* pThis)
     {
         return *(int*)((nint)pThis + 188);
     }
-    internal static uint frz(global::CComboBox* pThis, int nIndex)
+    internal static uint ComboBoxGetItemData(global::CComboBox* pThis, int nIndex)
     {
         return (uint)global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 336u, (uint)nIndex, 0);
     }
-    internal static global::CRuntimeClass* fsa()
+    internal static global::CRuntimeClass* SetNetInfoGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fsg(global::CDlgSetNetInfo* pThis, global::CDataExchange* pDX)
+    internal static void SetNetInfoDoDataExchange(global::CDlgSetNetInfo* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1104, (global::CWnd*)((nint)pThis + 192));
     }
-    internal static global::AFX_MSGMAP* fsh(global::CDlgSetNetInfo* pThis)
+    internal static global::AFX_MSGMAP* SetNetInfoGetMessageMap(global::CDlgSetNetInfo* pThis)
     {
-        return global::Module1.fsi();
+        return global::Module1.SetNetInfoGetThisMessageMap();
     }
-    internal static int fsk(global::CDlgSetNetInfo* pThis, global::tagMSG* pMsg)
+    internal static int SetNetInfoPreTranslateMessage(global::CDlgSetNetInfo* pThis, global::tagMSG* pMsg)
     {
         uint message = (uint)*(int*)((nint)pMsg + 4);
         if (message == 256u)
@@ -452,19 +452,19 @@ internal unsafe partial class Module1
     {
         return *(byte*)((nint)pThis + 188);
     }
-    internal static global::CRuntimeClass* fsn()
+    internal static global::CRuntimeClass* SetPicturePathGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fst(global::CDlgSetPicturePath* pThis, global::CDataExchange* pDX)
+    internal static void SetPicturePathDoDataExchange(global::CDlgSetPicturePath* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1006, (global::CWnd*)((nint)pThis + 192));
     }
-    internal static global::AFX_MSGMAP* fsu(global::CDlgSetPicturePath* pThis)
+    internal static global::AFX_MSGMAP* SetPicturePathGetMessageMap(global::CDlgSetPicturePath* pThis)
     {
-        return global::Module1.fsv();
+        return global::Module1.SetPicturePathGetThisMessageMap();
     }
-    internal static int fsz(global::CDlgSetPicturePath* pThis, global::tagMSG* pMsg)
+    internal static int SetPicturePathPreTranslateMessage(global::CDlgSetPicturePath* pThis, global::tagMSG* pMsg)
     {
         uint message = (uint)*(int*)((nint)pMsg + 4);
         if (message == 256u)
@@ -472,7 +472,7 @@ internal unsafe partial class Module1
             uint key = (uint)*(int*)((nint)pMsg + 8);
             if (key == 13u)
             {
-                global::Module1.fsw(pThis);
+                global::Module1.SetPicturePathOnEnter(pThis);
                 return 1;
             }
             if (key == 27u)
@@ -486,36 +486,36 @@ internal unsafe partial class Module1
         }
         return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
     }
-    internal static global::CRuntimeClass* fta()
+    internal static global::CRuntimeClass* SetSensorLimitGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void ftg(global::CDlgSetSensorLimit* pThis, global::CDataExchange* pDX)
+    internal static void SetSensorLimitDoDataExchange(global::CDlgSetSensorLimit* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1051, (global::CWnd*)((nint)pThis + 240));
         global::Module1.DDX_Control(pDX, 1052, (global::CWnd*)((nint)pThis + 356));
         global::Module1.DDX_Control(pDX, 1045, (global::CWnd*)((nint)pThis + 472));
         global::Module1.DDX_Control(pDX, 1046, (global::CWnd*)((nint)pThis + 588));
     }
-    internal static global::AFX_MSGMAP* fth(global::CDlgSetSensorLimit* pThis)
+    internal static global::AFX_MSGMAP* SetSensorLimitGetMessageMap(global::CDlgSetSensorLimit* pThis)
     {
-        return global::Module1.fti();
+        return global::Module1.SetSensorLimitGetThisMessageMap();
     }
-    internal static void ftl(global::CDlgSetSensorLimit* pThis, global::ATL.CStringW* strHMax, global::ATL.CStringW* strHMin, global::ATL.CStringW* strTMax, global::ATL.CStringW* strTMin)
+    internal static void SetSensorLimitSetLimits(global::CDlgSetSensorLimit* pThis, global::ATL.CStringW* strHMax, global::ATL.CStringW* strHMin, global::ATL.CStringW* strTMax, global::ATL.CStringW* strTMin)
     {
         global::Module1.CStringAssign((global::ATL.CStringW*)((nint)pThis + 188), strHMax);
         global::Module1.CStringAssign((global::ATL.CStringW*)((nint)pThis + 192), strHMin);
         global::Module1.CStringAssign((global::ATL.CStringW*)((nint)pThis + 196), strTMax);
         global::Module1.CStringAssign((global::ATL.CStringW*)((nint)pThis + 200), strTMin);
     }
-    internal static void ftm(global::CDlgSetSensorLimit* pThis, double* lfHMax, double* lfHMin, double* lfTMax, double* lfTMin)
+    internal static void SetSensorLimitGetLimits(global::CDlgSetSensorLimit* pThis, double* lfHMax, double* lfHMin, double* lfTMax, double* lfTMin)
     {
         *(double*)lfHMax = *(double*)((nint)pThis + 208);
         *(double*)lfHMin = *(double*)((nint)pThis + 216);
         *(double*)lfTMax = *(double*)((nint)pThis + 224);
         *(double*)lfTMin = *(double*)((nint)pThis + 232);
     }
-    internal static int ftn(global::CDlgSetSensorLimit* pThis)
+    internal static int SetSensorLimitOnInitDialog(global::CDlgSetSensorLimit* pThis)
     {
         global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
         global::Module1.SetWindowText((global::CWnd*)((nint)pThis + 240), global::Module1.CStringGetString((global::ATL.CSimpleStringW*)((nint)pThis + 188)));
@@ -524,7 +524,7 @@ internal unsafe partial class Module1
         global::Module1.SetWindowText((global::CWnd*)((nint)pThis + 588), global::Module1.CStringGetString((global::ATL.CSimpleStringW*)((nint)pThis + 200)));
         return 1;
     }
-    internal static int fto(global::CDlgSetSensorLimit* pThis, global::tagMSG* pMsg)
+    internal static int SetSensorLimitPreTranslateMessage(global::CDlgSetSensorLimit* pThis, global::tagMSG* pMsg)
     {
         uint message = (uint)*(int*)((nint)pMsg + 4);
         if (message == 256u)
@@ -541,11 +541,11 @@ internal unsafe partial class Module1
         }
         return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
     }
-    internal static global::CRuntimeClass* ftp()
+    internal static global::CRuntimeClass* SetSensorNameGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void ftv(global::CDlgSetSensorName* pThis, global::CDataExchange* pDX)
+    internal static void SetSensorNameDoDataExchange(global::CDlgSetSensorName* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1010, (global::CWnd*)((nint)pThis + 256));
         global::Module1.DDX_Control(pDX, 1037, (global::CWnd*)((nint)pThis + 372));
@@ -558,11 +558,11 @@ internal unsafe partial class Module1
         global::Module1.DDX_Control(pDX, 1104, (global::CWnd*)((nint)pThis + 1184));
         global::Module1.DDX_Control(pDX, 1130, (global::CWnd*)((nint)pThis + 1068));
     }
-    internal static global::AFX_MSGMAP* ftw(global::CDlgSetSensorName* pThis)
+    internal static global::AFX_MSGMAP* SetSensorNameGetMessageMap(global::CDlgSetSensorName* pThis)
     {
-        return global::Module1.ftx();
+        return global::Module1.SetSensorNameGetThisMessageMap();
     }
-    internal static int fuh(global::CDlgSetSensorName* pThis, global::tagMSG* pMsg)
+    internal static int SetSensorNamePreTranslateMessage(global::CDlgSetSensorName* pThis, global::tagMSG* pMsg)
     {
         uint message = (uint)*(int*)((nint)pMsg + 4);
         if (message == 256u)
@@ -603,11 +603,11 @@ internal unsafe partial class Module1
     {
         return *(int*)((nint)pThis + 200);
     }
-    internal static int fup(global::CDlgSetSensorName* pThis, global::tagCREATESTRUCTW* cs)
+    internal static int SetSensorNamePreCreateWindow(global::CDlgSetSensorName* pThis, global::tagCREATESTRUCTW* cs)
     {
         return global::Module1.WndPreCreateWindow((global::CWnd*)pThis, cs);
     }
-    internal static int fuq(global::CDlgSetSensorName* pThis, global::tagCREATESTRUCTW* lpCreateStruct)
+    internal static int SetSensorNameOnCreate(global::CDlgSetSensorName* pThis, global::tagCREATESTRUCTW* lpCreateStruct)
     {
         int result = -1;
         if (global::Module1.hzf((global::CWnd*)pThis) != -1)
@@ -624,19 +624,19 @@ internal unsafe partial class Module1
     {
         return *(int*)((nint)pThis + 192);
     }
-    internal static int fuw(global::CWnd* pThis, global::tagCREATESTRUCTW* lpCreateStruct)
+    internal static int OnCreate(global::CWnd* pThis, global::tagCREATESTRUCTW* lpCreateStruct)
     {
         return global::Module1.hzf(pThis);
     }
-    internal static int fux(global::CComboBox* pThis)
+    internal static int ComboBoxGetCount(global::CComboBox* pThis)
     {
         return global::Module1.SendMessageW(*(int*)((nint)pThis + 32), 326u, 0u, 0);
     }
-    internal static global::CRuntimeClass* fuy()
+    internal static global::CRuntimeClass* SetSensorNameNocloseGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fve(global::CDlgSetSensorNameNoclose* pThis, global::CDataExchange* pDX)
+    internal static void SetSensorNameNocloseDoDataExchange(global::CDlgSetSensorNameNoclose* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1010, (global::CWnd*)((nint)pThis + 248));
         global::Module1.DDX_Control(pDX, 1037, (global::CWnd*)((nint)pThis + 364));
@@ -649,11 +649,11 @@ internal unsafe partial class Module1
         global::Module1.DDX_Control(pDX, 1060, (global::CWnd*)((nint)pThis + 3048));
         global::Module1.DDX_Control(pDX, 1061, (global::CWnd*)((nint)pThis + 3164));
     }
-    internal static global::AFX_MSGMAP* fvf(global::CDlgSetSensorNameNoclose* pThis)
+    internal static global::AFX_MSGMAP* SetSensorNameNocloseGetMessageMap(global::CDlgSetSensorNameNoclose* pThis)
     {
-        return global::Module1.fvg();
+        return global::Module1.SetSensorNameNocloseGetThisMessageMap();
     }
-    internal static int fvk(global::CDlgSetSensorNameNoclose* pThis)
+    internal static int SetSensorNameNocloseOnInitDialog(global::CDlgSetSensorNameNoclose* pThis)
     {
         global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
         return 1;
@@ -685,15 +685,15 @@ internal unsafe partial class Module1
     {
         return (global::ATL.CStringW*)((nint)pThis + 188);
     }
-    internal static void fvw(global::CDlgSetSensorNameNoclose* pThis)
+    internal static void SetSensorNameNocloseOnDefault(global::CDlgSetSensorNameNoclose* pThis)
     {
         global::Module1.hzf((global::CWnd*)pThis);
     }
-    internal static int fvx(global::CDlgSetSensorNameNoclose* pThis, global::tagCREATESTRUCTW* cs)
+    internal static int SetSensorNameNoclosePreCreateWindow(global::CDlgSetSensorNameNoclose* pThis, global::tagCREATESTRUCTW* cs)
     {
         return global::Module1.WndPreCreateWindow((global::CWnd*)pThis, cs);
     }
-    internal static int fvy(global::CDlgSetSensorNameNoclose* pThis, global::tagCREATESTRUCTW* lpCreateStruct)
+    internal static int SetSensorNameNocloseOnCreate(global::CDlgSetSensorNameNoclose* pThis, global::tagCREATESTRUCTW* lpCreateStruct)
     {
         int result = -1;
         if (global::Module1.hzf((global::CWnd*)pThis) != -1)
@@ -706,27 +706,27 @@ internal unsafe partial class Module1
     {
         return *(int*)((nint)pThis + 200);
     }
-    internal static global::CRuntimeClass* fwa()
+    internal static global::CRuntimeClass* ShowModeGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fwg(global::CDlgShowMode* pThis, global::CDataExchange* pDX)
+    internal static void ShowModeDoDataExchange(global::CDlgShowMode* pThis, global::CDataExchange* pDX)
     {
         global::Module1.DDX_Control(pDX, 1021, (global::CWnd*)((nint)pThis + 208));
         global::Module1.DDX_Control(pDX, 1022, (global::CWnd*)((nint)pThis + 324));
         global::Module1.DDX_Control(pDX, 1023, (global::CWnd*)((nint)pThis + 440));
     }
-    internal static global::AFX_MSGMAP* fwh(global::CDlgShowMode* pThis)
+    internal static global::AFX_MSGMAP* ShowModeGetMessageMap(global::CDlgShowMode* pThis)
     {
-        return global::Module1.fwi();
+        return global::Module1.ShowModeGetThisMessageMap();
     }
-    internal static int fwk(global::CDlgShowMode* pThis)
+    internal static int ShowModeOnInitDialog(global::CDlgShowMode* pThis)
     {
         global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
-        global::Module1.fwl(pThis);
+        global::Module1.ShowModeInitControls(pThis);
         return 1;
     }
-    internal static void fwm(global::CDlgShowMode* pThis, int nMode, ushort wYear, ushort wMonth, ushort wDay, ushort wHour, ushort wMinute, ushort wSecond)
+    internal static void ShowModeSetModeAndTime(global::CDlgShowMode* pThis, int nMode, ushort wYear, ushort wMonth, ushort wDay, ushort wHour, ushort wMinute, ushort wSecond)
     {
         *(int*)((nint)pThis + 192) = nMode;
         *(short*)((nint)pThis + 196) = (short)wYear;
@@ -736,35 +736,35 @@ internal unsafe partial class Module1
         *(short*)((nint)pThis + 204) = (short)wMinute;
         *(short*)((nint)pThis + 206) = (short)wSecond;
     }
-    internal static int fwn(global::CDlgShowMode* pThis)
+    internal static int ShowModeGetMode(global::CDlgShowMode* pThis)
     {
         return *(int*)((nint)pThis + 192);
     }
-    internal static ushort fwo(global::CDlgShowMode* pThis)
+    internal static ushort ShowModeGetYear(global::CDlgShowMode* pThis)
     {
         return (ushort)(*(short*)((nint)pThis + 196));
     }
-    internal static ushort fwp(global::CDlgShowMode* pThis)
+    internal static ushort ShowModeGetMonth(global::CDlgShowMode* pThis)
     {
         return (ushort)(*(short*)((nint)pThis + 198));
     }
-    internal static ushort fwq(global::CDlgShowMode* pThis)
+    internal static ushort ShowModeGetDay(global::CDlgShowMode* pThis)
     {
         return (ushort)(*(short*)((nint)pThis + 200));
     }
-    internal static ushort fwr(global::CDlgShowMode* pThis)
+    internal static ushort ShowModeGetHour(global::CDlgShowMode* pThis)
     {
         return (ushort)(*(short*)((nint)pThis + 202));
     }
-    internal static ushort fws(global::CDlgShowMode* pThis)
+    internal static ushort ShowModeGetMinute(global::CDlgShowMode* pThis)
     {
         return (ushort)(*(short*)((nint)pThis + 204));
     }
-    internal static ushort fwt(global::CDlgShowMode* pThis)
+    internal static ushort ShowModeGetSecond(global::CDlgShowMode* pThis)
     {
         return (ushort)(*(short*)((nint)pThis + 206));
     }
-    internal static void fwu(global::CDlgShowMode* pThis)
+    internal static void ShowModeOnBnClickedFirstRadio(global::CDlgShowMode* pThis)
     {
         if (1u == global::Module1.IsDlgButtonChecked((global::CWnd*)pThis, 1019))
         {
@@ -783,7 +783,7 @@ internal unsafe partial class Module1
             *(int*)((nint)pThis + 192) = global::Module1.SendMessageW(hWnd, 327u, 0u, 0) + 1;
         }
     }
-    internal static void fwv(global::CDlgShowMode* pThis)
+    internal static void ShowModeOnBnClickedSecondRadio(global::CDlgShowMode* pThis)
     {
         if (1u == global::Module1.IsDlgButtonChecked((global::CWnd*)pThis, 1019))
         {
@@ -806,7 +806,7 @@ internal unsafe partial class Module1
     {
         *(int*)((nint)pThis + 188) = nValue;
     }
-    internal static int fwx(global::CDlgShowMode* pThis, global::tagMSG* pMsg)
+    internal static int ShowModePreTranslateMessage(global::CDlgShowMode* pThis, global::tagMSG* pMsg)
     {
         uint message = (uint)*(int*)((nint)pMsg + 4);
         if (message == 256u)
@@ -823,19 +823,19 @@ internal unsafe partial class Module1
         }
         return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
     }
-    internal static int fxa(global::ATL.COleDateTime* pThis, global::_SYSTEMTIME* systimeSrc)
+    internal static int OleDateTimeConvertSystemTimeToVariantTime(global::ATL.COleDateTime* pThis, global::_SYSTEMTIME* systimeSrc)
     {
         return global::Module1.AtlConvertSystemTimeToVariantTime(systimeSrc, (double*)pThis);
     }
-    internal static global::ATL.COleDateTime.DateTimeStatus fxi(global::ATL.COleDateTime* pThis)
+    internal static global::ATL.COleDateTime.DateTimeStatus OleDateTimeGetStatus(global::ATL.COleDateTime* pThis)
     {
         return (global::ATL.COleDateTime.DateTimeStatus)(*(int*)((nint)pThis + 8));
     }
-    internal static bool fxj(global::ATL.COleDateTime* pThis, global::_SYSTEMTIME* sysTime)
+    internal static bool OleDateTimeGetAsSystemTime(global::ATL.COleDateTime* pThis, global::_SYSTEMTIME* sysTime)
     {
         return *(int*)((nint)pThis + 8) == 0 && global::Module1.VariantTimeToSystemTime(*(double*)pThis, sysTime) == 1;
     }
-    internal static global::ATL.COleDateTime* fxl(global::ATL.COleDateTime* pThis)
+    internal static global::ATL.COleDateTime* ConstructOleDateTime(global::ATL.COleDateTime* pThis)
     {
         *(int*)pThis = 0;
         *(int*)((nint)pThis + 4) = 0;
@@ -851,23 +851,23 @@ internal unsafe partial class Module1
         }
         global::Module1.AfxThrowOleException(hr);
     }
-    internal static global::CRuntimeClass* fxp()
+    internal static global::CRuntimeClass* ShowSdzGetBaseClass()
     {
         return global::Module1.iac();
     }
-    internal static void fxv(global::CDlgShowSdz* pThis, global::CDataExchange* pDX)
+    internal static void ShowSdzDoDataExchange(global::CDlgShowSdz* pThis, global::CDataExchange* pDX)
     {
     }
-    internal static global::AFX_MSGMAP* fxw(global::CDlgShowSdz* pThis)
+    internal static global::AFX_MSGMAP* ShowSdzGetMessageMap(global::CDlgShowSdz* pThis)
     {
-        return global::Module1.fxx();
+        return global::Module1.ShowSdzGetThisMessageMap();
     }
-    internal static int fxy(global::CDlgShowSdz* pThis)
+    internal static int ShowSdzOnInitDialog(global::CDlgShowSdz* pThis)
     {
         global::Module1.DialogExOnInitDialog((global::CDialog*)pThis);
         return 1;
     }
-    internal static void fxz(global::CDlgShowSdz* pThis)
+    internal static void ShowSdzNotifyOwnerAndRepaint(global::CDlgShowSdz* pThis)
     {
         global::CWnd* pWnd = (global::CWnd*)*(int*)((nint)pThis + 196);
         int hWnd;
@@ -910,7 +910,7 @@ internal unsafe partial class Module1
         }
         return 0;
     }
-    internal static int fyi(global::CDlgShowSdz* pThis, global::tagMSG* pMsg)
+    internal static int ShowSdzPreTranslateMessage(global::CDlgShowSdz* pThis, global::tagMSG* pMsg)
     {
         uint message = (uint)*(int*)((nint)pMsg + 4);
         if (message == 256u)
@@ -927,7 +927,7 @@ internal unsafe partial class Module1
         }
         return global::Module1.hyw((global::CDialogEx*)pThis, pMsg);
     }
-    internal static global::CRuntimeClass* fyk()
+    internal static global::CRuntimeClass* ShowZedGraphForTableGetBaseClass()
     {
         return global::Module1.iac();
     }

@@ -193,11 +193,11 @@ internal partial class Module1
         string text = "123";
         uint num = (uint)(*(int*)((nint)A_0 + 220));
         System.Drawing.Color color = Color.FromArgb((int)(byte)num, (int)(byte)((ushort)num >>> 8), (int)(*(byte*)((nint)A_0 + 222)));
-        DC_WFS200C_AP_PC.Module1.AssignLineItem((gcroot_LineItem*)((nint)A_0 + 236), graphPane.AddCurve(text, (IPointList)eki((gcroot_PointPairList*)((nint)A_0 + 232)), color, SymbolType.Diamond));
+        DC_WFS200C_AP_PC.Module1.AssignLineItem((gcroot_LineItem*)((nint)A_0 + 236), graphPane.AddCurve(text, (IPointList)RootAToPointList((gcroot_PointPairList*)((nint)A_0 + 232)), color, SymbolType.Diamond));
         uint num2 = (uint)(*(int*)((nint)A_0 + 220));
         System.Drawing.Color color2 = Color.FromArgb((int)(byte)num2, (int)(byte)((ushort)num2 >>> 8), (int)(*(byte*)((nint)A_0 + 222)));
-        DC_WFS200C_AP_PC.Module1.AssignLineItem((gcroot_LineItem*)((nint)A_0 + 228), graphPane2.AddCurve(text, (IPointList)eki((gcroot_PointPairList*)((nint)A_0 + 224)), color2, SymbolType.Diamond));
-        ehn(g_pDlgMain, *(int*)((nint)A_0 + 216), eki((gcroot_PointPairList*)((nint)A_0 + 232)), eki((gcroot_PointPairList*)((nint)A_0 + 224)), (ushort)(*(int*)((nint)A_0 + 188)), (ushort)(*(int*)((nint)A_0 + 192)), (ushort)(*(int*)((nint)A_0 + 196)), (ushort)(*(int*)((nint)A_0 + 200)), (ushort)(*(int*)((nint)A_0 + 204)), 1);
+        DC_WFS200C_AP_PC.Module1.AssignLineItem((gcroot_LineItem*)((nint)A_0 + 228), graphPane2.AddCurve(text, (IPointList)RootAToPointList((gcroot_PointPairList*)((nint)A_0 + 224)), color2, SymbolType.Diamond));
+        CopySensorPoints(g_pDlgMain, *(int*)((nint)A_0 + 216), RootAToPointList((gcroot_PointPairList*)((nint)A_0 + 232)), RootAToPointList((gcroot_PointPairList*)((nint)A_0 + 224)), (ushort)(*(int*)((nint)A_0 + 188)), (ushort)(*(int*)((nint)A_0 + 192)), (ushort)(*(int*)((nint)A_0 + 196)), (ushort)(*(int*)((nint)A_0 + 200)), (ushort)(*(int*)((nint)A_0 + 204)), 1);
     }
 
     internal static unsafe int ShowZedGraphForTablePreTranslateMessage(CDlgShowZedGraphForTable* A_0, tagMSG* pMsg)
@@ -229,7 +229,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* UserCloseBackupGetMessageMap(CDlgUserCloseBackup* A_0)
     {
-        return fzl();
+        return UserCloseBackupGetThisMessageMap();
     }
 
     internal static unsafe int UserCloseBackupPreTranslateMessage(CDlgUserCloseBackup* A_0, tagMSG* pMsg)
@@ -266,7 +266,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* WarningDeleteDeviceGetMessageMap(CDlgWarningDeleteDevice* A_0)
     {
-        return fzy();
+        return WarningDeleteDeviceGetThisMessageMap();
     }
 
     internal static unsafe CRuntimeClass* DoNotInputEditGetBaseClass()
@@ -276,7 +276,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* DoNotInputEditGetMessageMap(CDoNotInputEdit* A_0)
     {
-        return gai();
+        return DoNotInputEditGetThisMessageMap();
     }
 
     internal static unsafe void DoNotInputEditOnChar(CDoNotInputEdit* A_0, uint nChar, uint nRepCnt, uint nFlags)
@@ -290,7 +290,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* ListCtrlExGetMessageMap(CListCtrlEx* A_0)
     {
-        return gar();
+        return ListCtrlExGetThisMessageMap();
     }
 
     internal static unsafe void ListCtrlExOnItemSelected(CListCtrlEx* A_0, int nItem)
@@ -665,7 +665,7 @@ internal partial class Module1
 
     internal static unsafe AFX_MSGMAP* MyStatusBarCtrlGetMessageMap(CMyStatusBarCtrl* A_0)
     {
-        return gei();
+        return MyStatusBarCtrlGetThisMessageMap();
     }
 
     internal static unsafe void WiFiSensorPicCtrlInitialize(CPicCtrl_WiFiSensor* A_0)

@@ -18,9 +18,9 @@ using ZedGraph;
 internal partial class Module1
 {
     /// <summary>
-    /// Returns whatever dxs yields; the app argument is not read.
+    /// Returns whatever GetAppThisMessageMap yields; the app argument is not read.
     /// </summary>
-    internal unsafe static AFX_MSGMAP* GetAppMessageMap(CAppForPo4851App* app) => dxs();
+    internal unsafe static AFX_MSGMAP* GetAppMessageMap(CAppForPo4851App* app) => GetAppThisMessageMap();
 
     /// <summary>
     /// Accepts every datagram without looking at it: the sender address, port and payload are
@@ -36,12 +36,12 @@ internal partial class Module1
     internal unsafe static void DestroyWinFormsControl(CWinFormsControl_ZedGraphControl* control) => DestroyWindow((CWnd*)control);
 
     /// <summary>
-    /// Returns 0 and leaves the app untouched when dyg reports 0. Otherwise it clears the int at
-    /// offset 204 and reports success with 1, so the clear only happens after dyg succeeds.
+    /// Returns 0 and leaves the app untouched when RunMainDialog reports 0. Otherwise it clears the int at
+    /// offset 204 and reports success with 1, so the clear only happens after RunMainDialog succeeds.
     /// </summary>
     internal unsafe static int InitAppInstance(CAppForPo4851App* app)
     {
-        if (dyg(app) == 0) return 0;
+        if (RunMainDialog(app) == 0) return 0;
         *(int*)((IntPtr)app + 204) = 0;
         return 1;
     }
@@ -847,9 +847,9 @@ internal partial class Module1
     }
     internal unsafe static void FreeBlock(void* p) => delete(p);
     /// <summary>
-    /// Registers ecy with _atexit_m so it runs at exit.
+    /// Registers DestroyTheApp with _atexit_m so it runs at exit.
     /// </summary>
-    internal unsafe static void RegisterExitHandler() => _atexit_m(&ecy);
+    internal unsafe static void RegisterExitHandler() => _atexit_m(&DestroyTheApp);
     /// <summary>
     /// Worker entry point that waits 300 milliseconds and then calls ekc on the dialog passed as
     /// lParam; it always returns 0.
@@ -871,11 +871,11 @@ internal partial class Module1
     }
     internal unsafe static void MouseMoveOnStatusBar(void* lParam, int nKind) { }
     /// <summary>
-    /// Runs ehh on the dialog immediately, without the delay used by the two workers above.
+    /// Runs CheckReceiveData on the dialog immediately, without the delay used by the two workers above.
     /// </summary>
     internal unsafe static uint ThreadCheckReceiveData(void* lParam)
     {
-        ehh((CAppForPo4851Dlg*)lParam);
+        CheckReceiveData((CAppForPo4851Dlg*)lParam);
         return 0U;
     }
     internal unsafe static void DestroyAboutDlg(CAboutDlg* dlg) => DialogExDestroy((CDialogEx*)dlg);
@@ -903,7 +903,7 @@ internal partial class Module1
         DDX_Control(pDX, 1041, (CWnd*)((IntPtr)dlg + 432));
         DDX_Control(pDX, 1042, (CWnd*)((IntPtr)dlg + 548));
     }
-    internal unsafe static AFX_MSGMAP* GetDialogMessageMap(CAppForPo4851Dlg* dlg) => edm();
+    internal unsafe static AFX_MSGMAP* GetDialogMessageMap(CAppForPo4851Dlg* dlg) => GetDialogThisMessageMap();
     /// <summary>
     /// The icon handle is read from the int at offset 1044.
     /// </summary>
@@ -937,7 +937,7 @@ internal partial class Module1
     }
     internal unsafe static void DialogOnDefault(CAppForPo4851Dlg* dlg) => hzf((CWnd*)dlg);
     /// <summary>
-    /// Passes the pane of pUpTemperatureCtl to eeh and then eei, and then turns off the context
+    /// Passes the pane of pUpTemperatureCtl to SetCommonPaneStyle and then SetTemperatureScale, and then turns off the context
     /// menu, cursor value display and zooming on the control hosted at offset 996. The site pointer
     /// is reloaded before each setting. A null site gives a null control, so each cast property
     /// assignment needs that site to be present.
@@ -945,8 +945,8 @@ internal partial class Module1
     internal unsafe static void InitTemperatureGraph(CAppForPo4851Dlg* dlg, ZedGraphControl pUpTemperatureCtl)
     {
         GraphPane pane = pUpTemperatureCtl.GraphPane;
-        eeh(dlg, pane);
-        eei(dlg, pane);
+        SetCommonPaneStyle(dlg, pane);
+        SetTemperatureScale(dlg, pane);
         CWinFormsControlSite* menuSite = (CWinFormsControlSite*)*(int*)((IntPtr)dlg + 996);
         System.Windows.Forms.Control menuControl = menuSite == null ? null : enh(menuSite);
         ((ZedGraphControl)menuControl).IsShowContextMenu = false;

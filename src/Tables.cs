@@ -1,7 +1,7 @@
 /*
- * Tearing down the sensor database's rows and tables, which the first commit calls and does not
- * hold. A table (28 bytes) is a string map (head +0, size +4) followed by a CArray of row pointers
- * at +8; a row is a string map of CValueBase_WiFiSensor pointers.
+ * Tearing down the sensor database's rows and tables. A table (28 bytes) is a string map (head +0,
+ * size +4) followed by a CArray of row pointers at +8; a row is a string map of
+ * CValueBase_WiFiSensor pointers.
  */
 internal unsafe partial class Module1
 {
@@ -23,15 +23,15 @@ internal unsafe partial class Module1
     internal static void gvp(CTable_WiFiSensorDB* table)
     {
         var rows = (CArray_CRow_DB_WiFiSensor_p*)((byte*)table + 8);
-        for (int i = 0; i < eko(rows); i++)
+        for (int i = 0; i < RowArrayGetSize(rows); i++)
         {
-            CRow_DB_WiFiSensor* row = (CRow_DB_WiFiSensor*)*(int*)ekq(rows, i);
+            CRow_DB_WiFiSensor* row = (CRow_DB_WiFiSensor*)*(int*)RowArrayElementAt(rows, i);
             if (row != null)
             {
                 gwl(row);
                 delete(row);
             }
         }
-        ekp(rows);
+        RowArrayRemoveAll(rows);
     }
 }

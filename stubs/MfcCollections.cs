@@ -172,7 +172,7 @@ internal unsafe partial class Module1
         {
             ArraySetSize(array, nIndex + 1, -1);
         }
-        DC_WFS200C_AP_PC.Module1.AssignPointList((gcroot_PointPairList*)(nIndex * 4 + *(int*)((byte*)array + 4)), eki(newElement));
+        DC_WFS200C_AP_PC.Module1.AssignPointList((gcroot_PointPairList*)(nIndex * 4 + *(int*)((byte*)array + 4)), RootAToPointList(newElement));
     }
 
     // CList<UINT>

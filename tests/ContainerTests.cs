@@ -132,8 +132,8 @@ public unsafe class ContainerTests
         uint* back = stackalloc uint[2];
         Module1.SerializeUIntElements(ar, back, 2);
         Assert.Equal(words, new[] { back[0], back[1] });
-        Assert.Same(list, Module1.eki((gcroot_PointPairList*)Data((void*)copies[1])));
-        Assert.Same(line, Module1.ekk((gcroot_LineItem*)Data((void*)copies[2])));
+        Assert.Same(list, Module1.RootAToPointList((gcroot_PointPairList*)Data((void*)copies[1])));
+        Assert.Same(line, Module1.RootBToLineItem((gcroot_LineItem*)Data((void*)copies[2])));
     }
 
     [Fact]
@@ -154,14 +154,14 @@ public unsafe class ContainerTests
         Module1.ArraySetSize(ints, 3, -1);
         var stream = new MemoryStream(new byte[] { 0, 0, 9 });
         Module1.SerializeIntArray(ints, T.Archive(stream, true));
-        Assert.Equal(0, Module1.ekw(ints));
+        Assert.Equal(0, Module1.IntArrayGetSize(ints));
         Assert.Equal(2, stream.Position);
         CArchive* ar = T.Archive(new MemoryStream(), false);
         Assert.Throws<CInvalidArgException>(() => Module1.SerializeIntElements(ar, null, 1));
         Assert.Throws<CInvalidArgException>(() => Module1.SerializeRootElementsA(ar, null, 1));
         Assert.Throws<CInvalidArgException>(() => Module1.SerializeRootElementsB(ar, null, 1));
         Assert.Throws<CInvalidArgException>(() => Module1.SerializeSensorRows(ar, null, 1));
-        Assert.Throws<CInvalidArgException>(() => Module1.flm(ar, null, 1));
+        Assert.Throws<CInvalidArgException>(() => Module1.SerializeRxTxFlagsElements(ar, null, 1));
         Assert.Throws<CInvalidArgException>(() => Module1.SerializeButtonElements(ar, null, 1));
         Assert.Throws<CInvalidArgException>(() => Module1.SerializeUIntElements(ar, null, 1));
         Module1.SerializeUIntElements(ar, null, 0);
@@ -176,14 +176,14 @@ public unsafe class ContainerTests
         Module1.AssignString(c, T.Ansi(longName));
         Assert.Equal(longName, Text(c));
         Assert.Equal((uint)longName.Length, Module1.StringSize(c));
-        Module1.ekh(b, T.Ansi("-"));
-        Module1.ekh(b, a);
+        Module1.StringOperatorAppend(b, T.Ansi("-"));
+        Module1.StringOperatorAppend(b, a);
         Module1.StringAppend(b, T.Ansi(":"));
         Module1.StringAppend(b, c);
         Assert.Equal("temp-temp:" + longName, Text(b));
-        Module1.ekg(a, c);
+        Module1.StringOperatorAssign(a, c);
         Assert.Equal(longName, Text(a));
-        Module1.ekg(a, T.Ansi("hum"));
+        Module1.StringOperatorAssign(a, T.Ansi("hum"));
         Assert.Equal("hum", Text(a));
 
         sbyte* heap = (sbyte*)*(int*)c;
@@ -210,7 +210,7 @@ public unsafe class ContainerTests
         Assert.Equal("01234567890123456789", Text(s));
         Module1.AssignString(s, (sbyte*)*(int*)s + 15);
         Assert.Equal("56789", Text(s));
-        Module1.ekg(s, s);
+        Module1.StringOperatorAssign(s, s);
         Assert.Equal("56789", Text(s));
         Assert.False(Module1.StringContainsPointer(s, null));
         Assert.False(Module1.StringContainsPointer(s, (sbyte*)s - 1));
@@ -343,9 +343,9 @@ public unsafe class ContainerTests
 
     private static void AddRow(CTable_WiFiSensorDB* table, CRow_DB_WiFiSensor* row)
     {
-        int count = Module1.eko(Rows(table));
+        int count = Module1.RowArrayGetSize(Rows(table));
         Module1.ArraySetSize(Rows(table), count + 1, -1);
-        *(int*)Module1.ekq(Rows(table), count) = (int)row;
+        *(int*)Module1.RowArrayElementAt(Rows(table), count) = (int)row;
     }
 
     private static CValueBase_WiFiSensor* Value(CRow_DB_WiFiSensor* row, string name)
@@ -384,7 +384,7 @@ public unsafe class ContainerTests
         }
         Assert.Equal(new[] { 2, 0, 0, 0, 0, 5 }, counts);
 
-        var second = (CRow_DB_WiFiSensor*)*(int*)Module1.ekq(Rows(tables[0]), 1);
+        var second = (CRow_DB_WiFiSensor*)*(int*)Module1.RowArrayElementAt(Rows(tables[0]), 1);
         CValueBase_WiFiSensor* id = Value(second, "id"), temperature = Value(second, "temperature");
         Assert.Equal(new[] { 1, 2 }, new[] { Module1.ValueBaseGetType(id), Module1.ValueBaseGetType(temperature) });
         Assert.Equal(2, Module1.ValueIntGet((CValueInt_WiFiSensor*)id));
@@ -392,7 +392,7 @@ public unsafe class ContainerTests
 
         Assert.Equal(1, Module1.TableRemoveAt(tables[0], 0));
         Assert.Equal(1, Module1.TableGetCount(tables[0]));
-        Assert.Equal((int)second, *(int*)Module1.ekq(Rows(tables[0]), 0));
+        Assert.Equal((int)second, *(int*)Module1.RowArrayElementAt(Rows(tables[0]), 0));
         byte* tableHead = Head(tables[0]), rowHead = Head(second);
         Module1.TableClear(tables[0]);
         Assert.True(Freed(tableHead) && *(int*)tables[0] == 0);
@@ -401,7 +401,7 @@ public unsafe class ContainerTests
         Assert.True(Freed(second) && Freed(rowHead));
         Assert.Equal(0, Module1.TableGetCount(tables[0]));
 
-        var firstOfSixth = (CRow_DB_WiFiSensor*)*(int*)Module1.ekq(Rows(tables[5]), 0);
+        var firstOfSixth = (CRow_DB_WiFiSensor*)*(int*)Module1.RowArrayElementAt(Rows(tables[5]), 0);
         rowHead = Head(firstOfSixth);
         Module1.WiFiSensorDatabaseDestroy(db);
         Assert.True(Freed(firstOfSixth) && Freed(rowHead));
@@ -431,9 +431,9 @@ public unsafe class ContainerTests
         ((a, n) => Module1.ArraySetSize((CArray_CRxTxFlags_p*)a, n, -1), a => DC.GetCount((CArray_CRxTxFlags_p*)a), (a, i) => (IntPtr)DC.ElementAt((CArray_CRxTxFlags_p*)a, i), (a, i, n) => DC.RemoveAt((CArray_CRxTxFlags_p*)a, i, n), null),
         ((a, n) => Module1.ArraySetSize((CArray_CButtonEx_p*)a, n, -1), a => Module1.ButtonArrayGetSize((CArray_CButtonEx_p*)a), (a, i) => (IntPtr)Module1.ButtonArrayElementAt((CArray_CButtonEx_p*)a, i),
             (a, i, n) => Module1.ButtonArrayRemoveAt((CArray_CButtonEx_p*)a, i, n), a => Module1.ButtonArrayRemoveAll((CArray_CButtonEx_p*)a)),
-        ((a, n) => Module1.ArraySetSize((CArray_CRow_DB_WiFiSensor_p*)a, n, -1), a => Module1.eko((CArray_CRow_DB_WiFiSensor_p*)a), (a, i) => (IntPtr)Module1.ekq((CArray_CRow_DB_WiFiSensor_p*)a, i), (a, i, n) => Module1.eks((CArray_CRow_DB_WiFiSensor_p*)a, i, n), a => Module1.ekp((CArray_CRow_DB_WiFiSensor_p*)a)),
-        ((a, n) => Module1.ArraySetSize((CArray_int*)a, n, -1), a => Module1.ekw((CArray_int*)a), (a, i) => (IntPtr)Module1.eky((CArray_int*)a, i), null, a => Module1.ekx((CArray_int*)a)),
-        ((a, n) => Module1.ArraySetSize((CArray_int*)a, n, -1), a => Module1.ekt((CArray_char_p*)a), (a, i) => (IntPtr)Module1.eku((CArray_char_p*)a, i), null, null),
+        ((a, n) => Module1.ArraySetSize((CArray_CRow_DB_WiFiSensor_p*)a, n, -1), a => Module1.RowArrayGetSize((CArray_CRow_DB_WiFiSensor_p*)a), (a, i) => (IntPtr)Module1.RowArrayElementAt((CArray_CRow_DB_WiFiSensor_p*)a, i), (a, i, n) => Module1.RowArrayRemoveAt((CArray_CRow_DB_WiFiSensor_p*)a, i, n), a => Module1.RowArrayRemoveAll((CArray_CRow_DB_WiFiSensor_p*)a)),
+        ((a, n) => Module1.ArraySetSize((CArray_int*)a, n, -1), a => Module1.IntArrayGetSize((CArray_int*)a), (a, i) => (IntPtr)Module1.IntArrayElementAt((CArray_int*)a, i), null, a => Module1.IntArrayRemoveAll((CArray_int*)a)),
+        ((a, n) => Module1.ArraySetSize((CArray_int*)a, n, -1), a => Module1.CharPtrArrayGetSize((CArray_char_p*)a), (a, i) => (IntPtr)Module1.CharPtrArrayElementAt((CArray_char_p*)a, i), null, null),
     };
 
     private static int[] Walk(CList_uint* list)
@@ -475,15 +475,15 @@ public unsafe class ContainerTests
         var line = new LineItem("t");
         gcroot_PointPairList* root = DC.AssignPointList(Module1.CreateRootA(T.New<gcroot_PointPairList>(4)), list);
         var curves = T.New<CArray_gcroot_PointPairList>(20);
-        Assert.Equal(0, Module1.elg(curves, root));
-        Assert.Equal(1, Module1.elg(curves, root));
-        Assert.Equal(2, Module1.ele(curves));
-        Assert.Same(list, Module1.ekj(Module1.elf(curves, 1)));
+        Assert.Equal(0, Module1.PointListArrayAdd(curves, root));
+        Assert.Equal(1, Module1.PointListArrayAdd(curves, root));
+        Assert.Equal(2, Module1.PointListArrayGetSize(curves));
+        Assert.Same(list, Module1.RootAOperatorArrow(Module1.PointListArrayElementAt(curves, 1)));
         Module1.FreeRootA(root);
         Assert.Equal(0, *(int*)root);
-        Assert.Same(list, Module1.eki(Module1.elf(curves, 0)));
+        Assert.Same(list, Module1.RootAToPointList(Module1.PointListArrayElementAt(curves, 0)));
         gcroot_LineItem* lineRoot = DC.AssignLineItem(Module1.CreateRootB(T.New<gcroot_LineItem>(4)), line);
-        Assert.Same(line, Module1.ekk(lineRoot));
+        Assert.Same(line, Module1.RootBToLineItem(lineRoot));
         Module1.FreeRootB(lineRoot);
         Assert.Equal(0, *(int*)lineRoot);
         Assert.True(Module1.DeleteRootA(Module1.CreateRootA(root), 1) == root && Freed(root));
@@ -526,7 +526,7 @@ public unsafe class ContainerTests
             }
         }
         var curves = T.New<CArray_gcroot_PointPairList>(20);
-        Assert.Throws<CInvalidArgException>(() => Module1.elf(curves, 0));
+        Assert.Throws<CInvalidArgException>(() => Module1.PointListArrayElementAt(curves, 0));
 
         CList_uint* list = T.New<CList_uint>(28);
         uint one = 1;

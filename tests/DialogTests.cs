@@ -39,11 +39,11 @@ public unsafe class DialogTests
             hum.Add(new XDate(2024, 5, 1, 10, 5 * i, 0), humidity + i);
             tem.Add(new XDate(2024, 5, 1, 10, 5 * i, 0), temperature + i);
         }
-        Module1.elg((CArray_gcroot_PointPairList*)((byte*)dlg + 848), Module1.ebf(T.New<gcroot_PointPairList>(4), hum));
-        Module1.elg((CArray_gcroot_PointPairList*)((byte*)dlg + 1004), Module1.ebf(T.New<gcroot_PointPairList>(4), tem));
+        Module1.PointListArrayAdd((CArray_gcroot_PointPairList*)((byte*)dlg + 848), Module1.CreateRootA(T.New<gcroot_PointPairList>(4), hum));
+        Module1.PointListArrayAdd((CArray_gcroot_PointPairList*)((byte*)dlg + 1004), Module1.CreateRootA(T.New<gcroot_PointPairList>(4), tem));
     }
 
-    private static PointPairList Points(CAppForPo4851Dlg* dlg, int offset, int sensor) => Module1.ekj(Module1.elf((CArray_gcroot_PointPairList*)((byte*)dlg + offset), sensor));
+    private static PointPairList Points(CAppForPo4851Dlg* dlg, int offset, int sensor) => Module1.RootAOperatorArrow(Module1.PointListArrayElementAt((CArray_gcroot_PointPairList*)((byte*)dlg + offset), sensor));
 
     /// <summary>Temperature above humidity, apart, both inside the dialog's client area.</summary>
     private static void AssertStacked(void* dlg, ZedGraphControl temperature, ZedGraphControl humidity)
@@ -64,24 +64,24 @@ public unsafe class DialogTests
         {
             tree.Add(new HostItem { Handle = 10 + i, Parent = 1, Data = i });
         }
-        Assert.Equal(12, (int)Module1.ege(dlg, 2));
-        Assert.Equal(11, (int)Module1.egl(dlg, 2));
+        Assert.Equal(12, (int)Module1.FindTreeItemByData(dlg, 2));
+        Assert.Equal(11, (int)Module1.FindTreeItemBefore(dlg, 2));
         tree.RemoveAt(2);
-        Module1.egj(dlg, 1);
+        Module1.RenumberTreeItemsAfterDelete(dlg, 1);
         Assert.Equal(new[] { 0, 1 }, tree.Skip(1).Select(t => t.Data));
-        Module1.egk(dlg, 0);
+        Module1.RenumberTreeItemsAfterAdd(dlg, 0);
         Assert.Equal(new[] { 0, 2 }, tree.Skip(1).Select(t => t.Data));
 
         AddSensor(dlg, 50, 20);
         AddSensor(dlg, 60, 30);
-        Module1.ehu(dlg, 1);
+        Module1.ClearSensorPoints(dlg, 1);
         Assert.Equal((3, 3, 0, 0), (Points(dlg, 848, 0).Count, Points(dlg, 1004, 0).Count, Points(dlg, 848, 1).Count, Points(dlg, 1004, 1).Count));
         PointPairList hum = new PointPairList(), tem = new PointPairList();
-        Module1.ehn(dlg, 0, hum, tem, 2024, 5, 1, 10, 5, 1);
+        Module1.CopySensorPoints(dlg, 0, hum, tem, 2024, 5, 1, 10, 5, 1);
         Assert.Equal(("51 52", "21 22"), (Ys(hum), Ys(tem)));
 
         sbyte* wifi = T.Ansi("+12x3;-45y6??"), plain = T.Ansi("12;+34x5;-67x8??");
-        Assert.Equal((1, 1), (Module1.egc(dlg, wifi, 1), Module1.egc(dlg, plain, 0)));
+        Assert.Equal((1, 1), (Module1.CheckReadingFormat(dlg, wifi, 1), Module1.CheckReadingFormat(dlg, plain, 0)));
         Assert.Equal(("+12.3,-45.6\r\n", "12,+34.5,-67.8\r\n"), (new string(wifi), new string(plain)));
         Assert.Equal(new[] { 45, 60, 80, 95, 170, 80, 105, 75, 65, 20 }, Enumerable.Range(0, 10).Select(i => Module1.ejy(dlg, i)));
     }
@@ -93,18 +93,18 @@ public unsafe class DialogTests
         List<HostItem> tree = Member(dlg, 432).Items;
         tree.Add(new HostItem { Handle = 1 });
         tree.Add(new HostItem { Handle = 10, Parent = 1, Data = 0 });
-        Assert.True(Module1.ege(dlg, 5) == null && Module1.egl(dlg, 0) == null);
+        Assert.True(Module1.FindTreeItemByData(dlg, 5) == null && Module1.FindTreeItemBefore(dlg, 0) == null);
         AddSensor(dlg, 50, 20);
-        Module1.ehu(dlg, 1);
-        Module1.ehu(dlg, -1);
+        Module1.ClearSensorPoints(dlg, 1);
+        Module1.ClearSensorPoints(dlg, -1);
         Assert.Equal((3, 3), (Points(dlg, 848, 0).Count, Points(dlg, 1004, 0).Count));
         foreach (string reading in new[] { "+1a.3,-45.6\r\n", "*12.3,-45.6\r\n", "+12.3,-4b.6\r\n", "12,+34.5,-67.8\r\n" })
         {
-            Assert.Equal(0, Module1.egc(dlg, T.Ansi(reading), 1));
+            Assert.Equal(0, Module1.CheckReadingFormat(dlg, T.Ansi(reading), 1));
         }
         foreach (string reading in new[] { "1a,+34.5,-67.8\r\n", "12,*34.5,-67.8\r\n", "12,+34.5,-6c.8\r\n", "+12.3,-45.6\r\n" })
         {
-            Assert.Equal(0, Module1.egc(dlg, T.Ansi(reading), 0));
+            Assert.Equal(0, Module1.CheckReadingFormat(dlg, T.Ansi(reading), 0));
         }
     }
 
@@ -114,7 +114,7 @@ public unsafe class DialogTests
         CDlgErrorDataZedGraph* dlg = DC.NewDlgErrorDataZedGraph();
         DC.SetDataToGraphPaneHumidity(dlg, T.CString("errors.dat"), 0xFFu, 2024, 5, 1, 14, 30);
         Open(dlg);
-        ZedGraphControl humidity = Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 232)), temperature = Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 348));
+        ZedGraphControl humidity = Module1.WinFormsControlGetControl((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 232)), temperature = Module1.WinFormsControlGetControl((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 348));
         AssertStacked(dlg, temperature, humidity);
         Assert.Equal(("Humidity", 0.0, 100.0), (humidity.GraphPane.Title.Text, humidity.GraphPane.YAxis.Scale.Min, humidity.GraphPane.YAxis.Scale.Max));
         Assert.Equal(("Temperature", -40.0, 80.0), (temperature.GraphPane.Title.Text, temperature.GraphPane.YAxis.Scale.Min, temperature.GraphPane.YAxis.Scale.Max));
@@ -139,7 +139,7 @@ public unsafe class DialogTests
         CDlgShowZedGraphForTable* dlg = Module1.NewDlgShowZedGraphForTable();
         Module1.SetCurveInfo(dlg, 1, T.CString("Lab"), T.CString("lab.dat"), 0x336699u, 2024, 5, 1, 10, 5);
         Open(dlg);
-        ZedGraphControl humidityChart = Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 240)), temperatureChart = Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 356));
+        ZedGraphControl humidityChart = Module1.WinFormsControlGetControl((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 240)), temperatureChart = Module1.WinFormsControlGetControl((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 356));
         AssertStacked(dlg, temperatureChart, humidityChart);
         GraphPane humidity = humidityChart.GraphPane, temperature = temperatureChart.GraphPane;
         Assert.Equal(("Humidity", "Temperature", 1, 1), (humidity.Title.Text, temperature.Title.Text, humidity.CurveList.Count, temperature.CurveList.Count));
@@ -159,8 +159,8 @@ public unsafe class DialogTests
             CDlgShowZedGraphForTable* dlg = Module1.NewDlgShowZedGraphForTable();
             Module1.SetCurveInfo(dlg, sensor, T.CString("Lab"), T.CString("lab.dat"), 0u, 2024, 5, 1, (uint)hour, 0);
             Open(dlg);
-            Assert.Equal(0, Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 240)).GraphPane.CurveList[0].Points.Count);
-            Assert.Equal(0, Module1.elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 356)).GraphPane.CurveList[0].Points.Count);
+            Assert.Equal(0, Module1.WinFormsControlGetControl((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 240)).GraphPane.CurveList[0].Points.Count);
+            Assert.Equal(0, Module1.WinFormsControlGetControl((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dlg + 356)).GraphPane.CurveList[0].Points.Count);
         }
     }
 
@@ -223,7 +223,7 @@ public unsafe class DialogTests
         AssertBound(dlg, 1010, 256, 1026, 372, 1016, 2360, 1051, 2476, 1052, 2592, 1045, 2708, 1046, 2824, 1127, 2940, 1061, 3056, 1110, 3172, 1128, 3288);
         Assert.Equal((0xC0A80114u, "502 1.5 0 0 -2"), (Member(dlg, 2940).Address, string.Join(" ", s_sensorEdits.Select(o => Member(d, o).Text))));
 
-        Module1.fpg((CIPAddressCtrl*)(d + 2940), 10, 0, 0, 7);
+        Module1.IPAddressCtrlSetAddress((CIPAddressCtrl*)(d + 2940), 10, 0, 0, 7);
         string[] typed = { "8080", "0.5", "-1", "2", "3.25" };
         for (int i = 0; i < typed.Length; i++)
         {
@@ -269,7 +269,7 @@ public unsafe class DialogTests
         Module1.ArraySetSize(results, 3, -1);
         for (int i = 0; i < 3; i++)
         {
-            *Module1.eky(results, i) = 100 + i;
+            *Module1.IntArrayElementAt(results, i) = 100 + i;
         }
         CDlgFindWiFiSensor* dlg = DC.NewDlgFindWiFiSensor();
         DC.SetListData(dlg, results);
@@ -322,14 +322,14 @@ public unsafe class DialogTests
     private static double[] Limits(CDlgSetSensorLimit* dlg)
     {
         double hMax, hMin, tMax, tMin;
-        Module1.ftm(dlg, &hMax, &hMin, &tMax, &tMin);
+        Module1.SetSensorLimitGetLimits(dlg, &hMax, &hMin, &tMax, &tMin);
         return new[] { hMax, hMin, tMax, tMin };
     }
 
     private static CDlgSetSensorLimit* OpenLimits(params string[] texts)
     {
         CDlgSetSensorLimit* dlg = Module1.NewDlgSetSensorLimit();
-        Module1.ftl(dlg, T.CString("90"), T.CString("10"), T.CString("60.5"), T.CString("-20"));
+        Module1.SetSensorLimitSetLimits(dlg, T.CString("90"), T.CString("10"), T.CString("60.5"), T.CString("-20"));
         Open(dlg);
         for (int i = 0; i < texts.Length; i++)
         {
@@ -389,30 +389,30 @@ public unsafe class DialogTests
     public void ShowModeRadiosHideOrShowTheCombosAndSetTheMode()
     {
         CDlgShowMode* dlg = Module1.NewDlgShowMode();
-        Module1.fwm(dlg, 0, 2024, 5, 1, 10, 20, 30);
+        Module1.ShowModeSetModeAndTime(dlg, 0, 2024, 5, 1, 10, 20, 30);
         Open(dlg);
         Assert.Equal((1u, 0u, 0), (Module1.IsDlgButtonChecked((CWnd*)dlg, 1019), Module1.IsDlgButtonChecked((CWnd*)dlg, 1020), CombosShown(dlg)));
-        Assert.Equal("2024 5 1 10 20 30", string.Join(" ", Module1.fwo(dlg), Module1.fwp(dlg), Module1.fwq(dlg), Module1.fwr(dlg), Module1.fws(dlg), Module1.fwt(dlg)));
+        Assert.Equal("2024 5 1 10 20 30", string.Join(" ", Module1.ShowModeGetYear(dlg), Module1.ShowModeGetMonth(dlg), Module1.ShowModeGetDay(dlg), Module1.ShowModeGetHour(dlg), Module1.ShowModeGetMinute(dlg), Module1.ShowModeGetSecond(dlg)));
         var combo = (CComboBox*)((byte*)dlg + 208);
-        Module1.fpi(combo, T.Wide("1 hour"));
-        Module1.fpi(combo, T.Wide("1 day"));
-        Module1.fpf(combo, 1);
+        Module1.ComboBoxAddString(combo, T.Wide("1 hour"));
+        Module1.ComboBoxAddString(combo, T.Wide("1 day"));
+        Module1.ComboBoxSetCurSel(combo, 1);
         Radio(dlg, 1020);
-        Assert.Equal((2, 3), (Module1.fwn(dlg), CombosShown(dlg)));
+        Assert.Equal((2, 3), (Module1.ShowModeGetMode(dlg), CombosShown(dlg)));
         Radio(dlg, 1019);
-        Assert.Equal((0, 0), (Module1.fwn(dlg), CombosShown(dlg)));
+        Assert.Equal((0, 0), (Module1.ShowModeGetMode(dlg), CombosShown(dlg)));
     }
 
     [Fact]
     public void ShowModeOpensInTimedModeAndKeepsItWhenNoRadioIsChecked()
     {
         CDlgShowMode* dlg = Module1.NewDlgShowMode();
-        Module1.fwm(dlg, 2, 2024, 5, 1, 10, 20, 30);
+        Module1.ShowModeSetModeAndTime(dlg, 2, 2024, 5, 1, 10, 20, 30);
         Open(dlg);
         Assert.Equal((0u, 1u, 3), (Module1.IsDlgButtonChecked((CWnd*)dlg, 1019), Module1.IsDlgButtonChecked((CWnd*)dlg, 1020), CombosShown(dlg)));
         Radio(dlg, 0);
         Click(dlg, 1019);
-        Assert.Equal((2, 3), (Module1.fwn(dlg), CombosShown(dlg)));
+        Assert.Equal((2, 3), (Module1.ShowModeGetMode(dlg), CombosShown(dlg)));
         Assert.Equal(new[] { 1, 1, 1 }, new[] { T.Key(dlg, 13), T.Key(dlg, 27), T.Key(dlg, 115, 260) });
         Assert.False(T.Window(dlg).Ended);
     }

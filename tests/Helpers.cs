@@ -1,6 +1,6 @@
 /*
  * Test helpers: objects in the arena as the program makes them, and the few stand-in records a
- * test must set up because the first commit never creates them (an archive on a stream, a FILE*,
+ * test must set up because the program never creates them (an archive on a stream, a FILE*,
  * a device context).
  */
 using System;

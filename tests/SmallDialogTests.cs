@@ -20,10 +20,10 @@ public unsafe class SmallDialogTests
         Assert.Equal((1, 0), (*(int*)((byte*)dlg + 192), T.Window(dlg).Timers.Count));
 
         AssertBound(dlg, 1111, 200);
-        Module1.fnq(dlg, -1, T.CString("10.0.0.2"));
-        Module1.fnq(dlg, -1, T.CString("10.0.0.3"));
-        Module1.fnq(dlg, 0, T.CString("10.0.0.1"));
-        Module1.fnr(dlg, 1);
+        Module1.NetLedInsertIp(dlg, -1, T.CString("10.0.0.2"));
+        Module1.NetLedInsertIp(dlg, -1, T.CString("10.0.0.3"));
+        Module1.NetLedInsertIp(dlg, 0, T.CString("10.0.0.1"));
+        Module1.NetLedDeleteIp(dlg, 1);
         Assert.Equal(new[] { "10.0.0.1", "10.0.0.3" }, Member(dlg, 200).Items.Select(t => t.Text));
     }
 
@@ -33,10 +33,10 @@ public unsafe class SmallDialogTests
         CDlgMD5Failed* first = Module1.NewDlgMD5Failed(), second = Module1.NewDlgMD5Failed();
         Open(first);
         Open(second);
-        Assert.Equal(0, Module1.fmx(first));
-        Module1.fmv(first);
-        Module1.fmw(second);
-        Assert.Equal((1, true, 2, true), (Module1.fmx(first), T.Window(first).Ended, Module1.fmx(second), T.Window(second).Ended));
+        Assert.Equal(0, Module1.MD5FailedGetChoice(first));
+        Module1.MD5FailedCloseWithChoice1(first);
+        Module1.MD5FailedCloseWithChoice2(second);
+        Assert.Equal((1, true, 2, true), (Module1.MD5FailedGetChoice(first), T.Window(first).Ended, Module1.MD5FailedGetChoice(second), T.Window(second).Ended));
     }
 
     [Fact]
@@ -56,9 +56,9 @@ public unsafe class SmallDialogTests
         Open(dlg);
         var bar = (CProgressCtrl*)((byte*)dlg + 188);
         Assert.Equal((1109, 0, 6, true), (Member(dlg, 188).Id, Member(dlg, 188).RangeLow, Member(dlg, 188).RangeHigh, T.Window(dlg).Timers.ContainsKey(201u)));
-        Module1.fql(bar, 4);
-        Assert.Equal(4, Module1.fqm(bar));
-        Module1.fqn(bar, 0, 10);
+        Module1.ProgressCtrlSetPos(bar, 4);
+        Assert.Equal(4, Module1.ProgressCtrlGetPos(bar));
+        Module1.ProgressCtrlSetRange(bar, 0, 10);
         Assert.Equal(10, Member(dlg, 188).RangeHigh);
     }
 
@@ -73,7 +73,7 @@ public unsafe class SmallDialogTests
         rect[0] = rect[1] = 2;
         rect[2] = rect[3] = 18;
         var brush = T.New<CBrush>(8);
-        Assert.Equal((1, 1), (Module1.fev(dc, (tagRECT*)rect), Module1.fra(brush, 0x0000FFu)));
+        Assert.Equal((1, 1), (Module1.DrawRectangle(dc, (tagRECT*)rect), Module1.BrushCreateSolidBrush(brush, 0x0000FFu)));
         Module1.FrameRectWithBrush(dc, (tagRECT*)rect, brush);
         Assert.Equal((Color.Red.ToArgb(), Color.White.ToArgb(), 0), (bitmap.GetPixel(2, 2).ToArgb(), bitmap.GetPixel(10, 10).ToArgb(), bitmap.GetPixel(0, 0).ToArgb()));
     }
@@ -132,7 +132,7 @@ public unsafe class SmallDialogTests
         CDlgShowSdz* dlg = Module1.NewDlgShowSdz(owner);
         Open(dlg);
         int painted = T.Window(dlg).Invalidations;
-        Module1.fxz(dlg);
+        Module1.ShowSdzNotifyOwnerAndRepaint(dlg);
         Assert.Equal((1224u, painted + 1), (ownerWindow.LastMessage, T.Window(dlg).Invalidations));
         Assert.Equal(new[] { 1, 1, 1, 0 }, Keys(dlg));
     }
@@ -143,9 +143,9 @@ public unsafe class SmallDialogTests
         CDlgMailTestLog* dlg = Module1.NewDlgMailTestLog();
         Open(dlg);
         AssertBound(dlg, 1137, 200);
-        Module1.fmj((CRichEditCtrl*)((byte*)dlg + 200), T.Wide("Connecting\r\n"), 0);
-        Module1.fmj((CRichEditCtrl*)((byte*)dlg + 200), T.Wide("Sent"), 0);
-        Module1.flo(dlg);
+        Module1.RichEditCtrlReplaceSel((CRichEditCtrl*)((byte*)dlg + 200), T.Wide("Connecting\r\n"), 0);
+        Module1.RichEditCtrlReplaceSel((CRichEditCtrl*)((byte*)dlg + 200), T.Wide("Sent"), 0);
+        Module1.MailTestLogThreadProc(dlg);
         Assert.Equal("Connecting\r\nSent", Member(dlg, 200).Text);
     }
 

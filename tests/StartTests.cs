@@ -12,7 +12,7 @@ public unsafe class StartTests
         Module1.g_pDlgMain = dlg;
         int hwnd = Module1.CreateDialogWindow(dlg, 0);
 
-        GraphPane temperature = Module1.efb(dlg), humidity = Module1.efa(dlg);
+        GraphPane temperature = Module1.GetTemperaturePane(dlg), humidity = Module1.GetHumidityPane(dlg);
         Assert.Equal("Temperature", temperature.Title.Text);
         Assert.Equal(new[] { -40.0, 80.0, 20.0 }, new[] { temperature.YAxis.Scale.Min, temperature.YAxis.Scale.Max, temperature.YAxis.Scale.MajorStep });
         Assert.Equal("Humidity", humidity.Title.Text);

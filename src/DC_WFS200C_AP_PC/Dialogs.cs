@@ -1,6 +1,6 @@
 /*
  * The dialogs whose functions stand in namespace DC_WFS200C_AP_PC: their class table entries,
- * constructors and message maps, and the handlers the first commit calls and does not hold.
+ * constructors and message maps, and the handlers they call.
  */
 using System;
 using System.Globalization;
@@ -9,7 +9,7 @@ namespace DC_WFS200C_AP_PC
 {
     internal unsafe partial class Module1
     {
-        private static AFX_MSGMAP* s_fhd, s_fhp, s_fjn, s_fkf;
+        private static AFX_MSGMAP* s_clearDataWarningMessageMap, s_editOneOfSensorMessageMap, s_findWiFiSensorMessageMap, s_getIpAndConnectMessageMap;
 
         private static readonly AfxClass s_allErrorDataClass = new AfxClass("CDlgAllErrorData", 336)
         {
@@ -27,7 +27,7 @@ namespace DC_WFS200C_AP_PC
 
         internal static CDlgClearDataWarning* NewDlgClearDataWarning() => (CDlgClearDataWarning*)s_clearDataWarningClass.New();
 
-        internal static AFX_MSGMAP* fhd() => MessageMap(ref s_fhd);
+        internal static AFX_MSGMAP* GetClearDataWarningThisMessageMap() => MessageMap(ref s_clearDataWarningMessageMap);
 
         private static readonly AfxClass s_editOneOfSensorClass = new AfxClass("CDlgEditOneOfSensor", 3404, 1010, 1026, 1016, 1051, 1052, 1045, 1046, 1127, 1061, 1110, 1128)
         {
@@ -39,7 +39,7 @@ namespace DC_WFS200C_AP_PC
 
         internal static CDlgEditOneOfSensor* NewDlgEditOneOfSensor() => (CDlgEditOneOfSensor*)s_editOneOfSensorClass.New();
 
-        internal static AFX_MSGMAP* fhp() => MessageMap(ref s_fhp, On(256u, (o, w, l) => { OnKeyDown((CDlgEditOneOfSensor*)o, w, (uint)l & 0xFFFF, (uint)l >> 16); return 0; }));
+        internal static AFX_MSGMAP* GetEditOneOfSensorThisMessageMap() => MessageMap(ref s_editOneOfSensorMessageMap, On(256u, (o, w, l) => { OnKeyDown((CDlgEditOneOfSensor*)o, w, (uint)l & 0xFFFF, (uint)l >> 16); return 0; }));
 
         // The edits of one sensor's settings: the IP address control 1127 (+2940) shows +196, the
         // port edit 1061 (+3056) +200, the temperature edits 1045 and 1046 (+2708, +2824) Ta and
@@ -48,7 +48,7 @@ namespace DC_WFS200C_AP_PC
         private static readonly int[] s_coefficientEdits = { 2708, 2824, 2476, 2592 };
 
         /// <summary>Fills the edits from the sensor's address, port and coefficients.</summary>
-        internal static void fhs(CDlgEditOneOfSensor* dialog)
+        internal static void FillSensorEdits(CDlgEditOneOfSensor* dialog)
         {
             byte* d = (byte*)dialog;
             SendMessageW(*(int*)(d + 2940 + 32), 1125u, 0u, *(int*)(d + 196));
@@ -60,7 +60,7 @@ namespace DC_WFS200C_AP_PC
         }
 
         /// <summary>Enter: the edits become the address, port and coefficients the getters return.</summary>
-        internal static void fht(CDlgEditOneOfSensor* dialog)
+        internal static void ReadSensorEdits(CDlgEditOneOfSensor* dialog)
         {
             byte* d = (byte*)dialog;
             SendMessageW(*(int*)(d + 2940 + 32), 1126u, 0u, (int)(d + 196));
@@ -89,8 +89,8 @@ namespace DC_WFS200C_AP_PC
             return dialog;
         }
 
-        /// <summary>Loads the error data into the charts: the first commit does not show the file at +208 it reads.</summary>
-        internal static void fjd(CDlgErrorDataZedGraph* dialog) { }
+        /// <summary>Loads the error data into the charts: nothing shows the file at +208 it reads.</summary>
+        internal static void LoadErrorData(CDlgErrorDataZedGraph* dialog) { }
 
         private static readonly AfxClass s_findWiFiSensorClass = new AfxClass("CDlgFindWiFiSensor", 308, 1106)
         {
@@ -101,26 +101,26 @@ namespace DC_WFS200C_AP_PC
 
         internal static CDlgFindWiFiSensor* NewDlgFindWiFiSensor() => (CDlgFindWiFiSensor*)s_findWiFiSensorClass.New();
 
-        internal static AFX_MSGMAP* fjn() => MessageMap(ref s_fjn);
+        internal static AFX_MSGMAP* GetFindWiFiSensorThisMessageMap() => MessageMap(ref s_findWiFiSensorMessageMap);
 
         /// <summary>Empties the result list (1106, +192) and gives it one item per result set by SetListData.</summary>
-        internal static void fjo(CDlgFindWiFiSensor* dialog)
+        internal static void FillResultList(CDlgFindWiFiSensor* dialog)
         {
             CArray_int* results = (CArray_int*)*(int*)((byte*)dialog + 188);
             DeleteAllItems((CListCtrl*)((byte*)dialog + 192));
-            for (int i = 0; results != null && i < ekw(results); i++)
+            for (int i = 0; results != null && i < IntArrayGetSize(results); i++)
             {
                 ListCtrlInsertItem((CListCtrl*)((byte*)dialog + 192), 0u, i, null, 0u, 0u, 0, 0);
             }
         }
 
         /// <summary>Attaches each result to its item as the item's data.</summary>
-        internal static void fjr(CDlgFindWiFiSensor* dialog)
+        internal static void SetResultItemData(CDlgFindWiFiSensor* dialog)
         {
             CArray_int* results = (CArray_int*)*(int*)((byte*)dialog + 188);
-            for (int i = 0; results != null && i < ekw(results); i++)
+            for (int i = 0; results != null && i < IntArrayGetSize(results); i++)
             {
-                AddListItem((CListCtrl*)((byte*)dialog + 192), i, (uint)*eky(results, i));
+                AddListItem((CListCtrl*)((byte*)dialog + 192), i, (uint)*IntArrayElementAt(results, i));
             }
         }
 
@@ -133,7 +133,7 @@ namespace DC_WFS200C_AP_PC
 
         internal static CDlgGetIpAndConnect* NewDlgGetIpAndConnect() => (CDlgGetIpAndConnect*)s_getIpAndConnectClass.New();
 
-        internal static AFX_MSGMAP* fkf() => MessageMap(ref s_fkf,
+        internal static AFX_MSGMAP* GetGetIpAndConnectThisMessageMap() => MessageMap(ref s_getIpAndConnectMessageMap,
             On(5u, (o, w, l) => { OnSize((CDlgGetIpAndConnect*)o, w, l & 0xFFFF, l >> 16); return 0; }),
             On(16u, (o, w, l) => { OnClose((CDlgGetIpAndConnect*)o); return 0; }));
     }

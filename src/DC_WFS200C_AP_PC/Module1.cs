@@ -164,7 +164,7 @@ namespace DC_WFS200C_AP_PC
 
         internal static unsafe AFX_MSGMAP* GetMessageMap(CDlgClearDataWarning* dialog)
         {
-            return fhd();
+            return GetClearDataWarningThisMessageMap();
         }
 
         internal static unsafe int PreTranslateMessage(CDlgClearDataWarning* dialog, tagMSG* pMsg)
@@ -213,15 +213,15 @@ namespace DC_WFS200C_AP_PC
 
         internal static unsafe AFX_MSGMAP* GetMessageMap(CDlgEditOneOfSensor* dialog)
         {
-            return fhp();
+            return GetEditOneOfSensorThisMessageMap();
         }
 
         internal static unsafe int OnInitDialog(CDlgEditOneOfSensor* dialog)
         {
-            // Base initialization through DialogExOnInitDialog runs before fhs. Returning 1 lets the framework give
+            // Base initialization through DialogExOnInitDialog runs before FillSensorEdits. Returning 1 lets the framework give
             // focus to the first control.
             DialogExOnInitDialog((CDialog*)dialog);
-            fhs(dialog);
+            FillSensorEdits(dialog);
             return 1;
         }
 
@@ -252,9 +252,9 @@ namespace DC_WFS200C_AP_PC
                 uint key = *(uint*)((byte*)pMsg + 8);
                 if (key == 13u) // Enter
                 {
-                    // Enter runs fht instead of reaching the default button, then returns 1 so the
+                    // Enter runs ReadSensorEdits instead of reaching the default button, then returns 1 so the
                     // dialog stays open.
-                    fht(dialog);
+                    ReadSensorEdits(dialog);
                     return 1;
                 }
                 if (key == 27u) // Esc
@@ -400,18 +400,18 @@ namespace DC_WFS200C_AP_PC
         internal static unsafe int OnInitDialog(CDlgErrorDataZedGraph* dialog)
         {
             // Base initialization runs first. The graphs are then styled, the time axes are set
-            // from the stored hour and minute, and fjd runs, all before any redraw.
+            // from the stored hour and minute, and LoadErrorData runs, all before any redraw.
             DialogExOnInitDialog((CDialog*)dialog);
 
             InitHumidityGraph(dialog, GetGraphControl(dialog, 340));
             InitTemperatureGraph(dialog, GetGraphControl(dialog, 456));
             SetTimeAxes(dialog);
-            fjd(dialog);
+            LoadErrorData(dialog);
 
             // AxisChange recalculates the axes once all scale settings are in place, and
-            // Invalidate then repaints. The humidity chart is reached through elb on its host at
+            // Invalidate then repaints. The humidity chart is reached through WinFormsControlGetControl on its host at
             // +232, the temperature chart through its site.
-            elb((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dialog + 232)).AxisChange();
+            WinFormsControlGetControl((Microsoft.VisualC.MFC.CWinFormsControl_ZedGraphControl*)((byte*)dialog + 232)).AxisChange();
             GetGraphControl(dialog, 340).Invalidate();
 
             GetGraphControl(dialog, 456).AxisChange();
@@ -639,15 +639,15 @@ namespace DC_WFS200C_AP_PC
 
         internal static unsafe AFX_MSGMAP* GetMessageMap(CDlgFindWiFiSensor* dialog)
         {
-            return fjn();
+            return GetFindWiFiSensorThisMessageMap();
         }
 
         internal static unsafe int OnInitDialog(CDlgFindWiFiSensor* dialog)
         {
-            // Base initialization comes first, then fjo and fjr in that order.
+            // Base initialization comes first, then FillResultList and SetResultItemData in that order.
             DialogExOnInitDialog((CDialog*)dialog);
-            fjo(dialog);
-            fjr(dialog);
+            FillResultList(dialog);
+            SetResultItemData(dialog);
             return 1;
         }
 
@@ -720,7 +720,7 @@ namespace DC_WFS200C_AP_PC
 
         internal static unsafe AFX_MSGMAP* GetMessageMap(CDlgGetIpAndConnect* dialog)
         {
-            return fkf();
+            return GetGetIpAndConnectThisMessageMap();
         }
 
         internal static unsafe int PreTranslateMessage(CDlgGetIpAndConnect* dialog, tagMSG* pMsg)
@@ -866,9 +866,9 @@ namespace DC_WFS200C_AP_PC
                 ArraySetSize(array, (int)nLen, -1);
             }
 
-            // The buffer pointer and count are read after the branch, so flm sees any change ArraySetSize
+            // The buffer pointer and count are read after the branch, so SerializeRxTxFlagsElements sees any change ArraySetSize
             // made to them.
-            flm(ar, (CRxTxFlags**)*(int*)((byte*)array + 4), *(int*)((byte*)array + 8));
+            SerializeRxTxFlagsElements(ar, (CRxTxFlags**)*(int*)((byte*)array + 4), *(int*)((byte*)array + 8));
         }
     }
 }
