@@ -435,10 +435,9 @@ internal partial class Module1
         _TREEITEM* ptr2 = (_TREEITEM*)SendMessageW((HWND__*)*(int*)((IntPtr)a + 464), 4362u, 4u, (int)ptr);
         if (ptr2 != null)
         {
-            CAppForPo4851Dlg* cAppForPo4851Dlg = (CAppForPo4851Dlg*)((IntPtr)a + 432);
             do
             {
-                if (nData == (int)TreeCtrlGetItemData((CTreeCtrl*)cAppForPo4851Dlg, ptr2))
+                if (nData == (int)TreeCtrlGetItemData((CTreeCtrl*)((IntPtr)a + 432), ptr2))
                 {
                     return ptr2;
                 }
@@ -502,10 +501,9 @@ internal partial class Module1
         _TREEITEM* ptr3 = (_TREEITEM*)SendMessageW((HWND__*)*(int*)((IntPtr)a + 464), 4362u, 4u, (int)ptr);
         if (ptr3 != null)
         {
-            CAppForPo4851Dlg* cAppForPo4851Dlg = (CAppForPo4851Dlg*)((IntPtr)a + 432);
             do
             {
-                if (nIndex <= (int)TreeCtrlGetItemData((CTreeCtrl*)cAppForPo4851Dlg, ptr3))
+                if (nIndex <= (int)TreeCtrlGetItemData((CTreeCtrl*)((IntPtr)a + 432), ptr3))
                 {
                     break;
                 }

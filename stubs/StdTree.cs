@@ -1,6 +1,6 @@
 /*
- * Stand-in for the MSVC std::map tree members the code calls, for its string-keyed maps
- * (map&lt;std::string, CValueBase_WiFiSensor*&gt;: the sensor row and the name map) and its id map
+ * Stand-in for the MSVC std::map tree members the code calls, for its string-keyed maps (the
+ * sensor row, map&lt;std::string, CValueBase_WiFiSensor*&gt;, and the name map) and its id map
  * (keyed by unsigned int). A node: left 0, parent 4, right 8, colour 12, isnil 13, value (key
  * first) 16. The map holds the head node at 0 (its left the leftmost node, its parent the root,
  * its right the rightmost) and the size at 4. Ordering uses the code's own StringLessThan and
