@@ -13,7 +13,7 @@ internal unsafe partial class Module1
 {
     internal static CAppForPo4851Dlg* g_pDlgMain;
     internal static uint g_TcpRevCount;
-    internal static bool ddq;
+    internal static bool g_bInitialized;
     private static CAppForPo4851App* s_theApp;
     private static AFX_MSGMAP* s_appMessageMap, s_dialogMessageMap;
 

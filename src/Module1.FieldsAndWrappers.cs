@@ -794,7 +794,7 @@ internal partial class Module1
 
 	/// <summary>
 	/// RunInitialization and RunInitializationAndFlag both call InitManagedModule; only the second records
-	/// completion in Module1.ddq.
+	/// completion in Module1.g_bInitialized.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool RunInitialization()
@@ -806,7 +806,7 @@ internal partial class Module1
 	internal unsafe static void RunInitializationAndFlag()
 	{
 		InitManagedModule();
-		Module1.ddq = true;
+		Module1.g_bInitialized = true;
 	}
 
 	/// <summary>
