@@ -10,7 +10,14 @@ using System.Text.RegularExpressions;
 
 internal unsafe partial class Module1
 {
-    private static AFX_MSGMAP* s_mailTestLogMessageMap, s_netLedMessageMap, s_programMessageMap, s_programSleepMessageMap, s_progressMessageMap, s_remainPowerMessageMap, s_saveJpgPathMessageMap, s_selectDeviceMessageMap, s_setNetInfoMessageMap, s_setPicturePathMessageMap, s_setSensorLimitMessageMap, s_setSensorNameMessageMap, s_setSensorNameNocloseMessageMap, s_showModeMessageMap, s_showSdzMessageMap, s_userCloseBackupMessageMap, s_warningDeleteDeviceMessageMap, s_doNotInputEditMessageMap, s_listCtrlExMessageMap, s_myStatusBarCtrlMessageMap;
+    private static AFX_MSGMAP*
+        s_mailTestLogMessageMap, s_netLedMessageMap, s_programMessageMap,
+        s_programSleepMessageMap, s_progressMessageMap, s_remainPowerMessageMap,
+        s_saveJpgPathMessageMap, s_selectDeviceMessageMap, s_setNetInfoMessageMap,
+        s_setPicturePathMessageMap, s_setSensorLimitMessageMap, s_setSensorNameMessageMap,
+        s_setSensorNameNocloseMessageMap, s_showModeMessageMap, s_showSdzMessageMap,
+        s_userCloseBackupMessageMap, s_warningDeleteDeviceMessageMap,
+        s_doNotInputEditMessageMap, s_listCtrlExMessageMap, s_myStatusBarCtrlMessageMap;
 
     /// <summary>The number that leads the text of an edit, after blanks; 0 when none leads, as _wtof gives.</summary>
     internal static double TextToDouble(string text)
@@ -153,8 +160,8 @@ internal unsafe partial class Module1
     internal static AFX_MSGMAP* SetPicturePathGetThisMessageMap() => MessageMap(ref s_setPicturePathMessageMap);
 
     /// <summary>
-    /// Enter in the picture path dialog: accepts it as OK does. No field is shown
-    /// that keeps the path, so only the dialog's end is seen.
+    /// Enter in the picture path dialog: accepts it as OK does. No field is shown that keeps the
+    /// path, so only the dialog's end is seen.
     /// </summary>
     internal static void SetPicturePathOnEnter(CDlgSetPicturePath* pThis) => EndDialog((CDialog*)pThis, 1);
 
@@ -181,8 +188,9 @@ internal unsafe partial class Module1
     internal static AFX_MSGMAP* SetSensorLimitGetThisMessageMap() => MessageMap(ref s_setSensorLimitMessageMap);
 
     /// <summary>
-    /// OK: the four edits (humidity max and min, temperature max and min, as SetSensorLimitOnInitDialog fills them)
-    /// become the doubles at +208 to +232 that SetSensorLimitGetLimits returns, and the dialog ends.
+    /// OK: the four edits (humidity max and min, temperature max and min, as
+    /// SetSensorLimitOnInitDialog fills them) become the doubles at +208 to +232 that
+    /// SetSensorLimitGetLimits returns, and the dialog ends.
     /// </summary>
     internal static void SetSensorLimitOnOK(CDlgSetSensorLimit* pThis)
     {
